@@ -1,0 +1,12 @@
+/// <summary>
+/// The game's shared state and tuning values.
+/// </summary>
+public static class Konstante
+{
+    public static bool dialogActive;
+    public static bool Chartboost;
+    public static bool prikazanNativeInterstitial;
+    public static bool spavaAvatar;
+
+    public enum DayType { StandardOn, Premium, Lokovano, Level1, Chest1, Chest2, Chest3, Day5, Day10, Day15, Day20, Day25, Day30, StickerCollection1, StickerCollection2, StickerCollection3, StickerCollection4, StickerCollection5, ColecctStones, InstallGame1, InstallGame2 }
+}

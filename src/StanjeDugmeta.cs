@@ -1,0 +1,6 @@
+public enum StanjeDugmeta
+{
+    Aktivan,
+    Osvojio,
+    Izgubio,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StickersMain : MonoBehaviour
+{
+    public enum StickerType { Ordinary, Rare, Epic }
+}

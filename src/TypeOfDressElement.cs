@@ -1,0 +1,21 @@
+public enum TypeOfDressElement
+{
+    ZidoviDnevna,
+    PodoviDnevna,
+    TepisiDnevna,
+    KonzoleDnevna,
+    ZidoviKuhinja,
+    KuhinjskiElementi,
+    ProzoriKuhinja,
+    Stoljnjaci,
+    ZidoviKupatilo,
+    PodoviKupatilo,
+    TepisiKupatilo,
+    Kade,
+    Lavaboi,
+    ZidoviSpavaca,
+    Kreveti,
+    Posteljine,
+    Lampe,
+    SlikeSpavaca,
+}

@@ -1,0 +1,8 @@
+public enum VrstaPokazivaca
+{
+    Klik,
+    SvajpNaGore,
+    ManikirPolish,
+    ManikirRingDrag,
+    ManikirStickerDrag,
+}
