@@ -9,4 +9,19 @@ public static class Konstante
     public static bool spavaAvatar;
 
     public enum DayType { StandardOn, Premium, Lokovano, Level1, Chest1, Chest2, Chest3, Day5, Day10, Day15, Day20, Day25, Day30, StickerCollection1, StickerCollection2, StickerCollection3, StickerCollection4, StickerCollection5, ColecctStones, InstallGame1, InstallGame2 }
+
+    /// <summary>
+    /// The player's level; decor elements unlock at their unlockAtLvl. Play starts at level 1.
+    /// </summary>
+    public static int level = 1;
+
+    /// <summary>
+    /// True once the full game is bought; premium decor needs it.
+    /// </summary>
+    public static bool fullGame;
+
+    /// <summary>
+    /// Package names of the two other games whose install unlocks the InstallGame1 and InstallGame2 rewards.
+    /// </summary>
+    public static string[] paketiEksternihIgara = new string[] { "com.example.game1", "com.example.game2" };
 }

@@ -2,4 +2,6 @@ using UnityEngine;
 
 public class KontrolaZvuka : MonoBehaviour
 {
+
+    public void PustiZvuk(int i) { GetComponents<AudioSource>()[i].Play(); }
 }

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Room decoration (living room, kitchen, bathroom, bedroom): the four Decor rooms share one API, so each job
+// runs once per room on its wall category (the one whose choice is saved and which restyles the room).
+public class DecorRoomTests : GameTest
+{
+    class Room { public Type type; public int wall, cats; public string wallPath, preset, activeKey, colorKey; public Konstante.DayType seenType; }
+    static readonly Dictionary<string, Room> spec = new Dictionary<string, Room>
+    {
+        ["Dnevna"] = new Room { type = typeof(DecorDnevna), wall = 2, cats = 4, wallPath = "MenjanjeSoba/ZidoviDnevna/", preset = "Object1", activeKey = "dnevnaActive2", colorKey = "colorActiveDnevnaC2E", seenType = Konstante.DayType.StandardOn },
+        ["Kuhinja"] = new Room { type = typeof(DecorKuhinja), wall = 3, cats = 5, wallPath = "MenjanjeSoba/PaterniZidKuhinja/", preset = "KuhElement", activeKey = "kuhinjaActive3", colorKey = "colorActiveKuhinjaC3E", seenType = Konstante.DayType.Level1 },
+        ["Kupatilo"] = new Room { type = typeof(DecorKupatilo), wall = 4, cats = 5, wallPath = "MenjanjeSoba/PaterniZidKupatilo/", preset = "Lavabo", activeKey = "bathActive4", colorKey = "colorActiveBathC4E", seenType = Konstante.DayType.Lokovano },
+        ["Spavaca"] = new Room { type = typeof(DecorSpavaca), wall = 2, cats = 5, wallPath = "MenjanjeSoba/PaterniZidSpavaca/", preset = "Lampa", activeKey = "spavacaActive2", colorKey = "colorActiveSpavacaC2E", seenType = Konstante.DayType.Premium },
+    };
+    public static IEnumerable<object[]> Rooms() { foreach (string name in spec.Keys) yield return new object[] { name }; }
+
+    Room r;
+    int w;
+    GameObject roomGo;
+
+    static void Set(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
+    static object Get(object o, string field) { return o.GetType().GetField(field).GetValue(o); }
+
+    // Builds the room as its scene would: the decor script with fresh materials, a wall category holding one element
+    // per setup (level 1, texture and name index = its position, every object and tiling it refers to), the other
+    // categories empty, the badge, the localization and the "Komunikacija" bridge; OnEnable runs at the end.
+    dynamic BuildRoom(string name, params Action<dynamic>[] setups)
+    {
+        r = spec[name];
+        w = r.wall;
+        Component decor = null;
+        Build(() =>
+        {
+            roomGo = Make("Decor" + name);
+            Add<Komunikacija>(Make("Komunikacija"));
+            decor = roomGo.AddComponent(r.type);
+            foreach (FieldInfo f in r.type.GetFields()) if (f.FieldType == typeof(Material)) f.SetValue(decor, new Material());
+            Type catType = r.type.GetNestedType("Category"), elType = r.type.GetNestedType("Element");
+            Array cats = Array.CreateInstance(catType, r.cats);
+            for (int c = 0; c < r.cats; c++)
+            {
+                object cat = Activator.CreateInstance(catType);
+                dynamic list = Activator.CreateInstance(r.type.GetNestedType("ElementList"));
+                Set(cat, "elements", list);
+                if (c == w)
+                {
+                    Set(cat, "categoryType", Enum.Parse(catType.GetNestedType("Type"), "Zid"));
+                    for (int i = 0; i < setups.Length; i++) list.Add((dynamic)MakeElement(elType, i, setups[i]));
+                }
+                cats.SetValue(cat, c);
+            }
+            Set(decor, "catArray", cats);
+            object palette = Activator.CreateInstance(r.type.GetNestedType("ColoringPalette"));
+            Set(palette, "list", new[] { Color.red, Color.green, Color.blue });
+            Set(decor, "palette", palette);
+            Set(decor, "MainDressUpBadge", Make("MainDressUpBadge"));
+            Set(decor, "newElementsCountBadge", Add<TextMesh>(Make("badgeText")));
+            Set(decor, "dressLocalization", Add<DressUpLocalization>(Make("DressUpLocalization")));
+        });
+        return decor;
+    }
+    object MakeElement(Type elType, int index, Action<dynamic> setup)
+    {
+        object e = Activator.CreateInstance(elType);
+        foreach (FieldInfo f in elType.GetFields())
+        {
+            if (f.FieldType == typeof(GameObject)) f.SetValue(e, Make(f.Name + index, roomGo.transform));
+            else if (f.FieldType.Name == "MaterialProps") { object p = Activator.CreateInstance(f.FieldType); Set(p, "xTiling", 1f); Set(p, "yTiling", 1f); f.SetValue(e, p); }
+        }
+        Set(e, "materialID", index);
+        Set(e, "localizationIndex", index);
+        Set(e, "unlockAtLvl", 1);
+        setup?.Invoke(e);
+        return e;
+    }
+    dynamic El(dynamic d, int i) { return d.catArray[w].elements[i]; }
+    GameObject Preset(dynamic d, int i) { return (GameObject)Get(El(d, i), r.preset); }
+    static Material Wall(dynamic d) { return (Material)d.ZidoviMat; }
+    static void Restart() { Application.Quit(); Engine.Reset(); }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorBrowsingShowsEachElementOnTheRoom(string room)
+    {
+        dynamic d = BuildRoom(room, null, null, e => e.boolNew = true, e => e.unlockAtLvl = 5);
+        d.ViewElement(w, 0);
+        d.ViewNextElement(w);
+        Assert.Equal(1, (int)d.getCurrentElementIndex(w));
+        Assert.Same(Resources.Load(r.wallPath + "1"), Wall(d).mainTexture);
+        Assert.True(Preset(d, 1).activeSelf);
+        Assert.False(Preset(d, 0).activeSelf);
+        d.ViewPrevElement(w);
+        d.ViewPrevElement(w);
+        Assert.Equal(3, (int)d.getCurrentElementIndex(w));
+        Assert.Same(Resources.Load(r.wallPath + "3"), Wall(d).mainTexture);
+        d.ViewNextNewElement(w);
+        Assert.Equal(2, (int)d.getCurrentElementIndex(w));
+        Assert.False((bool)El(d, 2).boolNew);
+    }
+}
