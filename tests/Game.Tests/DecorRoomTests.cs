@@ -100,4 +100,54 @@ public class DecorRoomTests : GameTest
         Assert.Equal(2, (int)d.getCurrentElementIndex(w));
         Assert.False((bool)El(d, 2).boolNew);
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorSelectAndBuyAtTheLevelPrice(string room)
+    {
+        dynamic d = BuildRoom(room, null, e => e.price = 100, e => { e.unlockAtLvl = 3; e.price = 200; }, e => e.premium = true);
+        d.ViewElement(w, 1);
+        Assert.False((bool)d.IsCurrentElementSelect());
+        Assert.True((bool)d.IsCurrentElementBuyable());
+        Assert.Equal(100, (int)d.getCurrentElementPrice());
+        d.SetCurrentElementBought();
+        Assert.True((bool)d.IsCurrentElementSelect());
+        d.SetElement(w, 1);
+        d.SetActiveDataForCategory(w);
+        Assert.True((bool)d.IsCurrentElementSelected());
+        Assert.Equal(1, PlayerPrefs.GetInt(r.activeKey));
+        d.ViewElement(w, 2);
+        Assert.True((bool)d.IsCurrentElementLocked());
+        Assert.False((bool)d.IsCurrentElementSelect());
+        Assert.Equal(2 * 500 + 200, (int)d.getCurrentElementPrice());
+        Konstante.level = 3;
+        Assert.True((bool)d.IsCurrentElementBuyable());
+        Assert.Equal(200, (int)d.getCurrentElementPrice());
+        d.ViewElement(w, 3);
+        Assert.False((bool)d.IsCurrentElementSelect());
+        Konstante.fullGame = true;
+        Assert.True((bool)d.IsCurrentElementSelect());
+    }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorRewardElementsStayLockedUntilTheirRewardOrInstall(string room)
+    {
+        Action<dynamic> Reward(Konstante.DayType type) => e => { e.unlockAtLvl = 0; e.tipOtklj = type; };
+        Action<dynamic>[] els = { Reward(Konstante.DayType.Chest2), Reward(Konstante.DayType.Day10), Reward(Konstante.DayType.StickerCollection3), Reward(Konstante.DayType.InstallGame2) };
+        dynamic d = BuildRoom(room, els);
+        d.ViewElement(w, 0);
+        Assert.True((bool)d.IsCurrentElementPremium());
+        Assert.Equal(2, (int)d.VratiTipKovcega());
+        d.ViewElement(w, 1);
+        Assert.True((bool)d.IsCurrentElementForDialyBonus());
+        d.ViewElement(w, 3);
+        Assert.True((bool)d.IsCurrentElementForInstallGame());
+        for (int i = 0; i < 4; i++) { d.ViewElement(w, i); Assert.False((bool)d.IsCurrentElementSelect()); }
+        d.SetItemsUnlocked(Konstante.DayType.Chest2);
+        d.SetItemsUnlocked(Konstante.DayType.Day10);
+        d.SetItemsUnlocked(Konstante.DayType.StickerCollection3);
+        Komunikacija.instaliraneAplikacije = new[] { Konstante.paketiEksternihIgara[1] };
+        Restart();
+        d = BuildRoom(room, els);
+        for (int i = 0; i < 4; i++) { d.ViewElement(w, i); Assert.True((bool)d.IsCurrentElementSelect()); }
+    }
 }
