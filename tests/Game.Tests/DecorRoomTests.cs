@@ -150,4 +150,30 @@ public class DecorRoomTests : GameTest
         d = BuildRoom(room, els);
         for (int i = 0; i < 4; i++) { d.ViewElement(w, i); Assert.True((bool)d.IsCurrentElementSelect()); }
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorTimedUnlockRunsOutOrIsBoughtNow(string room)
+    {
+        dynamic d = BuildRoom(room, null, e => { e.hoursUntilUnlock = 1; e.unlockNowPrice = 50; }, null, null);
+        d.ViewElement(w, 1);
+        d.SetCurrentElementUnlockingInProgress();
+        Assert.True((bool)d.IsCurrentElementUnlockingAtTheMoment());
+        Assert.InRange((((DateTime)d.GetUnlockTimeOfCurrentElement()) - DateTime.Now).TotalMinutes, 59.9, 60);
+        Assert.Equal(TimeSpan.FromHours(1), (TimeSpan)d.GetTotalUnlockTimeOfCurrentElement());
+        Assert.Equal(50, (int)d.GetUnlockNowPriceOfCurrentElement());
+        d.ImmediateUnlockOfCurrentElement();
+        Assert.True((bool)El(d, 1).bought);
+        Assert.False((bool)d.IsCurrentElementUnlockingAtTheMoment());
+        d.ViewElement(w, 2);
+        d.SetCurrentElementUnlockingInProgress();
+        Engine.Frame();
+        Assert.True((bool)El(d, 2).bought);
+        d.ViewElement(w, 3);
+        d.SetCurrentElementUnlockingInProgress();
+        d.SetOnEnd();
+        Engine.Reset();
+        d = BuildRoom(room, null, null, null, null);
+        Assert.True((bool)El(d, 3).bought);
+        Assert.False((bool)El(d, 3).unlockInProgress);
+    }
 }
