@@ -176,4 +176,25 @@ public class DecorRoomTests : GameTest
         Assert.True((bool)El(d, 3).bought);
         Assert.False((bool)El(d, 3).unlockInProgress);
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorUnseenBadgeCountsAndClears(string room)
+    {
+        Konstante.level = 3;
+        dynamic d = BuildRoom(room, null, e => { e.unlockAtLvl = 0; e.tipOtklj = Konstante.DayType.Chest1; }, e => { e.unlockAtLvl = 3; e.tipOtklj = spec[room].seenType; });
+        d.SetItemsUnlocked(Konstante.DayType.Chest1);
+        d.SetNewElementsBadgeMainInterface();
+        GameObject badge = (GameObject)d.MainDressUpBadge;
+        TextMesh count = (TextMesh)d.newElementsCountBadge;
+        Assert.True(badge.activeSelf);
+        Assert.Equal("2", count.text);
+        Assert.Equal(new List<int> { 1, 2 }, (List<int>)d.getUnseenElements(w));
+        d.ViewNextUnseenElement(w);
+        Assert.Equal(1, (int)d.CountNewElements());
+        d.ViewNextUnseenElement(w);
+        Assert.Equal(2, (int)d.getCurrentElementIndex(w));
+        d.SetNewElementsBadgeMainInterface();
+        Assert.False(badge.activeSelf);
+        Assert.Equal("0", count.text);
+    }
 }
