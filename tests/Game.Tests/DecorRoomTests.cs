@@ -197,4 +197,28 @@ public class DecorRoomTests : GameTest
         Assert.False(badge.activeSelf);
         Assert.Equal("0", count.text);
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorColourButtonCyclesTheElementColourThroughTheInterface(string room)
+    {
+        dynamic d = BuildRoom(room, e => e.colorable = true, null);
+        Camera hud = MakeCamera("HudCamera", "Untagged");
+        GameObject dugme = MakeButton("BojaDuggme", new Vector3(0, 0, 5));
+        GameObject ui = Make("Interfejs");
+        Set(ui.AddComponent(r.type.Assembly.GetType(r.type.Name + "Interfejs")), "decor" + room, (object)d);
+        SpriteRenderer ikona = Add<SpriteRenderer>(Make("ikona"));
+        BojaDugmeMenjanjeBoja boja = Add<BojaDugmeMenjanjeBoja>(Make("BojaDugme"), b => { b.HudCamera = hud; b.InterfejsSkripta = ui.transform; b.bojaIkonice = ikona; });
+        d.ViewElement(w, 0);
+        boja.Setuj_Vrednosti((Color[])d.getColorsForElement(w, 0), 0);
+        Tap(dugme, hud);
+        Assert.Equal(Color.green, ikona.color);
+        Assert.Equal(1, (int)d.getCurrentColorIndex(w, 0));
+        Assert.Equal(1, PlayerPrefs.GetInt(r.colorKey + "0"));
+        Tap(dugme, hud);
+        Tap(dugme, hud);
+        Assert.Equal(0, (int)d.getCurrentColorIndex(w, 0));
+        Wall(d).color = Color.red;
+        d.ViewElement(w, 1);
+        Assert.Equal(Color.white, Wall(d).color);
+    }
 }
