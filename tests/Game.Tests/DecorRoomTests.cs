@@ -221,4 +221,18 @@ public class DecorRoomTests : GameTest
         d.ViewElement(w, 1);
         Assert.Equal(Color.white, Wall(d).color);
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorElementNamesComeFromTheLocalization(string room)
+    {
+        dynamic d = BuildRoom(room, null, null, e => e.unlockAtLvl = 4);
+        Assert.Equal("Striped Wall", (string)d.GetElementName(w, 1));
+        d.ViewElement(w, 2);
+        Assert.Equal("Flower Wall", (string)d.GetCurrentElementName());
+        d.ChangeLanguage(new[] { "a", "b", "c" }, new[] { 1f, 1f, 0.8f });
+        LevelElement level4 = Assert.Single((List<LevelElement>)d.ReturnElementsOnLevel(4));
+        Assert.Equal(2, level4.nameOfElementIndex);
+        Assert.Equal(0.8f, level4.sizeOfName);
+        Assert.Equal(Enum.Parse<TypeOfDressElement>("Zidovi" + room), level4.typeOfElement);
+    }
 }
