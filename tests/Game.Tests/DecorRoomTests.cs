@@ -235,4 +235,29 @@ public class DecorRoomTests : GameTest
         Assert.Equal(0.8f, level4.sizeOfName);
         Assert.Equal(Enum.Parse<TypeOfDressElement>("Zidovi" + room), level4.typeOfElement);
     }
+
+    [Theory, MemberData(nameof(Rooms))]
+    public void DecorBoughtSeenUnlockingAndChosenSurviveARestart(string room)
+    {
+        Action<dynamic>[] els = { null, e => e.price = 100, null, e => e.hoursUntilUnlock = 1 };
+        dynamic d = BuildRoom(room, els);
+        d.ViewElement(w, 1);
+        d.SetCurrentElementBought();
+        d.SetElement(w, 1);
+        d.SetActiveDataForCategory(w);
+        d.setCurrentColorIndex(w, 1, 2);
+        d.ViewElement(w, 3);
+        d.SetCurrentElementUnlockingInProgress();
+        d.SetOnEnd();
+        Engine.Reset();
+        d = BuildRoom(room, els);
+        d.GetActiveData();
+        Assert.Equal(1, (int)d.getActiveElementIndex(w));
+        Assert.Same(Resources.Load(r.wallPath + "1"), Wall(d).mainTexture);
+        Assert.True((bool)El(d, 1).bought);
+        Assert.True((bool)El(d, 1).seen);
+        Assert.Equal(2, (int)d.getCurrentColorIndex(w, 1));
+        Assert.True((bool)El(d, 3).unlockInProgress);
+        Assert.Single((System.Collections.IList)d.listForUnlocking);
+    }
 }
