@@ -21,4 +21,13 @@ public class HUDSpikes : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// Sent by the pause button (HudSkripta) to "kobeGlavni", the object that holds this script;
+	/// pauses as the back key does.
+	/// </summary>
+	void Pauziraj () {
+		HUD.SetActive (false);
+		pauzaGame.SetActive (true);
+	}
 }

@@ -1,5 +1,119 @@
 using UnityEngine;
 
+/// <summary>
+/// The game's bridge to the phone, on the object "Komunikacija": ads, store, share and analytics.
+/// The device's part of each call goes to Telefon.
+/// </summary>
 public class Komunikacija : MonoBehaviour
 {
+    /// <summary>
+    /// Back while an ad is up: the phone closes its ad and taps reach the game again.
+    /// </summary>
+    public void SkloniChartboost()
+    {
+        Telefon.Zatrazi("SkloniChartboost");
+        Konstante.Chartboost = false;
+    }
+
+    /// <summary>
+    /// After an ad closes, taps stay blocked a little longer, so the tap that closed it does not
+    /// reach the game.
+    /// </summary>
+    public void ZakasniChartboost()
+    {
+        Invoke("OdblokirajKlik", 0.5f);
+    }
+
+    void OdblokirajKlik()
+    {
+        Konstante.Chartboost = false;
+    }
+
+    public void PrikazaoInterstitialReklamu(string arg)
+    {
+        Telefon.Zatrazi("PrikazaoInterstitialReklamu:" + arg);
+    }
+
+    public void UgasiBanerBojanke(string arg)
+    {
+        Telefon.Zatrazi("UgasiBanerBojanke:" + arg);
+    }
+
+    /// <summary>
+    /// Asks the phone for the next native ad of layout 1; its data arrive later from the phone.
+    /// </summary>
+    public void UcitajNoviNativeInterstitialAd()
+    {
+        Telefon.Zatrazi("UcitajNoviNativeInterstitialAd");
+    }
+
+    public void UcitajNoviNativeInterstitialAd2()
+    {
+        Telefon.Zatrazi("UcitajNoviNativeInterstitialAd2");
+    }
+
+    /// <summary>
+    /// Install tapped on the native ad of layout 1: the phone opens the advertised app's page.
+    /// </summary>
+    public void OtvoriNativeInterstitialAd()
+    {
+        Telefon.Zatrazi("OtvoriNativeInterstitialAd");
+    }
+
+    public void OtvoriNativeInterstitialAd2()
+    {
+        Telefon.Zatrazi("OtvoriNativeInterstitialAd2");
+    }
+
+    /// <summary>
+    /// Asks the phone for an interstitial ad; arg names the place in the game.
+    /// </summary>
+    public void Reklame(string arg)
+    {
+        Telefon.Zatrazi("Reklame:" + arg);
+    }
+
+    public void UpaliBanerBojanke(string arg)
+    {
+        Telefon.Zatrazi("UpaliBanerBojanke:" + arg);
+    }
+
+    /// <summary>
+    /// Share of a picture through the phone's app; arg is what the caller hands on (the picture).
+    /// </summary>
+    public void FaceShareSlike(string arg)
+    {
+        Telefon.Zatrazi("FaceShareSlike:" + arg);
+    }
+
+    public void TwitterShareSlike(string arg)
+    {
+        Telefon.Zatrazi("TwitterShareSlike:" + arg);
+    }
+
+    public void InstagramShareSlike(string arg)
+    {
+        Telefon.Zatrazi("InstagramShareSlike:" + arg);
+    }
+
+    public void DefaultShareSlike(string arg)
+    {
+        Telefon.Zatrazi("DefaultShareSlike:" + arg);
+    }
+
+    /// <summary>
+    /// Makes the phone's gallery show a newly saved picture.
+    /// </summary>
+    public void OsveziGaleriju(string arg)
+    {
+        Telefon.Zatrazi("OsveziGaleriju:" + arg);
+    }
+
+    /// <summary>
+    /// A short message from the phone (a toast).
+    /// </summary>
+    public void Toastuj(string arg)
+    {
+        Telefon.Zatrazi("Toastuj:" + arg);
+    }
 }
