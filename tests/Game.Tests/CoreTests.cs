@@ -127,4 +127,91 @@ public class CoreTests : GameTest
             Assert.Equal(klik[i], slider.dugme.isPlaying);
         }
     }
+
+    // Job 3: dialog and screen switchers.
+    // The main scene's dialogs under KontrolaDijaloga, with the pet's 3D room and animator, and the flow above them.
+    static KontrolaProtokaKrozEkrane Flow(params GameObject[] dijalozi)
+    {
+        GameObject go = Make("KontrolaProtoka");
+        Animator anim = Add<Animator>(Make("Avatar"));
+        KontrolaAnimacija animacije = Add<KontrolaAnimacija>(anim.gameObject, a => a.avatarAnimator = anim);
+        KontrolaDijaloga kd = Add<KontrolaDijaloga>(go, k => { k.dijaloziSvi = dijalozi; k.sve3D = Make("Sve3D"); k.animacije = animacije; });
+        return Add<KontrolaProtokaKrozEkrane>(go, k => k.kontrolaDijaloga = kd);
+    }
+
+    [Fact]
+    public void CoreDialogSwitcherShowsOneDialogWithItsSoundAndClosingRestoresTimeAndIdlesThePet()
+    {
+        KontrolaZvuka zvuk = null; KontrolaDijaloga kd = null; GameObject[] d = null;
+        Build(() => { zvuk = Services(); d = new[] { Make("d0"), Make("d1"), Make("d2") }; kd = Flow(d).kontrolaDijaloga; });
+        Animator anim = kd.animacije.avatarAnimator;
+        kd.PrikaziDijalog(1);
+        Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(d, g => g.activeSelf));
+        Assert.True(zvuk.zvuci[20].isPlaying);
+        anim.SetInteger("BrojAnimacije", 7);
+        Time.timeScale = 0f;
+        kd.UgasiDijaloge();
+        Assert.False(d[1].activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0, anim.GetInteger("BrojAnimacije"));
+        // A sleeping pet, or a hidden 3D room, is left as it is.
+        anim.SetInteger("BrojAnimacije", 7);
+        Konstante.spavaAvatar = true;
+        kd.UgasiDijaloge();
+        Konstante.spavaAvatar = false;
+        kd.sve3D.SetActive(false);
+        kd.UgasiDijaloge();
+        Assert.Equal(7, anim.GetInteger("BrojAnimacije"));
+    }
+
+    [Fact]
+    public void CoreFullScreenAndColouringDialogSwitchersShowOneAndHideAll()
+    {
+        KontrolaZvuka zvuk = null; KontrolaFullScreenEkrana fs = null; DialogsControl dc = null; ScrollRect scroll = null;
+        Build(() =>
+        {
+            zvuk = Services();
+            fs = Add<KontrolaFullScreenEkrana>(Make("Ekrani"), k => k.ekraniFullScreen = new[] { Make("e0"), Make("e1", null, false) });
+            Add<CommunicationColoringPages>(Make("CommunicationColoringPages"), c => c.scrControl = Add<ScreensControl>(Make("Screens"), s => s.screens = new GameObject[0]));
+            scroll = Add<ScrollRect>(Make("Scroll"));
+            dc = Add<DialogsControl>(Make("Dialogs"), k => { k.dialogs = new[] { Make("low0", null, false), Make("low1", null, false) }; k.rectScrol = new[] { scroll }; });
+        });
+        Engine.Frame();
+        fs.UkljuciEkran(1);
+        Assert.False(fs.ekraniFullScreen[0].activeSelf);
+        Assert.True(fs.ekraniFullScreen[1].activeSelf);
+        Assert.True(zvuk.zvuci[20].isPlaying);
+        fs.UgasiSveEkrane();
+        Assert.False(fs.ekraniFullScreen[1].activeSelf);
+
+        dc.LowMemoryDialog("");
+        Assert.True(dc.dialogs[1].activeSelf);
+        Assert.False(scroll.enabled);
+        Assert.Contains("UgasiBanerBojanke:no", Telefon.Zahtevi);
+        dc.TurnOffAllDialogs();
+        Assert.False(dc.dialogs[1].activeSelf);
+        Assert.True(scroll.enabled);
+    }
+
+    [Fact]
+    public void CoreMainSceneMicrophoneNoticeClosesAllDialogs()
+    {
+        Camera cam = null; KontrolaZvuka zvuk = null; GameObject mic = null, drugi = null;
+        Build(() =>
+        {
+            cam = MakeCamera("HudCamera");
+            zvuk = Services();
+            mic = Make("MikrofonEkran");
+            drugi = Make("Drugi");
+            KontrolaProtokaKrozEkrane flow = Flow(mic, drugi);
+            Add<MIkrofonEkranGlavnaScena>(mic, m => { m.HudCamera = cam; m.kontrolaProtoka = flow; });
+            MakeButton("OkDugme", new Vector3(0, 0, 5), mic.transform);
+        });
+        Assert.True(Konstante.dialogActive);
+        Tap(GameObject.Find("OkDugme"), cam);
+        Assert.False(mic.activeSelf);
+        Assert.False(drugi.activeSelf);
+        Assert.False(Konstante.dialogActive);
+        Assert.True(zvuk.zvuci[0].isPlaying);
+    }
 }
