@@ -214,4 +214,57 @@ public class CoreTests : GameTest
         Assert.False(Konstante.dialogActive);
         Assert.True(zvuk.zvuci[0].isPlaying);
     }
+
+    // Job 4: layout fitted to a 1080x1920 portrait screen.
+    [Fact]
+    public void CoreLayoutFitsAPortraitScreenAndSpreadsThePresentShareButtons()
+    {
+        Screen.width = 1080; Screen.height = 1920;
+        PlayerPrefs.SetString("ImaTwitter", "da");
+        Camera cam = null, hudCam = null; Transform leva = null, desna = null, sredina = null;
+        PodesiVelicinuDijaloga dijalog = null; GameObject levo = null, kanvas = null; Transform[] dugmici = null;
+        Build(() =>
+        {
+            cam = MakeCamera();
+            hudCam = MakeCamera("HudCamera", "Untagged");
+            Add<CameraRect>(Make("CameraRect"), c => c.camera = cam);
+            leva = Make("leva").transform; desna = Make("desna").transform; sredina = Make("sredina").transform;
+            leva.localPosition = new Vector3(0, 2, 1);
+            Add<PodesiRam>(Make("Ram"), r => { r.levaStranaRam = leva; r.desnaStranaRam = desna; r.sredinaRam = sredina; });
+            dijalog = Add<PodesiVelicinuDijaloga>(Make("Dijalog"), d =>
+            {
+                d.gore = Make("gore").transform; d.dole = Make("dole").transform;
+                d.sredinaCrveno = Make("crveno").transform; d.sredinaOkvir = Make("okvir").transform;
+                d.pomeraj = true; d.visinaDijaloga = 1f;
+            });
+            levo = Make("Levo");
+            levo.transform.position = new Vector3(1, 1, 10);
+            Add<ZalepiNaMain>(levo, z => z.kamera = hudCam);
+            kanvas = Make("Kanvas");
+            kanvas.AddComponent<RectTransform>().anchoredPosition = new Vector2(5, 7);
+            Add<ZalepiKanvas>(kanvas);
+            dugmici = new Transform[5];
+            for (int i = 0; i < 5; i++) dugmici[i] = Make("Dugme" + i).transform;
+            Add<SrediDugmice>(Make("Share"), d => { d.DugmiciDole = dugmici; d.HudCamera = hudCam; });
+        });
+        Engine.Frame();
+        Rect r = cam.rect;
+        Assert.Equal(new[] { 0.06f, 0.27f, 0.88f, 0.48f }, new[] { r.x, r.y, r.width, r.height }, new Near());
+        Assert.Equal(1.16713f, sredina.localScale.x, 4);
+        Assert.Equal(new Vector3(-1.298461f, 2, 1), leva.localPosition);
+        Assert.Equal(new Vector3(1.298461f, 2, 1), desna.localPosition);
+        Assert.Equal(new[] { 0.511f, -0.476f, 2f, 2.34f }, new[] { dijalog.gore.localPosition.y, dijalog.dole.localPosition.y, dijalog.sredinaCrveno.localScale.y, dijalog.sredinaOkvir.localScale.y }, new Near());
+        dijalog.PodesiVisinu(2f);
+        Assert.Equal(3.68f, dijalog.sredinaOkvir.localScale.y, 4);
+        Assert.Equal(new Vector3(-2.8125f, 1, 10), levo.transform.position);
+        Assert.Equal(new Vector2(-225, 7), kanvas.GetComponent<RectTransform>().anchoredPosition);
+        Assert.Equal(new[] { true, false, true, false, true }, System.Array.ConvertAll(dugmici, d => d.gameObject.activeSelf));
+        Assert.Equal(new[] { -1.875f, 0f, 1.875f }, new[] { dugmici[0].position.x, dugmici[2].position.x, dugmici[4].position.x }, new Near());
+    }
+
+    class Near : System.Collections.Generic.IEqualityComparer<float>
+    {
+        public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 1e-4f; }
+        public int GetHashCode(float f) { return 0; }
+    }
 }
