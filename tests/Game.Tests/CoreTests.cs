@@ -267,4 +267,120 @@ public class CoreTests : GameTest
         public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 1e-4f; }
         public int GetHashCode(float f) { return 0; }
     }
+
+    // Job 5: effects.
+    [Fact]
+    public void CoreShakeReturnsTheCameraAndTimedEffectsRemoveTheirObjects()
+    {
+        Transform cam = null; CameraShake shake = null; GameObject unistava = null, gasi = null, efekat = null, efekatGasi = null;
+        Build(() =>
+        {
+            cam = MakeCamera().transform;
+            cam.position = new Vector3(1, 2, 3);
+            shake = Add<CameraShake>(Make("Shake", null, false), c => c.camTransform = cam);
+            unistava = Make("Unistava");
+            Add<unisti>(unistava, u => { u.vreme = 1f; u.UnistiUgasi = true; });
+            gasi = Make("Gasi");
+            Add<unisti>(gasi, u => u.vreme = 1f);
+            efekat = Make("Efekat");
+            efekatGasi = Make("EfekatGasi");
+            foreach (GameObject e in new[] { efekat, efekatGasi })
+            {
+                ParticleSystem ps = Add<ParticleSystem>(e, p => { p.playOnAwake = false; p.duration = 0.5f; p.startLifetime = 0.5f; });
+                ps.Play();
+            }
+            Add<CFX_AutoDestructShuriken>(efekat);
+            Add<CFX_AutoDestructShuriken>(efekatGasi, c => c.OnlyDeactivate = true);
+        });
+        shake.gameObject.SetActive(true);
+        Engine.Frame();
+        Assert.NotEqual(new Vector3(1, 2, 3), cam.position);
+        Assert.True((cam.position - new Vector3(1, 2, 3)).magnitude <= 0.7f + 1e-4f);
+        shake.gameObject.SetActive(false);
+        Assert.Equal(new Vector3(1, 2, 3), cam.position);
+        Engine.Run(0.8f);
+        Assert.True(unistava && gasi.activeSelf && efekat && efekatGasi.activeSelf);
+        Engine.Run(1.2f);
+        Assert.False(unistava);
+        Assert.True(gasi && !gasi.activeSelf);
+        Assert.False(efekat);
+        Assert.True(efekatGasi && !efekatGasi.activeSelf);
+    }
+
+    [Fact]
+    public void CoreRandomTextSlidesAndGlowPulseRunTheirCourse()
+    {
+        GameObject tekst = null, t1 = null, t2 = null; MenjanjeSlika slika = null; JaviZasijavanje javi = null; Transform zvezda = null;
+        Build(() =>
+        {
+            tekst = Make("Tekst", null, false);
+            t1 = Make("t1", tekst.transform); t2 = Make("t2", tekst.transform);
+            Add<RandomText>(tekst, r => { r.t1 = t1; r.t2 = t2; });
+            slika = Add<MenjanjeSlika>(Make("Slika"));
+            slika.transform.localPosition = new Vector3(0, 1, 0);
+            zvezda = Make("Zvezda").transform;
+            Make("Sjaj", zvezda);
+            Add<ZasijavanjeElemenata>(zvezda.gameObject);
+            javi = Add<JaviZasijavanje>(Make("Animacija"), j => j.objekatKojiZasijava = zvezda);
+        });
+        Engine.Frame();
+        int prvi = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            tekst.SetActive(true);
+            Assert.NotEqual(t1.activeSelf, t2.activeSelf);
+            if (t1.activeSelf) prvi++;
+            tekst.SetActive(false);
+        }
+        Assert.InRange(prvi, 1, 39);
+
+        slika.ODSredineNaLevo();
+        Engine.Run(3f);
+        Assert.Equal(-7.5f, slika.transform.localPosition.x, 2);
+        slika.ODDesnoNaSredinu();
+        Assert.Equal(7.5f, slika.transform.localPosition.x);
+        Engine.Run(3f);
+        Assert.Equal(0f, slika.transform.localPosition.x, 2);
+        slika.gameObject.SetActive(false);
+        Assert.Equal(new Vector3(0, 1, 0), slika.transform.localPosition);
+
+        GameObject sjaj = zvezda.GetChild(0).gameObject;
+        Assert.False(sjaj.activeSelf);
+        javi.PocniZasijavanje();
+        Engine.Run(0.3f);
+        Assert.Equal(new Vector3(1.2f, 1.2f, 1.2f), zvezda.localScale);
+        Assert.True(sjaj.activeSelf);
+        Engine.Run(0.7f);
+        Assert.False(sjaj.activeSelf);
+        Engine.Run(0.5f);
+        Assert.Equal(Vector3.one, zvezda.localScale);
+        javi.PocniZasijavanje();
+        Engine.Run(0.1f);
+        javi.ZavrsiZasijavanje();
+        Assert.Equal(Vector3.one, zvezda.localScale);
+    }
+
+    [Fact]
+    public void CorePolygonImageReplacesTheQuadWithTheSpritesPolygon()
+    {
+        Sprite sprite = Sprite.Create(new Texture2D(100, 100), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
+        sprite.OverrideGeometry(new[] { new Vector2(0, 0), new Vector2(100, 0), new Vector2(50, 100) }, new ushort[] { 0, 1, 2 });
+        PolygonImage efekat = null;
+        Build(() =>
+        {
+            GameObject go = Make("Slika");
+            Add<Image>(go, i => i.sprite = sprite);
+            efekat = Add<PolygonImage>(go);
+        });
+        var vh = new VertexHelper();
+        foreach (var p in new[] { new Vector2(-50, -50), new Vector2(-50, 50), new Vector2(50, 50), new Vector2(50, -50) })
+            vh.AddVert(p, new Color32(255, 255, 255, 255), Vector2.zero);
+        vh.AddTriangle(0, 1, 2); vh.AddTriangle(2, 3, 0);
+        efekat.ModifyMesh(vh);
+        var mesh = new Mesh();
+        vh.FillMesh(mesh);
+        Assert.Equal(new[] { new Vector3(-50, -50, 0), new Vector3(50, -50, 0), new Vector3(0, 50, 0) }, mesh.vertices);
+        Assert.Equal(new[] { 0, 1, 2 }, mesh.triangles);
+        Assert.Equal(new Vector2(0.5f, 1f), mesh.uv[2]);
+    }
 }
