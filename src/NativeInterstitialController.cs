@@ -270,8 +270,8 @@ public class NativeInterstitialController : MonoBehaviour {
 
     private IEnumerator Exit()
     {
-        // WaitForSeconds uses scaled time, and OnEnable set the time scale to 0.
-        yield return new WaitForSeconds(0.1f);
+        // Real time, because OnEnable set the time scale to 0.
+        yield return new WaitForSecondsRealtime(0.1f);
         gameObject.SetActive(false);
     }
 

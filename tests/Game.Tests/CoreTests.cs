@@ -383,4 +383,115 @@ public class CoreTests : GameTest
         Assert.Equal(new[] { 0, 1, 2 }, mesh.triangles);
         Assert.Equal(new Vector2(0.5f, 1f), mesh.uv[2]);
     }
+
+    // Job 6: the native full-screen ad, over a game whose pause button (HudSkripta) taps through the Physics wrapper.
+    static NativeInterstitialController Ad(Camera cam, bool spreman1, bool spreman2)
+    {
+        Services();
+        GameObject hud = Make("HUD");
+        Add<HUDSpikes>(Make("kobeGlavni"), h => { h.HUD = hud; h.pauzaGame = Make("PauzaEkran", null, false); });
+        MakeButton("PauzaDugme", new Vector3(3, 0, 5), hud.transform);
+        Add<HudSkripta>(hud, s => s.dugme = Source(hud));
+        GameObject go = Make("NativeInterstitial", null, false);
+        var layouts = new[] { Make("Dijalog1", go.transform, false), Make("Dijalog2", go.transform, false) };
+        Image Slika(string ime, Transform t) { GameObject g = Make(ime, t); g.AddComponent<RectTransform>(); return Add<Image>(g); }
+        Text Tekst(string ime, Transform t) { return Add<Text>(Make(ime, t)); }
+        NativeInterstitialData Data(bool spreman, string n)
+        {
+            var d = ScriptableObject.CreateInstance<NativeInterstitialData>();
+            d.imaNativeAdInterstitial = d.imaVelikuSlikuNativeIntersititial = spreman;
+            d.adtitleFaceInterstitial = "Naslov" + n; d.adDescriptionInterstitial = "Opis" + n;
+            d.adAdChoiceUrlInterstitial = "https://adchoices.example/" + n;
+            return d;
+        }
+        Transform l1 = layouts[0].transform, l2 = layouts[1].transform;
+        MakeButton("Install1Dugme", new Vector3(-1, 0, 5), l1);
+        MakeButton("Install2Dugme", new Vector3(-1, 0, 5), l2);
+        MakeButton("adchoicesDugme", new Vector3(-2, 0, 5), l1);
+        return Add<NativeInterstitialController>(go, n =>
+        {
+            n.HudCamera = cam; n.dijalozi = layouts;
+            n.closeDugme = MakeButton("xDugmeNativeInterstitial", new Vector3(0, 0, 5), l1);
+            n.closeDugmed2 = MakeButton("xDugmeNativeInterstitial", new Vector3(0, 0, 5), l2);
+            n.slikaNative = Slika("logo1", l1); n.slikaBigNative = Slika("big1", l1);
+            n.slikaNative2 = Slika("logo2", l2); n.slikaBigNative2 = Slika("big2", l2);
+            n.titleTXT = Tekst("t1", l1); n.descriptionTXT = Tekst("o1", l1); n.callToActionTXT = Tekst("c1", l1);
+            n.titleTXTd2 = Tekst("t2", l2); n.descriptionTXTd2 = Tekst("o2", l2); n.callToActionTXTd2 = Tekst("c2", l2);
+            n.dijalogData1 = Data(spreman1, "1"); n.dijalogData2 = Data(spreman2, "2");
+        });
+    }
+
+    static void Png(string path, int w, int h)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Application.persistentDataPath + path));
+        File.WriteAllBytes(Application.persistentDataPath + path, new Texture2D(w, h).EncodeToPNG());
+    }
+
+    [Fact]
+    public void CoreNativeAdShowsTheReadyLayoutPausesAndBlocksTapsUntilClosed()
+    {
+        Png("/NativeAdImage/logointerstitial.png", 50, 50);
+        Png("/NativeAdImage/bigImageinterstitial.png", 200, 100);
+        Camera cam = null; NativeInterstitialController ad = null;
+        Build(() => { cam = MakeCamera(); ad = Ad(cam, false, true); });
+        GameObject hud = GameObject.Find("HUD"), pauza = GameObject.Find("kobeGlavni").GetComponent<HUDSpikes>().pauzaGame;
+        Time.timeScale = 0.5f;
+        ad.gameObject.SetActive(true);
+        Assert.True(ad.dijalozi[1].activeSelf);
+        Assert.False(ad.dijalozi[0].activeSelf);
+        Assert.Equal("Naslov2", ad.titleTXTd2.text);
+        Assert.Equal("Opis2", ad.descriptionTXTd2.text);
+        Assert.Equal(50, ad.slikaNative2.sprite.texture.width);
+        Assert.Equal(new Vector2(1284, 642), ad.slikaBigNative2.GetComponent<RectTransform>().sizeDelta);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.True(Konstante.Chartboost && Konstante.prikazanNativeInterstitial);
+        Tap(GameObject.Find("PauzaDugme"), cam);
+        Assert.False(pauza.activeSelf);
+
+        Tap(GameObject.Find("xDugmeNativeInterstitial"), cam);
+        Assert.False(ad.gameObject.activeSelf);
+        Assert.False(ad.dijalozi[1].activeSelf);
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.False(Konstante.prikazanNativeInterstitial);
+        Assert.False(ad.dijalogData2.SpremnaReklamaSaSlikom());
+        Assert.Contains("UcitajNoviNativeInterstitialAd2", Telefon.Zahtevi);
+        Engine.Run(1.2f);
+        Assert.False(Konstante.Chartboost);
+        Tap(GameObject.Find("PauzaDugme"), cam);
+        Assert.True(pauza.activeSelf);
+        Assert.False(hud.activeSelf);
+    }
+
+    [Fact]
+    public void CoreNativeAdButtonsOpenTheAdOrItsChoicesAndBackOrNoReadyAdCloseIt()
+    {
+        Camera cam = null; NativeInterstitialController ad = null;
+        Build(() => { cam = MakeCamera(); ad = Ad(cam, true, false); });
+        ad.gameObject.SetActive(true);
+        Assert.True(ad.dijalozi[0].activeSelf);
+        Assert.Equal("Naslov1", ad.titleTXT.text);
+        Tap(GameObject.Find("adchoicesDugme"), cam);
+        Assert.Equal(new[] { "https://adchoices.example/1" }, Application.openedUrls);
+        Assert.True(ad.gameObject.activeSelf);
+        Tap(GameObject.Find("Install1Dugme"), cam);
+        Assert.False(ad.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Contains("OtvoriNativeInterstitialAd", Telefon.Zahtevi);
+        Assert.Contains("UcitajNoviNativeInterstitialAd", Telefon.Zahtevi);
+
+        ad.dijalogData1.imaVelikuSlikuNativeIntersititial = true;
+        ad.gameObject.SetActive(true);
+        Key(KeyCode.Escape);
+        Engine.Frame(0.2f);
+        Assert.False(ad.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+
+        // With no ad ready the screen turns itself off and leaves time and sound as they were.
+        ad.gameObject.SetActive(true);
+        Assert.False(ad.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, AudioListener.volume);
+    }
 }
