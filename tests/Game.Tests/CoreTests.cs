@@ -128,6 +128,39 @@ public class CoreTests : GameTest
         }
     }
 
+    // The sound bank everyone calls: delayed animation sounds, loops, fades, and silence with music off.
+    [Fact]
+    public void CoreSoundControllerDelaysStopsAndFadesAndIsSilentWithMusicOff()
+    {
+        KontrolaZvuka z = null;
+        Build(() => z = Services(4));
+        Assert.Same(z, KontrolaZvuka.kontrolaZvuka);
+        z.PustiZvukSaKasnjenjemFunkcija(0, 0.5f);
+        z.PustiZvukSaKasnjenjemFunkcija(1, 0.2f);
+        Engine.Run(0.3f);
+        Assert.True(z.zvuci[1].isPlaying);
+        Assert.False(z.zvuci[0].isPlaying);
+        z.ZaustaviZvukeZaAnimacije();
+        Engine.Run(0.5f);
+        Assert.False(z.zvuci[0].isPlaying || z.zvuci[1].isPlaying);
+        z.PustiLoop(2);
+        z.PustiLoop(3);
+        z.zvuci[3].volume = 0.8f;
+        Engine.Run(2f);
+        z.FadeOutZvuk(3);
+        Engine.Run(0.7f);
+        Assert.False(z.zvuci[3].isPlaying);
+        Assert.Equal(0.8f, z.zvuci[3].volume);
+        Assert.True(z.zvuci[2].isPlaying);
+        z.ZaustaviSveZvuke();
+        Assert.False(z.zvuci[2].isPlaying);
+        PlayerPrefs.SetInt("MuzikaOn", 0);
+        z.PustiZvukInterface(0);
+        z.PustiZvuk(1);
+        z.PustiLoop(2);
+        Assert.False(z.zvuci[0].isPlaying || z.zvuci[1].isPlaying || z.zvuci[2].isPlaying);
+    }
+
     // Job 3: dialog and screen switchers.
     // The main scene's dialogs under KontrolaDijaloga, with the pet's 3D room and animator, and the flow above them.
     static KontrolaProtokaKrozEkrane Flow(params GameObject[] dijalozi)
