@@ -9,7 +9,7 @@ public class zalepiLevoStickers : MonoBehaviour
     {
         // The camera's left edge is used only in this scene; elsewhere xPoz stays 0 and the object
         // moves to X 0.
-        if (SceneManager.GetActiveScene().name == "15. StickersAlbum")
+        if (SceneManager.GetActiveScene().name == "11. StickersAlbum")
         {
             xPoz = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, transform.position.z)).x;
         }

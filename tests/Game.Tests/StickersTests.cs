@@ -1,0 +1,195 @@
+using System.Linq;
+using ArabicSupport;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class StickersAlbumTests : GameTest
+{
+    // The album scene's objects: StickersMain on "Script" with sticker i on page pages[i] (its place at
+    // x = -6 + 2i, y = 2 and its draggable in MainStickersHolder at y = -4), the counters, the drag hand,
+    // the page dialogs, and the sounds.
+    class Album
+    {
+        public Camera cam;
+        public StickersMain main;
+        public StickersInterfaceMain ui;
+        public GameObject mainPages, mainInterface, hand, completed, info, infoButton;
+        public PageCompletedDialog completedDialog;
+        public Text infoText;
+    }
+
+    static Album BuildAlbum(int[] pages, StickersMain.StickerType[] types = null)
+    {
+        var a = new Album();
+        Build(() =>
+        {
+            a.cam = MakeCamera();
+            GameObject zvuk = Make("KontrolaZvuka");
+            Add<KontrolaZvuka>(zvuk);
+            for (int i = 0; i < 11; i++) zvuk.AddComponent<AudioSource>();
+            Add<Komunikacija>(Make("Komunikacija"));
+
+            a.mainPages = Make("MainPagesParent");
+            a.mainInterface = Make("MainInterface");
+            GameObject holder = Make("MainStickersHolder");
+            var pageObjects = Enumerable.Range(0, 3).Select(p => Make("Page" + p, a.mainPages.transform).transform).ToArray();
+            a.hand = Make("StickersTutHandMoving");
+            Add<Animator>(a.hand);
+            StickersTutorial tutorial = Add<StickersTutorial>(Make("StickersTutorial"), t => t.StickersTutHandMoving = a.hand.transform);
+
+            GameObject script = Make("Script");
+            a.ui = Add<StickersInterfaceMain>(Make("StickersInterface"), u =>
+            {
+                u.StickersMain = script.transform;
+                u.duplicatesCount = Add<TextMesh>(Make("Duplicates"));
+                u.newStickersCount = Add<TextMesh>(Make("NewStickers"));
+                u.StickerName = Add<TextMesh>(Make("StickerName"));
+            });
+
+            GameObject switchScene = Make("TempSwitchScene");
+            Add<SwitchScene>(switchScene, s => { s.MainPagesParent = a.mainPages; s.MainInterface = a.mainInterface; });
+            a.completed = Make("PageCompletedDialog", null, false);
+            GameObject rewards = Make("Rewards", a.completed.transform);
+            for (int i = 0; i < 12; i++) Make("Reward" + i, rewards.transform);
+            a.completedDialog = Add<PageCompletedDialog>(a.completed, d =>
+            {
+                d.kontrolaNovcica = Add<CoinsKontroler>(Make("Coins"), c => { c.coinsTexts = new TextMesh[0]; c.diamantsTexts = new TextMesh[0]; c.coinsUITexts = new Text[0]; c.diamantsUITexts = new Text[0]; });
+                d.xmlParser = Add<DressUpLocalization>(Make("DressUpLocalization"));
+                d.rewardsHolder = rewards.transform;
+                d.TempSwitchScene = switchScene.transform;
+                d.textovi = Enumerable.Range(0, 12).Select(i => Add<TextMesh>(Make("Text" + i, a.completed.transform))).ToArray();
+            });
+            a.info = Make("PageInfoDialog", null, false);
+            a.infoText = Add<Text>(Make("InfoText", a.info.transform));
+            Add<PageInfoDialog>(a.info, d =>
+            {
+                d.pageInfoText = a.infoText;
+                d.xmlStickers = Add<xmlParserStickers>(Make("XmlStickers"), x => x.texts = new xmlParserStickers.TextElementList());
+                d.rewards = Enumerable.Range(0, 12).Select(i => Make("InfoReward" + i, a.info.transform)).ToArray();
+            });
+            a.infoButton = MakeButton("InfoDugme", new Vector3(7f, 4f, 0f));
+
+            a.main = Add<StickersMain>(script, m =>
+            {
+                m.Pages = pageObjects;
+                m.MainStickersHolder = holder.transform;
+                m.interfaceMain = a.ui;
+                m.tutorial = tutorial;
+                m.pageCompletedDialog = a.completed;
+                m.pageInfoDialog = a.info;
+                m.pageInfoButton = a.infoButton;
+                for (int i = 0; i < pages.Length; i++)
+                {
+                    MakeButton("Sticker" + i, new Vector3(-6f + 2f * i, -4f, 0f), holder.transform);
+                    GameObject place = MakeButton("Place" + i, new Vector3(-6f + 2f * i, 2f, 0f), pageObjects[pages[i]]);
+                    place.AddComponent<SpriteRenderer>();
+                    m.StickersList.Add(new StickersMain.Sticker { StickerName = "Sticker " + i, Type = types != null ? types[i] : StickersMain.StickerType.Ordinary, PositionToPlace = place.transform, page = pages[i] });
+                }
+            });
+        });
+        Engine.Frame();
+        return a;
+    }
+
+    // Press on the sticker waiting in the holder, release over its place.
+    static void Drag(Album a, int sticker, GameObject to)
+    {
+        Input.PressMouse(a.cam.WorldToScreenPoint(a.main.MainStickersHolder.GetChild(sticker).position));
+        Engine.Frame();
+        Input.ReleaseMouse(a.cam.WorldToScreenPoint(to.transform.position));
+        Engine.Frame();
+    }
+
+    static GameObject Place(Album a, int sticker) { return a.main.StickersList[sticker].PositionToPlace.gameObject; }
+
+    static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-4f, expected + " != " + actual); }
+
+    [Fact]
+    public void OpeningABagSpendsBlueFirstAndShowsTheNewStickersAsGot()
+    {
+        PlayerPrefs.SetInt("brojKesicaIzShopa", 2);
+        PlayerPrefs.SetInt("brojKesicaIzShopaPurple", 1);
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { true, false, false, false });
+        PlayerPrefs.SetString("StickerPlaced0", "aaa");
+        var types = new[] { StickersMain.StickerType.Ordinary, StickersMain.StickerType.Rare, StickersMain.StickerType.Epic, StickersMain.StickerType.Ordinary };
+        Album a = BuildAlbum(new[] { 0, 0, 1, 1 }, types);
+
+        GameObject screen = Make("BagScreen", null, false), bagChildren = Make("GotInABag", screen.transform), ruka = Make("Ruka", null, false);
+        GameObject tapAnywhere = Make("TapAnywhere", null, false), close = Make("Close", null, false);
+        OpenedStickerPositions[] positions = Enumerable.Range(0, 4).Select(i => Add<OpenedStickerPositions>(Make("Position" + i), p =>
+        {
+            p.ordinaryItem = Make("Ordinary", p.transform); p.rareItem = Make("Rare", p.transform); p.epicItem = Make("Epic", p.transform);
+            p.newBadge = Make("New", p.transform); p.itemName = Add<TextMesh>(Make("Name", p.transform));
+        })).ToArray();
+        for (int i = 0; i < 5; i++) Add<Animator>(Make("Got" + i, bagChildren.transform));
+        var bag = Add<StickerBagOpening>(screen, b =>
+        {
+            b.StickersGotInABagParent = bagChildren.transform; b.StickersMain = a.main.transform;
+            b.stickerPositions = positions.Select(p => p.gameObject).ToArray();
+            b.kartaCelaAnim = Add<Animator>(Make("Karta")); b.kartaSaMakazeAnim = Add<Animator>(Make("Makaze"));
+            b.kolajderZaClose = close; b.efekatPar = Make("Efekat", null, false); b.pagesGame = a.mainPages;
+            b.kesicaMat = new Material(Shader.Find("Standard")); b.rukaOtvaranje = ruka; b.tapAnywhereObject = tapAnywhere;
+        });
+
+        screen.SetActive(true);
+        Assert.Equal(1, PlayerPrefs.GetInt("brojKesicaIzShopa"));
+        Assert.Equal(1, PlayerPrefs.GetInt("brojKesicaIzShopaPurple"));
+        Assert.NotNull(bag.kesicaMat.mainTexture);
+        Assert.False(a.mainPages.activeSelf);
+        GameObject anywhere = Make("Anywhere");
+        Tap(anywhere, a.cam);   // too early: nothing opens
+        Assert.False(ruka.activeSelf);
+        Engine.Run(2f);
+        Assert.True(ruka.activeSelf);
+        Assert.False(positions[0].gameObject.activeSelf);
+
+        Tap(anywhere, a.cam);
+        Engine.Run(2.5f);
+        Assert.False(ruka.activeSelf);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal("Sticker " + i, positions[i].itemName.text);
+            Assert.True(positions[i].gameObject.activeSelf);
+            Assert.True(bagChildren.transform.GetChild(i).gameObject.activeSelf);
+            Assert.Equal(i + 1, bagChildren.transform.GetChild(i).GetComponent<Animator>().GetInteger("param"));
+        }
+        Assert.False(bagChildren.transform.GetChild(4).gameObject.activeSelf);
+        Assert.True(positions[1].rareItem.activeSelf && !positions[1].ordinaryItem.activeSelf);
+        Assert.True(positions[2].epicItem.activeSelf && !positions[2].rareItem.activeSelf);
+        Assert.False(positions[0].newBadge.activeSelf);   // got before: a duplicate, not new
+        Assert.True(positions[3].newBadge.activeSelf);
+        Assert.True(a.main.StickersList.All(s => s.active && s.newestSticker));
+        Assert.Equal(new[] { true, true, true, true }, PlayerPrefsX.GetBoolArray("activeStickers", false, 0));
+        Assert.Equal(new[] { 1, 0, 0, 0 }, PlayerPrefsX.GetIntArray("duplicateStickers", 0, 0));
+        Assert.Equal("4", a.ui.newStickersCount.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("NeotvoreniStikeri"));
+        Assert.True(tapAnywhere.activeSelf && close.activeSelf);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void SpendingTakesPurpleThenGoldOnceBlueIsGoneAndNothingWhenEmpty()
+    {
+        Album a = BuildAlbum(new[] { 0 });
+        StickerBagOpening bag = null;
+        GameObject screen = Make("BagScreen", null, false);
+        bag = Add<StickerBagOpening>(screen, b =>
+        {
+            b.StickersGotInABagParent = Make("GotInABag").transform; b.stickerPositions = new GameObject[0];
+            b.pagesGame = a.mainPages; b.efekatPar = Make("Efekat"); b.kolajderZaClose = Make("Close"); b.tapAnywhereObject = Make("Tap");
+            b.kesicaMat = new Material(Shader.Find("Standard"));
+        });
+        PlayerPrefs.SetInt("brojKesicaIzShopa", 2);
+        PlayerPrefs.SetInt("brojKesicaIzShopaPurple", 1);
+        PlayerPrefs.SetInt("brojKesicaIzShopaGold", 1);
+        int[] Counts() => new[] { PlayerPrefs.GetInt("brojKesicaIzShopa"), PlayerPrefs.GetInt("brojKesicaIzShopaPurple"), PlayerPrefs.GetInt("brojKesicaIzShopaGold") };
+        screen.SetActive(true);
+        Assert.Equal(new[] { 1, 0, 1 }, Counts());
+        screen.SetActive(false); screen.SetActive(true);
+        Assert.Equal(new[] { 0, 0, 0 }, Counts());
+        screen.SetActive(false); screen.SetActive(true);
+        Assert.Equal(new[] { 0, 0, 0 }, Counts());
+    }
+}
