@@ -192,4 +192,40 @@ public class StickersAlbumTests : GameTest
         screen.SetActive(false); screen.SetActive(true);
         Assert.Equal(new[] { 0, 0, 0 }, Counts());
     }
+
+    [Fact]
+    public void OverviewEntryTappedThroughTheDragListOpensThatPage()
+    {
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { true, false });
+        PlayerPrefsX.SetBoolArray("placedStickers", new[] { true, false });
+        Album a = BuildAlbum(new[] { 0, 1 });
+        a.mainPages.SetActive(false);
+        a.mainInterface.SetActive(false);
+        var normal = new Material(Shader.Find("Standard"));
+        SpriteRenderer[] albumStickers = { Add<SpriteRenderer>(Make("A0")), Add<SpriteRenderer>(Make("A1")) };
+        albumStickers[1].color = Color.black;
+        GameObject overview = Make("Overview", null, false), entries = Make("Entries", overview.transform);
+        for (int i = 0; i < 3; i++) MakeButton("Entry" + i, new Vector3(-4f + 4f * i, 0f, 0f), entries.transform);
+        Build(() =>
+        {
+            Add<StickersAlbumMain>(overview, o =>
+            {
+                o.StickersMain = a.main.transform; o.MainPagesParent = a.mainPages.transform; o.PagesParent = entries.transform;
+                o.normalSpriteMat = normal; o.stikeriAlbum = albumStickers; o.holderStikeri = a.main.MainStickersHolder.gameObject;
+                o.holderRukaTut = a.hand; o.mainInterface = a.mainInterface;
+            });
+            Add<Slajder_I_Kliker_Gore_Dole_Shop>(overview, s => { s.objekat_koji_se_pomera = entries.transform; s.parent_od_dugmica = entries.transform; s.pozadina_za_kliktanje = Make("Bg").transform; });
+        });
+
+        overview.SetActive(true);
+        Assert.False(a.main.MainStickersHolder.gameObject.activeSelf);
+        Assert.Same(normal, albumStickers[0].sharedMaterial);
+        Assert.Equal(Color.black, albumStickers[1].color);
+
+        Tap(entries.transform.GetChild(2).gameObject, a.cam);
+        Assert.False(overview.activeSelf);
+        Assert.True(a.mainPages.activeSelf && a.mainInterface.activeSelf);
+        Assert.Equal(new[] { false, false, true }, a.main.Pages.Select(p => p.gameObject.activeSelf));
+        Assert.True(a.main.MainStickersHolder.gameObject.activeSelf);
+    }
 }
