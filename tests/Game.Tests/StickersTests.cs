@@ -228,4 +228,42 @@ public class StickersAlbumTests : GameTest
         Assert.Equal(new[] { false, false, true }, a.main.Pages.Select(p => p.gameObject.activeSelf));
         Assert.True(a.main.MainStickersHolder.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void CountersShowNewAndDuplicatesAndPlacingTheLastNewSetsTheEnergyReward()
+    {
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { true, true, false });
+        PlayerPrefsX.SetBoolArray("placedStickers", new[] { true, false, false });
+        PlayerPrefsX.SetIntArray("duplicateStickers", new[] { 2, 1, 0 });
+        Album a = BuildAlbum(new[] { 0, 0, 0 });
+        Assert.Equal("1", a.ui.newStickersCount.text);
+        Assert.Equal("3", a.ui.duplicatesCount.text);
+        Assert.False(a.main.MainStickersHolder.GetChild(2).gameObject.activeSelf);   // not got yet
+
+        Drag(a, 1, Place(a, 2));   // the wrong place: not placed
+        Assert.Equal("1", a.ui.newStickersCount.text);
+        Assert.False(Konstante.namestioDragulje);
+
+        Input.PressMouse(a.cam.WorldToScreenPoint(a.main.MainStickersHolder.GetChild(1).position));
+        Engine.Frame();
+        Assert.Equal("Sticker 1", a.ui.StickerName.text);
+        Input.ReleaseMouse(a.cam.WorldToScreenPoint(Place(a, 1).transform.position));
+        Engine.Frame();
+        Assert.Equal("", a.ui.StickerName.text);
+        Assert.Equal("0", a.ui.newStickersCount.text);
+        Assert.True(Konstante.namestioDragulje);
+        Assert.Equal(new[] { true, true, false }, PlayerPrefsX.GetBoolArray("placedStickers", false, 0));
+        Assert.False(a.completed.activeSelf);   // sticker 2 of the page is still missing
+    }
+
+    [Fact]
+    public void NoNewStickersWithoutAPlacementGivesNoReward()
+    {
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { true });
+        PlayerPrefsX.SetBoolArray("placedStickers", new[] { true });
+        Album a = BuildAlbum(new[] { 0 });
+        Assert.Equal("0", a.ui.newStickersCount.text);
+        Assert.Equal("0", a.ui.duplicatesCount.text);
+        Assert.False(Konstante.namestioDragulje);
+    }
 }
