@@ -266,4 +266,61 @@ public class StickersAlbumTests : GameTest
         Assert.Equal("0", a.ui.duplicatesCount.text);
         Assert.False(Konstante.namestioDragulje);
     }
+
+    [Fact]
+    public void DragHandGlidesToThePlaceAndLoopsUntilTheStickerIsPlaced()
+    {
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { false, true });
+        Album a = BuildAlbum(new[] { 0, 0 });
+        var start = new Vector3(-4f - 0.385f, -4f - 0.42f, 0f);
+        var end = new Vector3(-4f - 0.385f, 2f - 0.42f, 0f);
+        Assert.True(a.hand.activeSelf);
+        Assert.Equal(start, a.hand.transform.position);
+        Animator anim = a.hand.GetComponent<Animator>();
+        Assert.Equal(1, anim.GetInteger("param"));
+        Engine.Run(1.2f);
+        Assert.Equal(2, anim.GetInteger("param"));
+        Assert.True(a.hand.transform.position.y > start.y);
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("param") == 3, 3f));
+        Assert.True((a.hand.transform.position - end).magnitude < 0.1f);
+        Assert.True(Engine.RunUntil(() => a.hand.transform.position == start, 2f));   // loops back
+        Engine.Run(1.5f);
+        Assert.True(a.hand.transform.position.y > start.y);
+
+        Drag(a, 1, Place(a, 1));
+        Assert.False(a.hand.activeSelf);
+        Assert.True(PlayerPrefs.HasKey("StickersTutorialCompleted"));
+        Vector3 left = a.hand.transform.position;
+        Engine.Run(1f);
+        Assert.Equal(left, a.hand.transform.position);
+    }
+
+    [Fact]
+    public void RoomHintHandShowsWhileBagsWaitAndTheTutorialIsNotDone()
+    {
+        PlayerPrefs.SetInt("NeotvoreniStikeri", 2);
+        GameObject ruka = Make("Ruka", null, false), pregled = Make("RukaPregled", null, false), lvlUp = Make("LvlUp", null, false);
+        GameObject dugme = Make("StikeriSobaDugme", null, false);
+        Add<UkljuciRukuStikeri>(dugme, u => { u.ruka = ruka; u.rukaZaSobuZaPregled = pregled; u.lvlUpNovi = lvlUp; });
+        dugme.SetActive(true);
+        Assert.True(ruka.activeSelf);
+        lvlUp.SetActive(true);
+        Engine.Frame();
+        Assert.False(ruka.activeSelf);
+        lvlUp.SetActive(false);
+        Engine.Frame();
+        Assert.True(ruka.activeSelf);
+        GameObject.Find("StikeriSobaDugme").SendMessage("DeaktivirajRukuStikeri");
+        Assert.False(ruka.activeSelf);
+
+        PlayerPrefs.SetString("StickersTutorialCompleted", "aaa");
+        ruka.SetActive(true);
+        dugme.SetActive(false); dugme.SetActive(true);
+        Assert.False(ruka.activeSelf);
+        PlayerPrefs.DeleteKey("StickersTutorialCompleted");
+        PlayerPrefs.SetInt("NeotvoreniStikeri", 0);
+        ruka.SetActive(true);
+        dugme.SetActive(false); dugme.SetActive(true);
+        Assert.False(ruka.activeSelf);
+    }
 }
