@@ -323,4 +323,39 @@ public class StickersAlbumTests : GameTest
         dugme.SetActive(false); dugme.SetActive(true);
         Assert.False(ruka.activeSelf);
     }
+
+    [Fact]
+    public void CompletedPagePaysDiamondsOrUnlocksItsOutfitAndInfoShowsTheReward()
+    {
+        PlayerPrefsX.SetBoolArray("activeStickers", new[] { true, true });
+        Album a = BuildAlbum(new[] { 0, 2 });
+        a.main.GoToAppropriatePageInstant(2);
+        Tap(a.infoButton, a.cam);
+        Assert.True(a.info.activeSelf);
+        Assert.Equal("Complete this page to win 30 diamonds!", a.infoText.text);
+        Assert.Equal(2, Enumerable.Range(0, 12).Single(i => a.info.transform.Find("InfoReward" + i).gameObject.activeSelf));
+        a.info.SetActive(false);
+
+        Drag(a, 1, Place(a, 1));
+        Assert.True(a.completed.activeSelf);
+        Assert.False(a.mainPages.activeSelf || a.mainInterface.activeSelf);
+        Assert.Equal(130, Konstante.brojDijamanata);
+        Assert.Equal(130, PlayerPrefs.GetInt("brojDijamanata"));
+        Assert.Equal("30", a.completedDialog.textovi[2].text);
+        Assert.Equal(2, Enumerable.Range(0, 12).Single(i => a.completedDialog.rewardsHolder.GetChild(i).gameObject.activeSelf));
+        Assert.Contains("Flurry: rattletoys_completed", Debug.messages);
+
+        a.completed.SetActive(false);
+        a.mainPages.SetActive(true);
+        a.main.GoToAppropriatePageInstant(0);
+        Tap(a.infoButton, a.cam);
+        Assert.Equal("Complete this page to unlock the Romantic hair!", a.infoText.text);
+        a.info.SetActive(false);
+        Drag(a, 0, Place(a, 0));
+        Assert.Equal("Romantic hair", a.completedDialog.textovi[0].text);
+        Assert.True(PlayerPrefsX.GetBoolArray("boughtCharacter5", false, 17)[16]);
+        Assert.Equal(130, Konstante.brojDijamanata);
+        Assert.Contains("Flurry: plushtoys_completed", Debug.messages);
+        Assert.Empty(Debug.errors);
+    }
 }
