@@ -358,4 +358,74 @@ public class StickersAlbumTests : GameTest
         Assert.Contains("Flurry: plushtoys_completed", Debug.messages);
         Assert.Empty(Debug.errors);
     }
+
+    static Camera DialogScene(out KontrolaProtokaKrozEkrane protok, out GameObject loader)
+    {
+        Camera cam = MakeCamera("HudCamera");
+        GameObject zvuk = Make("KontrolaZvuka");
+        zvuk.AddComponent<KontrolaZvuka>();
+        zvuk.AddComponent<AudioSource>();
+        Add<Komunikacija>(Make("Komunikacija"));
+        loader = Make("LoaderZaStikere", null, false);
+        GameObject l = loader;
+        protok = Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), k => k.loaderZaStikere = l);
+        return cam;
+    }
+
+    [Fact]
+    public void GameStoneDialogOpensTheStickersRoomAtThePageAndCloses()
+    {
+        Camera cam = DialogScene(out KontrolaProtokaKrozEkrane protok, out GameObject loader);
+        GameObject dialog = Make("DijalogZaGameStone");
+        GameObject open = MakeButton("OpenGameStoneDugme", new Vector3(-2f, 0f, 0f), dialog.transform);
+        GameObject x = MakeButton("xDugme", new Vector3(2f, 0f, 0f), dialog.transform);
+        Add<Animator>(open);
+        protok.dijalozi = new[] { dialog };
+        Add<DijalogZaGameStone>(dialog, d => { d.HudCamera = cam; d.kojiZvuk = KontrolaZvuka.kontrolaZvuka; d.kontrolaProtoka = protok; });
+        Assert.True(Konstante.dialogActive);
+
+        DijalogZaGameStone.pageNum = 3;
+        Input.PressMouse(cam.WorldToScreenPoint(open.transform.position));
+        Engine.Frame();
+        Assert.True(open.GetComponent<Animator>().GetBool("dugmePritisnuto"));
+        Input.ReleaseMouse(cam.WorldToScreenPoint(open.transform.position));
+        Engine.Frame();
+        Assert.Equal(2, Konstante.kojiEkranOtvoritiGameStone);
+        Assert.True(loader.activeSelf);
+        Assert.False(dialog.activeSelf);
+        Assert.False(Konstante.dialogActive);
+
+        Album a = BuildAlbum(new[] { 0 });
+        Assert.Equal(new[] { false, false, true }, a.main.Pages.Select(p => p.gameObject.activeSelf));
+        Assert.Equal(0, Konstante.kojiEkranOtvoritiGameStone);
+
+        dialog.SetActive(true);
+        Tap(x, cam);
+        Assert.False(dialog.activeSelf);
+    }
+
+    [Fact]
+    public void InstallGameDialogOpensTheStorePageAndClosesAlsoOnBack()
+    {
+        Camera cam = DialogScene(out KontrolaProtokaKrozEkrane protok, out GameObject loader);
+        GameObject dialog = Make("DijalogZaInstallGame");
+        GameObject install = MakeButton("InstallDugme2", new Vector3(0f, 0f, 0f), dialog.transform);
+        protok.dijalozi = new[] { dialog };
+        Add<DijalogZaInstallGame>(dialog, d => { d.HudCamera = cam; d.kojiZvuk = KontrolaZvuka.kontrolaZvuka; d.kontrolaProtoka = protok; });
+
+        Konstante.Chartboost = true;   // an ad shown: taps are blocked and Back only closes the ad
+        Tap(install, cam);
+        Assert.Empty(Application.openedUrls);
+        Key(KeyCode.Escape);
+        Assert.False(Konstante.Chartboost);
+        Assert.True(dialog.activeSelf);
+
+        Tap(install, cam);
+        Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=" + Konstante.paketiEksternihIgara[1] }, Application.openedUrls);
+        Assert.False(dialog.activeSelf);
+
+        dialog.SetActive(true);
+        Key(KeyCode.Escape);
+        Assert.False(dialog.activeSelf);
+    }
 }
