@@ -428,4 +428,63 @@ public class StickersAlbumTests : GameTest
         Key(KeyCode.Escape);
         Assert.False(dialog.activeSelf);
     }
+
+    [Fact]
+    public void LabelsTakeTheTextFontAndScaleOfTheSavedLanguageAndArabicIsReshaped()
+    {
+        Font special = new Font("special"), standard = new Font("standard");
+        Material specialMat = new Material(Shader.Find("Standard")), standardMat = new Material(Shader.Find("Standard"));
+        GameObject label = Make("Label"), uiLabel = Make("UiLabel"), uiKept = Make("UiKept");
+        TextMesh mesh = Add<TextMesh>(label);
+        MeshRenderer renderer = Add<MeshRenderer>(label);
+        Text text = Add<Text>(uiLabel), kept = Add<Text>(uiKept, t => t.text = "kept");
+        GameObject parsers = Make("Parsers");
+        Build(() =>
+        {
+            var p = Add<xmlParserStickers>(parsers, x =>
+            {
+                x.specijalniFont = special; x.specijalniFontMaterijal = specialMat; x.StandardFont = standard; x.StandardFontMat = standardMat;
+                x.texts = new xmlParserStickers.TextElementList();
+                x.texts.Add(new xmlParserStickers.Texts { textTransform = label.transform, xmlIndex = 0 });
+            });
+            Add<xmlParserStickersUI>(parsers, x =>
+            {
+                x.specijalniFont = special; x.StandardFont = standard;
+                x.texts = new xmlParserStickersUI.TextElementList();
+                x.texts.Add(new xmlParserStickersUI.Texts { textTransform = uiLabel.transform, xmlIndex = 2 });
+                x.texts.Add(new xmlParserStickersUI.Texts { textTransform = uiKept.transform, xmlIndex = 1, lokalizujText = false });
+            });
+        });
+        Engine.Frame();
+        Assert.Equal("Sticker album", mesh.text);
+        Assert.Same(special, mesh.font);
+        Assert.Same(specialMat, renderer.sharedMaterial);
+        Assert.Equal(new Vector3(0.9f, 0.9f, 0.9f), label.transform.localScale);
+        Assert.Equal("Duplicates", text.text);
+        Assert.Same(special, text.font);
+        Assert.Equal("kept", kept.text);
+
+        PlayerPrefs.SetString("jezik", "Arapski");
+        parsers.SetActive(false);
+        parsers.SetActive(true);
+        Assert.Equal(ArabicFixer.Fix("ألبوم الملصقات"), mesh.text);
+        Assert.NotEqual("ألبوم الملصقات", mesh.text);
+        Assert.Same(standard, mesh.font);
+        Assert.Same(standardMat, renderer.sharedMaterial);
+        Assert.Equal(new Vector3(0.8f, 0.8f, 0.8f), label.transform.localScale);
+        Assert.Equal(ArabicFixer.Fix("مكرر"), text.text);
+        Assert.Same(standard, text.font);
+        Assert.Equal("kept", kept.text);
+        Assert.Equal(ArabicFixer.Fix("أكمل هذه الصفحة واربح 20 ماسة!"), parsers.GetComponent<xmlParserStickers>().VratiMiTekst(19));
+    }
+
+    [Fact]
+    public void ArabicPageInfoPutsTheRewardInPlaceOfItsBareNumber()
+    {
+        PlayerPrefs.SetString("jezik", "Arapski");
+        Album a = BuildAlbum(new[] { 0 });
+        a.main.GoToAppropriatePageInstant(2);
+        Tap(a.infoButton, a.cam);
+        Assert.Equal(ArabicFixer.Fix("أكمل هذه الصفحة واربح 20 ماسة!").Replace("20", "30"), a.infoText.text);
+    }
 }
