@@ -487,4 +487,76 @@ public class StickersAlbumTests : GameTest
         Tap(a.infoButton, a.cam);
         Assert.Equal(ArabicFixer.Fix("أكمل هذه الصفحة واربح 20 ماسة!").Replace("20", "30"), a.infoText.text);
     }
+
+    [Fact]
+    public void LayoutHelpersPlacePagesDuplicatesAndEdgesAndRemoveThemselvesInTime()
+    {
+        Screen.width = 1000; Screen.height = 1600;   // 16 : 10
+        SceneManager.SetActive(11, "11. StickersAlbum");
+        Album a = BuildAlbum(new[] { 0 });
+        Assert.Equal(StickersMain.AspecRatio._10_16, StickersMain.myAspectRatio);
+
+        Transform[] pages = Enumerable.Range(0, 10).Select(i => Make("OverviewPage" + i).transform).ToArray();
+        GameObject grid = Make("Duplicates", null, false);
+        for (int i = 0; i < 5; i++) Make("Dup" + i, grid.transform, i != 1);
+        GameObject right = Make("Right"), left = Make("Left");
+        right.transform.position = left.transform.position = new Vector3(1f, 3f, 0f);
+        GameObject container = Make("Container"), page = Make("Page", container.transform), background = Make("Background", page.transform);
+        container.transform.localPosition = new Vector3(0f, 4f, 0f);
+        GameObject stars = Make("Stars", null, false), particles = Make("Particles", null, false), later = Make("Later", null, false);
+        Build(() =>
+        {
+            Add<StickersAlbumPagesLayout>(Make("Layout"), l => l.Pages = pages);
+            Add<StickersTradedDuplicatesLayout>(grid);
+            Add<zalepiDesnoStickers>(right);
+            Add<zalepiLevoStickers>(left);
+            Add<StickersAlbumPagesBckground>(background);
+            Add<StickerStarsDestroyAfter>(stars, s => s.destroyAfter = 1f);
+            Add<StickersDestroyAfter>(particles);
+            Add<StickersDestroyAfter>(later);
+        });
+        Engine.Frame();
+        Near(new Vector3(-1.94f, 2.5f, 0f), pages[0].localPosition);
+        Near(new Vector3(1.94f, 0f, 0f), pages[5].localPosition);
+        Near(new Vector3(-1.94f, -5f, 0f), pages[9].localPosition);
+
+        grid.SetActive(true);
+        Near(new Vector3(-1.675f, 3.3f, 0f), grid.transform.GetChild(0).localPosition);
+        Near(new Vector3(0f, 3.3f, 0f), grid.transform.GetChild(2).localPosition);
+        Near(new Vector3(-1.675f, 1.8f, 0f), grid.transform.GetChild(4).localPosition);
+
+        float halfWidth = 5f * 1000f / 1600f;
+        Assert.Equal(halfWidth, right.transform.position.x, 3);
+        Assert.Equal(-halfWidth, left.transform.position.x, 3);
+        Assert.Equal(3f, right.transform.position.y);
+        Assert.Equal(-4f, background.transform.localPosition.y);
+
+        GameObject elsewhere = Make("Elsewhere", null, false);
+        elsewhere.transform.position = new Vector3(2f, 0f, 0f);
+        SceneManager.SetActive(12, "Other");
+        Add<zalepiDesnoStickers>(elsewhere);
+        elsewhere.SetActive(true);
+        Assert.Equal(0f, elsewhere.transform.position.x);
+
+        stars.SetActive(true); particles.SetActive(true); later.SetActive(true);
+        var albumPage = Add<StickersAlbumPages>(Make("AlbumPage"), p => p.StickersMain = a.main.transform);
+        albumPage.SetParticles(particles.transform);
+        Engine.Run(0.5f);
+        albumPage.gameObject.SetActive(false); albumPage.gameObject.SetActive(true);
+        Engine.Frame();
+        Assert.True(particles == null);
+        Assert.True(stars != null && later != null);
+        Engine.Run(0.6f);
+        Assert.True(stars == null);
+        Assert.True(later != null);
+        Engine.Run(1f);
+        Assert.True(later == null);
+
+        GameObject again = Make("Again", null, false);
+        Add<StickerStarsDestroyAfter>(again, s => s.destroyAfter = 5f);
+        again.SetActive(true);
+        again.SetActive(false); again.SetActive(true);
+        Engine.Frame();
+        Assert.True(again == null);
+    }
 }
