@@ -129,4 +129,13 @@ public class Komunikacija : MonoBehaviour
     {
         Telefon.Zatrazi("Toastuj:" + arg);
     }
+
+    /// <summary>
+    /// Analytics event; the stand-in only logs it.
+    /// </summary>
+    public void LogujFlurryDogadjaj(string dogadjaj)
+    {
+        Debug.Log("Flurry: " + dogadjaj);
+    }
+
 }

@@ -24,4 +24,18 @@ public static class Konstante
     /// Package names of the two other games whose install unlocks the InstallGame1 and InstallGame2 rewards.
     /// </summary>
     public static string[] paketiEksternihIgara = new string[] { "com.example.game1", "com.example.game2" };
+
+    public static int brojKoina;
+    public static int brojDijamanata;
+
+    /// <summary>
+    /// Set when the player has placed every new sticker; KontrolaEnergija pays its reward and clears it.
+    /// </summary>
+    public static bool namestioDragulje;
+
+    /// <summary>
+    /// Album page the stickers room opens at; StickersMain reads it on start and puts it back to 0.
+    /// </summary>
+    public static int kojiEkranOtvoritiGameStone;
+
 }

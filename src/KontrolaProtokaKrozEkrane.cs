@@ -23,4 +23,15 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
     {
         kontrolaDijaloga.UgasiDijalogeIzKrpelja();
     }
+
+    /// <summary>
+    /// The loader that takes the player to the stickers room (LoaderZaStikere).
+    /// </summary>
+    public GameObject loaderZaStikere;
+
+    public void UpaliSobuStikeri()
+    {
+        UgasiSveDijalogeBezPustanjeAnimcije();
+        loaderZaStikere.SetActive(true);
+    }
 }

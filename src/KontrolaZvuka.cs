@@ -149,4 +149,5 @@ public class KontrolaZvuka : MonoBehaviour
         izvor.Stop();
         izvor.volume = pocetniVolume;
     }
+
 }

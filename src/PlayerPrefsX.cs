@@ -39,4 +39,31 @@ public static class PlayerPrefsX
         }
         return niz;
     }
+
+    /// <summary>
+    /// Stored as comma-separated numbers; with nothing stored, defaultSize elements of defaultValue.
+    /// </summary>
+    public static int[] GetIntArray(string key, int defaultValue, int defaultSize)
+    {
+        if (!PlayerPrefs.HasKey(key))
+        {
+            int[] podrazumevani = new int[defaultSize];
+            for (int i = 0; i < defaultSize; i++)
+            {
+                podrazumevani[i] = defaultValue;
+            }
+            return podrazumevani;
+        }
+        string sacuvano = PlayerPrefs.GetString(key);
+        if (sacuvano.Length == 0)
+        {
+            return new int[0];
+        }
+        return System.Array.ConvertAll(sacuvano.Split(','), int.Parse);
+    }
+
+    public static void SetIntArray(string key, int[] intArray)
+    {
+        PlayerPrefs.SetString(key, string.Join(",", intArray));
+    }
 }

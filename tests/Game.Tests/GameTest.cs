@@ -80,6 +80,15 @@ public abstract class GameTest : IDisposable
         return go;
     }
 
+    // The sound bank as a scene holds it: KontrolaZvuka with its AudioSources, played by index.
+    protected static KontrolaZvuka MakeSounds(int count = 200)
+    {
+        GameObject go = Make("KontrolaZvuka");
+        var sources = new AudioSource[count];
+        for (int i = 0; i < count; i++) sources[i] = go.AddComponent<AudioSource>();
+        return Add<KontrolaZvuka>(go, k => k.zvuci = sources);
+    }
+
     // A press frame and a release frame with the pointer over the object, as seen from the camera.
     protected static void Tap(GameObject target, Camera cam)
     {
