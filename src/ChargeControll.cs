@@ -27,6 +27,7 @@ public class ChargeControll : MonoBehaviour {
 	}
 	
 	public void PointsAdded(int points){
+		StartCoroutine("AnimateStar", points);
 	}
 	
 	IEnumerator AnimateStar(int points)

@@ -22,7 +22,7 @@ public class FixTextLevelUpItems : MonoBehaviour {
 		AdjustTextFunct ();
 	}
 	public void AdjustTextFunct(){
-		if (PlayerPrefs.GetString ("language", "Engleski").Equals ("Spanski")) {
+		if (PlayerPrefs.GetString ("jezik", "Engleski").Equals ("Spanski")) {
 						MaxCharNoInOneRow = 20;
 				}
 		bool Prelomio = false;

@@ -170,7 +170,7 @@ public class KontrolaZadataka : MonoBehaviour {
         string collectTxt = xmlParser.VratiMiTekstInterfejs(204);
         string rewardTxt = xmlParser.VratiMiTekstInterfejs(196);
 
-        dugme.GetComponent<PodesiDugmeZaMisije>().LokalizujRewardICollect(collectTxt, rewardTxt);
+        dugme.GetComponent<PodesiDugmeZaMisije>().LokalizujRewardICollect(rewardTxt, collectTxt);
         dugme.GetComponent<PodesiDugmeZaMisije>().PodesiNagradu(elementMisije.tipNagrade, elementMisije.brojNovcica);
 
         // The "CollectDugme" prefix is 12 characters; MisijaEkran parses the index from position
