@@ -155,4 +155,29 @@ public class RewardsWheelTests : GameTest
         Engine.Run(0.3f);
         Assert.Equal(2, Shown(w.sets));
     }
+
+    [Fact]
+    public void SpinAgainButtonCentresItsTextAndVideoIconAsOneGroup()
+    {
+        Text text = null;
+        RectTransform icon = null;
+        Build(() =>
+        {
+            GameObject t = Make("SpinAgainText");
+            t.AddComponent<RectTransform>().anchoredPosition = new Vector2(10, 5);
+            text = Add<Text>(t, x => { x.font = new Font("f"); x.fontSize = 40; x.text = "Spin again"; });   // 10 x 20
+            GameObject i = Make("VideoIcon");
+            icon = i.AddComponent<RectTransform>();
+            Image image = Add<Image>(i);
+            Add<CentrirajSpinAgainDugme>(Make("SpinAgain"), c => { c.spinAgainText = text; c.videoIcon = image; });
+        });
+        Engine.Frame();
+        RectTransform rt = text.GetComponent<RectTransform>();
+        Assert.Equal(10 - 36.5f, rt.anchoredPosition.x, 3);
+        Assert.Equal(10 - 36.5f + 100 + 25 + 24, icon.anchoredPosition.x, 3);
+        text.text = new string('W', 30);   // 600 wide, capped at 500
+        Engine.Frame();
+        Assert.Equal(10 - 36.5f, rt.anchoredPosition.x, 3);
+        Assert.Equal(10 - 36.5f + 250 + 25 + 24, icon.anchoredPosition.x, 3);
+    }
 }
