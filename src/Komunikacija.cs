@@ -32,4 +32,13 @@ public class Komunikacija : MonoBehaviour
         if (tocakShop != null)
             tocakShop.OdgledaoJeVideo();
     }
+
+    /// <summary>
+    /// Whether the phone has the app with this package; the phone stand-in has none installed.
+    /// </summary>
+    public bool IsAppInstalled(string paket)
+    {
+        Debug.Log("IsAppInstalled " + paket);
+        return false;
+    }
 }

@@ -27,4 +27,9 @@ public static class Konstante
     public static int level = 1;
 
     public static bool omoguciLevelUpPosleTutorijala;
+
+    public static bool fullGame;
+
+    // Package names of the other games whose install unlocks a reward (InstallGame1, InstallGame2).
+    public static string[] paketiEksternihIgara = new string[] { "com.example.game1", "com.example.game2" };
 }

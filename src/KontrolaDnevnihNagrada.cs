@@ -63,6 +63,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
         // OnApplicationPause only rechecks the calendar after Start has run, so a pause event
         // before the first frame is ignored.
         pauza = true;
+        PodesiDnevneNagrade();
     }
 
     public void PodesiDnevneNagrade()
@@ -174,6 +175,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
                 int brojac = -1;
                 PlayerPrefs.SetString("PrviPutSetujVremeDaily", "sss");
                 PlayerPrefs.SetString("PokupioDnevnuNagradu" + brojac.ToString(), "sss");
+                SetujSadasnjeVreme();
             }
         }
     }
