@@ -1,17 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// One "Unlocked" button of a level-up screen: an item the new level unlocked, with its caption
-/// and the room where it is used.
+/// One "Unlocked" button of a level-up screen: an item the new level unlocked, its caption, and
+/// the room where it is used.
 /// </summary>
 public class ElementsToUnlockInterface : MonoBehaviour
 {
     public TextMesh imeElementa;
-    public GameObject sobaElementa;
+    private GameObject sobaElementa;
 
-    public void PodesiElement(string ime, GameObject soba)
+    /// <summary>
+    /// velicina is the caption's scale for this name. The button is shown last, so the caption is
+    /// wrapped (FixTextLevelUpItems) with its new text.
+    /// </summary>
+    public void PodesiElement(string ime, float velicina, GameObject soba)
     {
         imeElementa.text = ime;
+        imeElementa.transform.localScale = new Vector3(velicina, velicina, velicina);
         sobaElementa = soba;
         gameObject.SetActive(true);
     }

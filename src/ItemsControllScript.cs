@@ -3,16 +3,12 @@ using UnityEngine;
 public class ItemsControllScript : MonoBehaviour
 {
 
-    // An item unlocked at a level, named on the level-up screen, and the room where it is used.
-    [System.Serializable]
-    public class ItemZaLevel
-    {
-        public string ime;
-        public int level;
-        public GameObject soba;
-    }
-
-    public ItemZaLevel[] itemiZaLevel = new ItemZaLevel[0];
+    // The rooms whose items unlock with the levels, and the items' names.
+    public DecorDnevna dnevnaSoba;
+    public DecorKuhinja kuhinjaSoba;
+    public DecorKupatilo kupatiloSoba;
+    public DecorSpavaca spavacaSoba;
+    public DressUpLocalization dressLocalization;
 
     // The "Unlocked" buttons of each level-up screen: a new level, a new level at which the pet
     // grows, and the last level.
@@ -36,21 +32,24 @@ public class ItemsControllScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the buttons with the items unlocked at Konstante.level, in list order, and hides the
-    /// buttons left over.
+    /// Fills the buttons with the rooms' items unlocked at Konstante.level, room by room, and hides
+    /// the buttons left over.
     /// </summary>
     void PrikaziOtkljucaneZaLevel(ElementsToUnlockInterface[] dugmici)
     {
-        int slot = 0;
         for (int i = 0; i < dugmici.Length; i++)
             dugmici[i].gameObject.SetActive(false);
-        for (int i = 0; i < itemiZaLevel.Length && slot < dugmici.Length; i++)
-        {
-            if (itemiZaLevel[i].level == Konstante.level)
-            {
-                dugmici[slot].PodesiElement(itemiZaLevel[i].ime, itemiZaLevel[i].soba);
-                slot++;
-            }
-        }
+        int slot = 0;
+        slot = PrikaziOtkljucaneIzSobe(dnevnaSoba.ReturnElementsOnLevel(Konstante.level), dnevnaSoba.gameObject, dugmici, slot);
+        slot = PrikaziOtkljucaneIzSobe(kuhinjaSoba.ReturnElementsOnLevel(Konstante.level), kuhinjaSoba.gameObject, dugmici, slot);
+        slot = PrikaziOtkljucaneIzSobe(kupatiloSoba.ReturnElementsOnLevel(Konstante.level), kupatiloSoba.gameObject, dugmici, slot);
+        PrikaziOtkljucaneIzSobe(spavacaSoba.ReturnElementsOnLevel(Konstante.level), spavacaSoba.gameObject, dugmici, slot);
+    }
+
+    int PrikaziOtkljucaneIzSobe(System.Collections.Generic.List<LevelElement> elementi, GameObject soba, ElementsToUnlockInterface[] dugmici, int slot)
+    {
+        for (int i = 0; i < elementi.Count && slot < dugmici.Length; i++, slot++)
+            dugmici[slot].PodesiElement(dressLocalization.VratiMiTekstBezEntera(elementi[i].nameOfElementIndex), elementi[i].sizeOfName, soba);
+        return slot;
     }
 }
