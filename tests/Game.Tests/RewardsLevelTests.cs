@@ -143,4 +143,28 @@ public class RewardsLevelTests : GameTest
         go.SetActive(true);
         Assert.Equal(wrapped, t.text);
     }
+
+    // Stands for the energy controller on the object "KontrolaEnergija": what the test button sent.
+    class RewardsEnergyProbe : MonoBehaviour
+    {
+        public int dodato;
+        void DodajEnergijuDnevna(int vrednost) { dodato += vrednost; }
+    }
+
+    [Fact]
+    public void TestButtonsRaiseTheLevelAndAddEnergyByLevelThroughTheNamedObjects()
+    {
+        BuildLevels();
+        RewardsEnergyProbe energy = Make("KontrolaEnergija").AddComponent<RewardsEnergyProbe>();
+        GameObject levelUp = MakeButton("TestLevelUpDugme", new Vector3(-2, 3, 0)), xp = MakeButton("TestXPDugme", new Vector3(2, 3, 0));
+        Add<TestLevelUp>(Make("TestLevelUp"), t => t.HudCamera = cam);
+        Tap(levelUp, cam);
+        Assert.Equal(2, Konstante.level);
+        Assert.True(screen.activeSelf);
+        Tap(xp, cam);
+        Assert.Equal(40, energy.dodato);
+        Konstante.level = 22;
+        Tap(xp, cam);
+        Assert.Equal(40 + 230, energy.dodato);
+    }
 }
