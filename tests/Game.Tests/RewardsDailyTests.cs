@@ -9,7 +9,7 @@ public class RewardsDailyTests : GameTest
 {
     K daily;
     DialyRewardEkran screen;
-    DugmeZadatak[] days = new DugmeZadatak[5];
+    DugmeZadatak[] days = new DugmeZadatak[10];
     GameObject[] chests = new GameObject[3];
     Camera cam;
     GameObject claim;
@@ -41,11 +41,11 @@ public class RewardsDailyTests : GameTest
             cam = MakeCamera("HudCamera");
             GameObject decor = Make("Sobe", null, false);
             K.NagradeFinalno spisak = new K.NagradeFinalno();
-            for (int d = 0; d < 5; d++)
+            for (int d = 0; d < 10; d++)
                 spisak.Add(new K.Nagrade { kojiDan = "Dan" + d, sveKarte = new[] { Card("Koini", K.TipKarte.Novcic, 50 + d), Card("Dijamanti", K.TipKarte.Dijmanat, 0, 2) } });
             spisak[4].sveKarte = new[] { Card("Kesice", K.TipKarte.Igracka, 3), Card("Haljina", K.TipKarte.Item, 0, 0, 1) };
             Transform slajder = Make("Slajder").transform;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 10; i++)
             {
                 GameObject day = Make("Dan" + i, slajder);
                 GameObject[] looks = { Make("Aktivan", day.transform), Make("Osvojio", day.transform), Make("Izgubio", day.transform) };
@@ -96,7 +96,7 @@ public class RewardsDailyTests : GameTest
         Resume();
         Assert.True(Konstante.upaliDnevnenagradeEkran);
         Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
-        Assert.Equal(new[] { 0, 2, 2, 2, 2 }, Looks());
+        Assert.Equal(new[] { 0, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Looks());
         Assert.True(chests[0].activeSelf);
 
         screen.gameObject.SetActive(true);
@@ -111,7 +111,7 @@ public class RewardsDailyTests : GameTest
         Assert.Equal(coins + 50, Konstante.brojKoina);
         Assert.Equal(diamonds + 2, Konstante.brojDijamanata);
         Assert.True(PlayerPrefs.HasKey("PokupioDnevnuNagradu0"));
-        Assert.Equal(new[] { 1, 2, 2, 2, 2 }, Looks());
+        Assert.Equal(new[] { 1, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Looks());
         Assert.False(screen.gameObject.activeSelf);
         daily.PokupiNagradu();
         Assert.Equal(coins + 50, Konstante.brojKoina);
@@ -119,7 +119,7 @@ public class RewardsDailyTests : GameTest
         HoursSinceLastClaim(30);
         Resume();
         Assert.Equal(1, PlayerPrefs.GetInt("kojiDanUsao"));
-        Assert.Equal(new[] { 1, 0, 2, 2, 2 }, Looks());
+        Assert.Equal(new[] { 1, 0, 2, 2, 2, 2, 2, 2, 2, 2 }, Looks());
     }
 
     [Fact]
@@ -151,6 +151,20 @@ public class RewardsDailyTests : GameTest
         Resume();
         Assert.Equal(-1, PlayerPrefs.GetInt("kojiDanUsao"));
         Assert.False(PlayerPrefs.HasKey("PokupioDnevnuNagradu0"));
-        Assert.Equal(new[] { 2, 2, 2, 2, 2 }, Looks());
+        Assert.Equal(new[] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Looks());
+    }
+
+    [Theory]
+    [InlineData(3, 1)]   // day 4, the 5th: middle chest
+    [InlineData(7, 0)]   // day 8
+    [InlineData(8, 2)]   // the last day: big chest
+    public void TheOpenedDayPicksItsChest(int claimedDay, int chest)
+    {
+        BuildCalendar();
+        PlayerPrefs.SetInt("kojiDanUsao", claimedDay);
+        PlayerPrefs.SetString("PokupioDnevnuNagradu" + claimedDay, "sss");
+        HoursSinceLastClaim(25);
+        Resume();
+        for (int i = 0; i < 3; i++) Assert.Equal(i == chest, chests[i].activeSelf);
     }
 }
