@@ -167,4 +167,16 @@ public class RewardsLevelTests : GameTest
         Tap(xp, cam);
         Assert.Equal(40 + 230, energy.dodato);
     }
+
+    [Fact]
+    public void TheFirstVisitAfterTheTutorialBringsTheLevelUpOnce()
+    {
+        Konstante.omoguciLevelUpPosleTutorijala = true;
+        BuildLevels();
+        Engine.Frame();
+        Assert.Equal(2, Konstante.level);
+        Assert.True(screen.activeSelf);
+        Assert.False(Konstante.omoguciLevelUpPosleTutorijala);
+        Assert.Equal(0, PlayerPrefs.GetInt("poeniLevel"));
+    }
 }
