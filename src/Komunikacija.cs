@@ -13,13 +13,6 @@ public class Komunikacija : MonoBehaviour
     public static string[] instaliraneAplikacije = new string[0];
 
     /// <summary>
-    /// Whether the app with the given package name is installed on the phone.
-    /// </summary>
-    public bool IsAppInstalled(string paket)
-    {
-        return System.Array.IndexOf(instaliraneAplikacije, paket) >= 0;
-    }
-    /// <summary>
     /// Back while an ad is up: the phone closes its ad and taps reach the game again.
     /// </summary>
     public void SkloniChartboost()
@@ -138,4 +131,42 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("Flurry: " + dogadjaj);
     }
 
+
+    // The ads stand-in: a rewarded video is ready only when a test's own call sets this.
+    public static bool videoReklamaSpremna;
+
+    public void ProveriVideoReklame(string mesto)
+    {
+        Binder.ProveriVideoReklame(mesto);
+        Konstante.imaVideoReklame = videoReklamaSpremna;
+    }
+
+    public void PustiVideoReklame(string mesto)
+    {
+        Debug.Log("PustiVideoReklame " + mesto);
+        Binder.PustiVideoReklame(mesto);
+        if (videoReklamaSpremna)
+            OdgledaoVideoTocak(mesto);
+    }
+
+    // The ad network's answer that the video was watched to the end, handed on to the prize wheel that asked.
+    void OdgledaoVideoTocak(string mesto)
+    {
+        if (mesto != "tocakSrece")
+            return;
+        wheeloffortune tocak = FindObjectOfType<wheeloffortune>();
+        if (tocak != null)
+            tocak.OdgledaoJeVideo();
+        wheeloffortunePosebanShop tocakShop = FindObjectOfType<wheeloffortunePosebanShop>();
+        if (tocakShop != null)
+            tocakShop.OdgledaoJeVideo();
+    }
+
+    /// <summary>
+    /// Whether the app with the given package name is installed on the phone.
+    /// </summary>
+    public bool IsAppInstalled(string paket)
+    {
+        return System.Array.IndexOf(instaliraneAplikacije, paket) >= 0;
+    }
 }

@@ -38,4 +38,21 @@ public static class Konstante
     /// </summary>
     public static int kojiEkranOtvoritiGameStone;
 
+
+
+
+    public static bool imaVideoReklame;
+
+    public enum TipStora { GooglePlay, GooglePlayPro, Windows, Amazon }
+
+    public static TipStora tipStora;
+
+    public static bool upaliDnevnenagradeEkran;
+
+    public static bool posleLevelUp;
+
+
+    public static bool omoguciLevelUpPosleTutorijala;
+
+
 }

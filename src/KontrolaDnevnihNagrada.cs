@@ -63,6 +63,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
         // OnApplicationPause only rechecks the calendar after Start has run, so a pause event
         // before the first frame is ignored.
         pauza = true;
+        PodesiDnevneNagrade();
     }
 
     public void PodesiDnevneNagrade()
@@ -174,6 +175,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
                 int brojac = -1;
                 PlayerPrefs.SetString("PrviPutSetujVremeDaily", "sss");
                 PlayerPrefs.SetString("PokupioDnevnuNagradu" + brojac.ToString(), "sss");
+                SetujSadasnjeVreme();
             }
         }
     }
@@ -270,9 +272,8 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
         }
         else
         {
-            // Days 4, 9, 14, 19 and 24 (the 5th, 10th, ... day) get the middle chest; the day 0
-            // check excludes index 0, which every modulus would match.
-            if ((kojiDan != 0) && ((kojiDan % 4 == 0) || (kojiDan % 9 == 0) || (kojiDan % 14 == 0) || (kojiDan % 19 == 0) || (kojiDan % 24 == 0)))
+            // Days 4, 9, 14, 19 and 24 (the 5th, 10th, ... day) get the middle chest.
+            if ((kojiDan != 0) && ((kojiDan == 4) || (kojiDan == 9) || (kojiDan == 14) || (kojiDan == 19) || (kojiDan == 24)))
             {
                 kovcezi[0].SetActive(false);
                 kovcezi[1].SetActive(true);

@@ -150,4 +150,11 @@ public class KontrolaZvuka : MonoBehaviour
         izvor.volume = pocetniVolume;
     }
 
+
+
+
+
+
+
+
 }

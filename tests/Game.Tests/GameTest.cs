@@ -89,6 +89,13 @@ public abstract class GameTest : IDisposable
         return Add<KontrolaZvuka>(go, k => k.zvuci = sources);
     }
 
+    // The main scene's flow with its dialog switcher, as the scene holds them.
+    protected static KontrolaProtokaKrozEkrane MakeFlow(Action<KontrolaProtokaKrozEkrane> setup = null)
+    {
+        KontrolaDijaloga dialogs = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => { d.dijaloziSvi = new GameObject[0]; d.sve3D = Make("Sve3D", null, false); });
+        return Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), k => { k.kontrolaDijaloga = dialogs; setup?.Invoke(k); });
+    }
+
     // A press frame and a release frame with the pointer over the object, as seen from the camera.
     protected static void Tap(GameObject target, Camera cam)
     {
