@@ -116,4 +116,85 @@ public class Komunikacija : MonoBehaviour
     {
         Telefon.Zatrazi("Toastuj:" + arg);
     }
+
+    /// <summary>
+    /// Reads the phone's network state into Konstante.ImaNet.
+    /// </summary>
+    public void ProveriNet()
+    {
+        Konstante.ImaNet = Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
+    /// <summary>
+    /// Asks the phone whether a rewarded video is ready; its answer sets Konstante.imaVideoReklame.
+    /// </summary>
+    public void ProveriVideoReklame(string mesto)
+    {
+        Telefon.Zatrazi("ProveriVideoReklame:" + mesto);
+    }
+
+    /// <summary>
+    /// Asks the phone to play a rewarded video for the given place; the reward comes with its answer.
+    /// </summary>
+    public void PustiVideoReklame(string mesto)
+    {
+        Telefon.Zatrazi("PustiVideoReklame:" + mesto);
+    }
+
+    /// <summary>
+    /// A named phone action: a toast, a follow or like page, a share.
+    /// </summary>
+    public void RazneFunkcije(string funkcija)
+    {
+        Telefon.Zatrazi("RazneFunkcije:" + funkcija);
+    }
+
+    /// <summary>
+    /// Starts the store's purchase of the named product; it is credited only when the store answers paid.
+    /// </summary>
+    public void InAppKupovina(string proizvod)
+    {
+        Telefon.Zatrazi("InAppKupovina:" + proizvod);
+    }
+
+    public void LogujFlurryDogadjaj(string dogadjaj)
+    {
+        Debug.Log("Flurry: " + dogadjaj);
+    }
+
+    public void LogujFirebase(string dogadjaj)
+    {
+        Debug.Log("Firebase: " + dogadjaj);
+    }
+
+    public void PozoviGoogleInvite()
+    {
+        Telefon.Zatrazi("PozoviGoogleInvite");
+    }
+
+    /// <summary>
+    /// Asks the server for the player's share code; it comes back to CodeShareIngCMyCode.CodeFromFirebase.
+    /// </summary>
+    public void GetMyCode()
+    {
+        Telefon.Zatrazi("GetMyCode");
+    }
+
+    public void ShareCode(string kod)
+    {
+        Telefon.Zatrazi("ShareCode:" + kod);
+    }
+
+    /// <summary>
+    /// Sends a friend's code to the server; a wrong one comes back to CodeShareIngEnterCode.IncorrectCode.
+    /// </summary>
+    public void CheckCode(string kod)
+    {
+        Telefon.Zatrazi("CheckCode:" + kod);
+    }
+
+    public void AskForCode(string poruka)
+    {
+        Telefon.Zatrazi("AskForCode:" + poruka);
+    }
 }

@@ -23,4 +23,92 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
     {
         kontrolaDijaloga.UgasiDijalogeIzKrpelja();
     }
+
+    // The shop's offer and reward dialogs, and the label with the reward.
+    public GameObject sharePonudeDijalog;
+    public GameObject followPonudeDijalog;
+    public GameObject rewardDijalog;
+    public UnityEngine.UI.Text rewardText;
+
+    // The coin shop and the premium (chest) shop screens.
+    public GameObject shopZaCoins;
+    public GameObject shopZaPremium;
+
+    public GameObject dijalogDaCePonovoDaZatrudni;
+
+    // Shown while the player is logged in to the social network, and while not.
+    public GameObject facebookUlogovan;
+    public GameObject facebookNijeUlogovan;
+
+    /// <summary>
+    /// Adds sticker bags to the ones bought in the shop; StickerBagOpening spends them.
+    /// </summary>
+    public void DodajKesicuStikera(int broj)
+    {
+        PlayerPrefs.SetInt("brojKesicaIzShopa", PlayerPrefs.GetInt("brojKesicaIzShopa", 0) + broj);
+    }
+
+    public void UpaliShopZaPremium()
+    {
+        shopZaPremium.SetActive(true);
+    }
+
+    /// <summary>
+    /// Opens the shop on its coin section.
+    /// </summary>
+    public void UpaliShopZaCoins()
+    {
+        Konstante.coinsShop = true;
+        Konstante.diamondsShop = false;
+        shopZaCoins.SetActive(true);
+    }
+
+    public void UpaliSharePonude()
+    {
+        sharePonudeDijalog.SetActive(true);
+    }
+
+    public void UpaliFollowPonude()
+    {
+        followPonudeDijalog.SetActive(true);
+    }
+
+    /// <summary>
+    /// Shows the amount with a plus sign, e.g. 50 becomes "+50", and opens the reward dialog.
+    /// </summary>
+    public void PodesiRewardDijalog(int vrednost)
+    {
+        rewardText.text = "+" + vrednost.ToString();
+        UpaliRewardDijalog();
+    }
+
+    /// <summary>
+    /// The reward dialog replaces any open share or follow offer.
+    /// </summary>
+    public void UpaliRewardDijalog()
+    {
+        rewardDijalog.SetActive(true);
+        sharePonudeDijalog.SetActive(false);
+        followPonudeDijalog.SetActive(false);
+    }
+
+    /// <summary>
+    /// After the outro: the dialogs close and the offer to start again is shown, once.
+    /// </summary>
+    public void UpaliDijalogDaCePonovoDaZatrudni()
+    {
+        UgasiSveDijalogeBezPustanjeAnimcije();
+        PlayerPrefs.SetString("prikazanDijalogPosleOutroa", "aaa");
+        dijalogDaCePonovoDaZatrudni.SetActive(true);
+    }
+
+    /// <summary>
+    /// Shows the logged-in or the login part of the social panel, as FacebookSve reports.
+    /// </summary>
+    public void ProveriFacebookLogIn()
+    {
+        bool ulogovan = GetComponent<FacebookSve>().DaLiSamLogovanNaFacebook();
+        facebookUlogovan.SetActive(ulogovan);
+        facebookNijeUlogovan.SetActive(!ulogovan);
+    }
 }

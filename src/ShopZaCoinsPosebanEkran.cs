@@ -743,14 +743,17 @@ public class ShopZaCoinsPosebanEkran : MonoBehaviour {
 			
 					public void KupljenKovceg1()
 					{
+						KovceziSoba.kupioKovceg1=true;
 					}
 
 					public void KupljenKovceg2()
 					{
+						KovceziSoba.kupioKovceg2=true;
 					}
 
 					public void KupljenKovceg3()
 					{
+						KovceziSoba.kupioKovceg3=true;
 					}
 					void OnApplicationPause(bool paused) {
 
