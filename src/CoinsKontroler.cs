@@ -262,11 +262,11 @@ public class CoinsKontroler : MonoBehaviour
         // straight to them with no animation.
         if (pauza && !paused) {
 
-            // If the key is absent, this reads 1, not the 10000 and 100 used in Awake.
-            Konstante.brojKoina = PlayerPrefs.GetInt("brojKoina", 1);
+            // If the key is absent, this reads the same start balances as Awake.
+            Konstante.brojKoina = PlayerPrefs.GetInt("brojKoina", 10000);
             trenutnoPrikazanBrojKoina = Konstante.brojKoina;
 
-            Konstante.brojDijamanata = PlayerPrefs.GetInt("brojDijamanata", 1);
+            Konstante.brojDijamanata = PlayerPrefs.GetInt("brojDijamanata", 100);
             trenutnoPrikazanBrojDijamanta = Konstante.brojDijamanata;
 
             for (int i = 0; i < coinsTexts.Length; i++) {

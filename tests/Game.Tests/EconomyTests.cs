@@ -138,6 +138,7 @@ public class EconomyTests : EconomyTestBase
             shopFlow.sharePonudeDijalog = shopShare.gameObject;
             shopFlow.followPonudeDijalog = shopFollow.gameObject;
             shopFlow.shopEkran = shop.gameObject;
+            shopFlow.rewardDijalog = Make("RewardDialog", null, false);
             Fill(shopFlow);
             shop.objekatNaQuit = Make("Quit", null, false);
             Wire(shop, cam, zvuk, wallet, shopFlow, shopShare, shopFollow);
@@ -382,5 +383,40 @@ public class EconomyTests : EconomyTestBase
         d.gameObject.SetActive(true);
         TapName("OKDugme");
         Assert.False(d.gameObject.activeSelf || flow.dijalogDaCePonovoDaZatrudni.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(false, true, "Polje1", "RazneFunkcije:CallFBLikeCompany", "ponudaFollow0", 10)]
+    [InlineData(true, true, "Polje1", "RazneFunkcije:CallFBLikeCompany", "ponudaFollow0", 10)]
+    [InlineData(false, false, "Polje2", "RazneFunkcije:ShareSlikeFBIzSharePonude", "ponudaShare1", 20)]
+    [InlineData(true, false, "Polje2", "RazneFunkcije:ShareSlikeFBIzSharePonude", "ponudaShare1", 20)]
+    public void EconomyOffersListOpenOnesAskThePhoneAndCreditTheRewardOnceOnReturn(bool shopScene, bool followOffers, string polje, string zahtev, string kljuc, int koini)
+    {
+        if (shopScene) BuildShopScene(); else BuildMainScene();
+        Konstante.coinsShop = true;
+        Konstante.ImaNet = true;
+        Component dialog = shopScene ? (followOffers ? (Component)shopFollow : shopShare) : (followOffers ? (Component)follow : share);
+        GameObject reward = shopScene ? shopFlow.rewardDijalog : flow.rewardDijalog;
+        Text rewardText = shopScene ? shopFlow.rewardText : flow.rewardText;
+        dialog.gameObject.SetActive(true);
+        Engine.Frame();
+        // The second offer's app is missing for follow offers, the third's for share offers.
+        Assert.True(GameObject.Find("Polje1") != null);
+        Assert.Equal(followOffers, GameObject.Find("Polje2") == null);
+        Assert.Equal(followOffers, GameObject.Find("Polje3") != null);
+
+        TapName(polje);
+        Assert.True(Asked(zahtev));
+        Engine.Pause(true);
+        Engine.Pause(false);
+        Assert.Equal(10000 + koini, Konstante.brojKoina);
+        Assert.True(PlayerPrefs.HasKey(kljuc));
+        Assert.True(reward.activeSelf);
+        Assert.Equal("+" + koini, rewardText.text);
+        Assert.False(dialog.gameObject.activeSelf);
+
+        Engine.Pause(true);
+        Engine.Pause(false);
+        Assert.Equal(10000 + koini, Konstante.brojKoina);
     }
 }
