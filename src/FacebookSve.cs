@@ -183,7 +183,9 @@ public class FacebookSve : MonoBehaviour
         FB.LogOut();
 
         // The child count is read once and index 0 is destroyed each time, because
-        // DestroyImmediate shifts the remaining children down.
+        // DestroyImmediate shifts the remaining children down. The invite button is taken out first,
+        // so only the friend panels are removed.
+        inviteScrollDugme.parent = null;
         for (int i = 0, m = facebookHolder.childCount; i < m; i++)
         {
             DestroyImmediate(facebookHolder.GetChild(0).gameObject);
@@ -564,6 +566,8 @@ public class FacebookSve : MonoBehaviour
     public void PodesiPoljaZaPrikazPrijatelja()
     {
         //prvo da se isprazni svaki holder u svakom menua polju
+        // The invite button is taken out first, so only the friend panels are removed.
+        inviteScrollDugme.parent = null;
         for (int i = 0, m = facebookHolder.childCount; i < m; i++)
         {
             DestroyImmediate(facebookHolder.GetChild(0).gameObject);

@@ -110,23 +110,14 @@ public abstract class EconomyTestBase : GameTest
     }
 
     protected static bool Asked(string zahtev) { return Telefon.Zahtevi.Contains(zahtev); }
-}
 
-public class EconomyTests : EconomyTestBase
-{
-    ShopZaCoinsPosebanEkran shop;
-    KontrolaProtokaKrozEkraneZaShop shopFlow;
-    SharePonudeDijalogPosebanShop shopShare;
-    ShareFollowPonudePosebanShop shopFollow;
-
-    KontrolaProtokaKrozEkrane flow;
-    KontrolaDijaloga dijalozi;
-    ShopZaCoinsEkran mainShop;
-    SharePonudeDijalog share;
-    ShareFollowPonude follow;
+    protected ShopZaCoinsPosebanEkran shop;
+    protected KontrolaProtokaKrozEkraneZaShop shopFlow;
+    protected SharePonudeDijalogPosebanShop shopShare;
+    protected ShareFollowPonudePosebanShop shopFollow;
 
     // The shop scene: its flow, the shop under a holder, and the two offer dialogs (closed).
-    void BuildShopScene()
+    protected void BuildShopScene()
     {
         Build(() =>
         {
@@ -153,6 +144,15 @@ public class EconomyTests : EconomyTestBase
         });
         Engine.Frame();
     }
+}
+
+public class EconomyTests : EconomyTestBase
+{
+    KontrolaProtokaKrozEkrane flow;
+    KontrolaDijaloga dijalozi;
+    ShopZaCoinsEkran mainShop;
+    SharePonudeDijalog share;
+    ShareFollowPonude follow;
 
     // The main scene's flow with its dialog list, the coin and premium shops, and the two offer dialogs (closed).
     void BuildMainScene()
