@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Facebook.Unity;
 using Firebase.Database;
-using Malee;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -21,6 +20,7 @@ public abstract class EconomyTestBase : GameTest
     {
         FB.StandIn.Reset();
         FirebaseDatabase.StandIn.Reset();
+        Konstante.listaSkorova.Clear(); // a list, which the statics' reset keeps as it is
     }
 
     // Camera, sounds, the phone bridge and the wallet; call inside Build.
@@ -362,6 +362,24 @@ public class EconomyTests : EconomyTestBase
         Assert.True(d.gameObject.activeSelf);
         TapName("xDugmeRewardDijalog");
         Assert.False(d.gameObject.activeSelf || follow.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EconomyShopRewardDialogShowsTheSectionsIconAndOpensAQueuedShareOffer()
+    {
+        BuildShopScene();
+        TapName("DiamondsShopDugme");
+        RewardDijalogControllerZaShop d = null;
+        Build(() => { d = Wire(shopFlow.rewardDijalog.AddComponent<RewardDijalogControllerZaShop>(), cam, zvuk, shopFlow); Btn("OKDugme", d); });
+        shopFlow.PodesiRewardDijalog(5);
+        Engine.Frame();
+        Assert.True(d.icoDiam.activeSelf && !d.icoCoin.activeSelf);
+        Assert.Equal("+5", shopFlow.rewardText.text);
+        RewardDijalogControllerZaShop.upaliSharePonudePosle = true;
+        TapName("OKDugme");
+        Assert.True(shopShare.gameObject.activeSelf && d.gameObject.activeSelf);
+        TapName("OKDugme");
+        Assert.False(d.gameObject.activeSelf || shopShare.gameObject.activeSelf);
     }
 
     [Fact]
