@@ -3,8 +3,8 @@ using Firebase.Database;
 using Firebase.Extensions;
 
 /// <summary>
-/// The game's side of the online database: players' outfits, likes and levels under
-/// "Korisnici/<id>", and voucher codes under "Vauceri/<code>" (with "koini" or "dijamanti").
+/// The game's side of the online database: each player's outfit, likes and level under
+/// "Korisnici/" + id, and voucher codes under "Vauceri/" + code (with "koini" or "dijamanti").
 /// </summary>
 public class FirebaseSve : MonoBehaviour
 {
