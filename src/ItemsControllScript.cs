@@ -52,4 +52,13 @@ public class ItemsControllScript : MonoBehaviour
             dugmici[slot].PodesiElement(dressLocalization.VratiMiTekstBezEntera(elementi[i].nameOfElementIndex), elementi[i].sizeOfName, soba);
         return slot;
     }
+    public DressCharacter dressCharacter;
+
+    /// <summary>
+    /// Unlocks the character's items that a bought chest brings.
+    /// </summary>
+    public void UnlockBoughtItems(Konstante.DayType tip)
+    {
+        dressCharacter.SetItemsUnlocked(tip);
+    }
 }

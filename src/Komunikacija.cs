@@ -135,16 +135,10 @@ public class Komunikacija : MonoBehaviour
     // The ads stand-in: a rewarded video is ready only when a test's own call sets this.
     public static bool videoReklamaSpremna;
 
-    public void ProveriVideoReklame(string mesto)
-    {
-        Binder.ProveriVideoReklame(mesto);
-        Konstante.imaVideoReklame = videoReklamaSpremna;
-    }
 
     public void PustiVideoReklame(string mesto)
     {
-        Debug.Log("PustiVideoReklame " + mesto);
-        Binder.PustiVideoReklame(mesto);
+        Telefon.Zatrazi("PustiVideoReklame:" + mesto);
         if (videoReklamaSpremna)
             OdgledaoVideoTocak(mesto);
     }
@@ -168,5 +162,76 @@ public class Komunikacija : MonoBehaviour
     public bool IsAppInstalled(string paket)
     {
         return System.Array.IndexOf(instaliraneAplikacije, paket) >= 0;
+    }
+
+    /// <summary>
+    /// Reads the phone's network state into Konstante.ImaNet.
+    /// </summary>
+    public void ProveriNet()
+    {
+        Konstante.ImaNet = Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
+    /// <summary>
+    /// Asks the phone whether a rewarded video is ready; its answer sets Konstante.imaVideoReklame.
+    /// </summary>
+    public void ProveriVideoReklame(string mesto)
+    {
+        Telefon.Zatrazi("ProveriVideoReklame:" + mesto);
+        Konstante.imaVideoReklame = videoReklamaSpremna;
+    }
+
+
+    /// <summary>
+    /// A named phone action: a toast, a follow or like page, a share.
+    /// </summary>
+    public void RazneFunkcije(string funkcija)
+    {
+        Telefon.Zatrazi("RazneFunkcije:" + funkcija);
+    }
+
+    /// <summary>
+    /// Starts the store's purchase of the named product; it is credited only when the store answers paid.
+    /// </summary>
+    public void InAppKupovina(string proizvod)
+    {
+        Telefon.Zatrazi("InAppKupovina:" + proizvod);
+    }
+
+
+    public void LogujFirebase(string dogadjaj)
+    {
+        Debug.Log("Firebase: " + dogadjaj);
+    }
+
+    public void PozoviGoogleInvite()
+    {
+        Telefon.Zatrazi("PozoviGoogleInvite");
+    }
+
+    /// <summary>
+    /// Asks the server for the player's share code; it comes back to CodeShareIngCMyCode.CodeFromFirebase.
+    /// </summary>
+    public void GetMyCode()
+    {
+        Telefon.Zatrazi("GetMyCode");
+    }
+
+    public void ShareCode(string kod)
+    {
+        Telefon.Zatrazi("ShareCode:" + kod);
+    }
+
+    /// <summary>
+    /// Sends a friend's code to the server; a wrong one comes back to CodeShareIngEnterCode.IncorrectCode.
+    /// </summary>
+    public void CheckCode(string kod)
+    {
+        Telefon.Zatrazi("CheckCode:" + kod);
+    }
+
+    public void AskForCode(string poruka)
+    {
+        Telefon.Zatrazi("AskForCode:" + poruka);
     }
 }

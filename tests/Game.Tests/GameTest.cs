@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
         Engine.Reset();
         Debug.echo = false;
+        UnityEngine.Random.InitState(1);
         foreach (var pair in initialStatics) pair.Key.SetValue(null, CopyOf(pair.Value));
     }
 

@@ -62,7 +62,7 @@ public class RewardsDailyTests : GameTest
                 k.kupatiloKontrola = decor.AddComponent<DecorKupatilo>(); k.spavacaKontrola = decor.AddComponent<DecorSpavaca>();
                 k.dnevnaKontrola.catArray = new DecorDnevna.Category[0]; k.kuhinjaKontrola.catArray = new DecorKuhinja.Category[0];
                 k.kupatiloKontrola.catArray = new DecorKupatilo.Category[0]; k.spavacaKontrola.catArray = new DecorSpavaca.Category[0];
-                k.dressKontrola = Add<DressCharacter>(Make("DressUp"));
+                k.dressKontrola = Add<DressCharacter>(Make("DressUp"), d => d.kategorije = new[] { new DressCharacter.KategorijaElemenata { elementi = new GameObject[1], tipOtklj = new[] { Konstante.DayType.Day5 } } });
                 k.kontrolaNovcica = Add<CoinsKontroler>(Make("Coins"), c =>
                 {
                     c.coinsTexts = new TextMesh[0]; c.diamantsTexts = new TextMesh[0];
@@ -129,7 +129,7 @@ public class RewardsDailyTests : GameTest
         int coins = Konstante.brojKoina;
         daily.DodajNagraduIzShopa(4);
         Assert.Equal(3, PlayerPrefs.GetInt("brojKesicaIzShopa"));
-        Assert.True(PlayerPrefs.HasKey("dressOtkljucano" + Konstante.DayType.Day5));
+        Assert.True(PlayerPrefs.HasKey("kupljenElement0_0"));
         daily.DodajNagraduIzShopa(1);
         Assert.Equal(coins + 51, Konstante.brojKoina);
         Assert.False(PlayerPrefs.HasKey("PokupioDnevnuNagradu1"));

@@ -138,7 +138,7 @@ public class RewardsWheelTests : GameTest
         Tap(w.collect, w.cam);
         Assert.Equal(3, Shown(w.sets));
         Tap(w.watch, w.cam);
-        Assert.Contains("PustiVideoReklame tocakSrece", Debug.messages);
+        Assert.Contains("PustiVideoReklame:tocakSrece", Telefon.Zahtevi);
         Assert.Equal(0, Shown(w.sets));
         Assert.False(w.nagrade.activeSelf);
     }
