@@ -256,7 +256,7 @@ public class PodesavanjeModela : MonoBehaviour
     {
         // Every setter reads the size level from this key, not from velModela, so this value
         // decides which constants get applied.
-        PlayerPrefs.SetInt("velicinaModela", 6);
+        PlayerPrefs.SetInt("velicinaModela", velModela);
     }
 
     private void PodesiModelRucno()

@@ -21,6 +21,24 @@ namespace UnityEngine
             clip.sampleRate = frequency;
             return clip;
         }
+
+        // Sample data (all channels interleaved), read and written from offsetSamples, wrapping at the clip's end.
+        float[] data;
+        public bool GetData(float[] buffer, int offsetSamples)
+        {
+            int n = sampleCount * channelCount;
+            if (n == 0) return false;
+            for (int i = 0; i < buffer.Length; i++) buffer[i] = data == null ? 0f : data[(((offsetSamples * channelCount + i) % n) + n) % n];
+            return true;
+        }
+        public bool SetData(float[] buffer, int offsetSamples)
+        {
+            int n = sampleCount * channelCount;
+            if (n == 0) return false;
+            if (data == null) data = new float[n];
+            for (int i = 0; i < buffer.Length; i++) data[(((offsetSamples * channelCount + i) % n) + n) % n] = buffer[i];
+            return true;
+        }
     }
 
     // Playback is followed on Time.time: a source plays from Play until its clip's length has run (at its pitch),
