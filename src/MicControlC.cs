@@ -5,7 +5,7 @@ using UnityEngine;
 /// The microphone for talking to the pet. ProveriSlushanje listens for up to vremeCekanja seconds and
 /// tells slusanjeIsmaranje whether a voice was heard; Snimaj then records until the voice has been
 /// quiet for tisina seconds and plays the recording back in the pet's higher voice, telling
-/// slusanjeIsmaranje how long it plays (Pushtam).
+/// slusanjeIsmaranje how long it plays (Pushtam). izvor holds the recording, then plays it.
 /// </summary>
 public class MicControlC : MonoBehaviour
 {
@@ -16,13 +16,12 @@ public class MicControlC : MonoBehaviour
     public float tisina = 0.5f;
     public int najduzeSnimanje = 10;
     public float visinaGlasa = 1.5f;
-    private AudioClip snimak;
     private const int frekvencija = 44100;
 
     public void ProveriSlushanje()
     {
         StopAllCoroutines();
-        snimak = Microphone.Start(null, true, najduzeSnimanje, frekvencija);
+        izvor.clip = Microphone.Start(null, true, najduzeSnimanje, frekvencija);
         StartCoroutine(CekajGlas());
     }
 
@@ -60,7 +59,7 @@ public class MicControlC : MonoBehaviour
         Microphone.End(null);
 
         float[] glas = new float[Mathf.Max(1, (int)(trajanje * frekvencija))];
-        snimak.GetData(glas, pocetak);
+        izvor.clip.GetData(glas, pocetak);
         AudioClip ponavljanje = AudioClip.Create("Ponavljanje", glas.Length, 1, frekvencija, false);
         ponavljanje.SetData(glas, 0);
         izvor.clip = ponavljanje;
@@ -75,7 +74,7 @@ public class MicControlC : MonoBehaviour
     float Glasnoca()
     {
         float[] uzorci = new float[128];
-        snimak.GetData(uzorci, Microphone.GetPosition(null) - uzorci.Length);
+        izvor.clip.GetData(uzorci, Microphone.GetPosition(null) - uzorci.Length);
         float najvise = 0;
         foreach (float u in uzorci) najvise = Mathf.Max(najvise, Mathf.Abs(u));
         return najvise;

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The main game's needs: KontrolaEnergija with its room meters, level points, bedroom, notifications and sleep timer.
+public class PetHomeEnergyTests : GameTest
+{
+    static DugmeSoba Meter(string name)
+    {
+        DugmeSoba d = Add<DugmeSoba>(Make(name));
+        d.progres = Make("progres", d.transform).transform;
+        return d;
+    }
+
+    static KontrolaEnergija MakeEnergy(int seconds = 20)
+    {
+        KontrolaEnergija e = null;
+        Build(() =>
+        {
+            KontrolaZvuka zvuk = Add<KontrolaZvuka>(Make("KontrolaZvuka"), z => z.zvuci = new AudioSource[140]);
+            e = Add<KontrolaEnergija>(Make("KontrolaEnergija"), k =>
+            {
+                k.kontrolaZvuka = zvuk;
+                k.sekundeZaSmanjenjeDnevna = k.sekundeZaSmanjenjeKuhinja = k.sekundeZaSmanjenjeKupatilo = k.sekundeZaSmanjenjeSpavaca = seconds;
+                k.dnevnaDugme = Meter("DnevnaSobaDugme");
+                k.kuhinjaDugme = Meter("KuhinjaSobaDugme");
+                k.kupatiloDugme = Meter("KupatiloSobaDugme");
+                k.spavacaDugme = Meter("SpavacaSobaDugme");
+                k.levelKontroler = Add<LevelKontroler>(Make("LevelKontroler"));
+                k.spavacaSoba = Add<SpavacaSoba>(Make("3SobaSpavaca2d"));
+                k.kontrolaNotif = Add<KontrolaNotifikacija>(Make("KontrolaNotifikacija"), n => n.kontrolaEnergija = k);
+                k.kontrolaTajmer = Add<KontrolaTajmeraSpavanje>(Make("KontrolaTajmera"), t => t.kontrolaEnergija = k);
+                k.strokaMat = new Material();
+                k.strokaZubi = new Material();
+                k.muve = Make("muve", null, false);
+            });
+        });
+        return e;
+    }
+
+    static void SavedNeeds(int play, int food, int toilet, float sleep, int clean, double secondsAway, string asleep = "ne")
+    {
+        PlayerPrefs.SetInt("EnergijaSobaIgra", play);
+        PlayerPrefs.SetInt("EnergijaKuhinja", food);
+        PlayerPrefs.SetInt("EnergijaKupatilo", toilet);
+        PlayerPrefs.SetFloat("EnergijaSpavacaSoba", sleep);
+        PlayerPrefs.SetInt("trenutnaVrednostCistoce", clean);
+        PlayerPrefs.SetString("StaroVremeIzlaz", DateTime.Now.AddSeconds(-secondsAway).ToBinary().ToString());
+        PlayerPrefs.SetString("OstavljenDaSpava", asleep);
+    }
+
+    [Fact]
+    public void NeedsFallEachSecondSetTheFlagsAndTheMeters()
+    {
+        SavedNeeds(11, 11, 11, 11, 11, 0);
+        KontrolaEnergija e = MakeEnergy(1);
+        Assert.False(Konstante.gladanJe);
+        Engine.Run(2.5f);
+        Assert.Equal(new[] { 9, 9, 9 }, new[] { e.VratiEnergijuDnevna(), e.VratiEnergijuKuhinja(), e.VratiEnergijuKupatilo() });
+        Assert.Equal(9f, e.VratiEnergijuSpavaca());
+        Assert.True(Konstante.smorenJe && Konstante.gladanJe && Konstante.pishkiMuSe && Konstante.umoranJe && Konstante.prljavJe);
+        Assert.True(GameObject.Find("muve").activeSelf);
+        Assert.Equal(0.09f, e.kuhinjaDugme.progres.localScale.x, 2);
+        Assert.Equal(1 - 9 * 0.1f, e.strokaMat.GetColor("_TintColor").a, 3);
+    }
+
+    [Fact]
+    public void ReturningAppliesTheTimeAway()
+    {
+        SavedNeeds(50, 85, 30, 50, 35, 600);
+        KontrolaEnergija e = MakeEnergy();
+        // 600 s at one point per 20 s; sleep one per 300 s; cleanliness at half the bathroom rate.
+        Assert.Equal(new[] { 20, 55, 0, 20 }, new[] { e.VratiEnergijuDnevna(), e.VratiEnergijuKuhinja(), e.VratiEnergijuKupatilo(), e.VratiEnergijuCistoce() });
+        Assert.Equal(48f, e.VratiEnergijuSpavaca());
+        Assert.True(Konstante.pishkiMuSe);
+        Assert.False(Konstante.gladanJe || Konstante.smorenJe);
+    }
+
+    [Fact]
+    public void ASleepingPetRestsWhileAwayAndMiniGamePlayCountsInsteadOfAbsence()
+    {
+        Konstante.odigraoMiniIgricu = true;
+        Konstante.vremePaljenjaMiniIgrice = -60f;
+        SavedNeeds(50, 50, 30, 50, 35, 600, "da");
+        KontrolaEnergija e = MakeEnergy();
+        Assert.True(Konstante.spavaAvatar);
+        Assert.Equal(77f, e.VratiEnergijuSpavaca(), 1);    // -3 for the game's minute, then +600/20 rest
+        Assert.Equal(56, e.VratiEnergijuDnevna());         // +6 for 60 s of play, no absence decay
+        Assert.False(Konstante.odigraoMiniIgricu);
+    }
+}
