@@ -89,4 +89,54 @@ public class PetHomeEnergyTests : GameTest
         Assert.Equal(56, e.VratiEnergijuDnevna());         // +6 for 60 s of play, no absence decay
         Assert.False(Konstante.odigraoMiniIgricu);
     }
+
+    [Fact]
+    public void CareActionsCreditNeedsAndPoints()
+    {
+        SavedNeeds(50, 50, 20, 50, 35, 0);
+        PlayerPrefs.SetInt("trenutnaVrednostCistoceZuba", 10);
+        KontrolaEnergija e = MakeEnergy();
+        GameObject.Find("KontrolaEnergija").SendMessage("DodajEnergijuDnevna", 70);
+        e.DodajEnergijuKuhinja(20);
+        e.OpraniZubi();
+        e.Pishkio(true);
+        Assert.Equal(new[] { 100, 70, 50, 25 }, new[] { e.VratiEnergijuDnevna(), e.VratiEnergijuKuhinja(), e.VratiEnergijuKupatilo(), e.VratiEnergijuCistoceZuba() });
+        Assert.Equal(70 + 20 + 25, e.levelKontroler.poeni);
+        e.OpraniZubi();
+        Assert.Equal(115, e.levelKontroler.poeni);   // teeth already clean: no points
+    }
+
+    [Fact]
+    public void TheSleepingPetWakesWhenRested()
+    {
+        Konstante.vremePovecanjaSpavanja1 = 1;
+        SavedNeeds(50, 50, 30, 95, 35, 0, "da");
+        KontrolaEnergija e = MakeEnergy();
+        Engine.Run(4.5f);
+        Assert.True(Konstante.spavaAvatar);
+        Engine.Run(1f);
+        Assert.False(Konstante.spavaAvatar);
+        Assert.Equal(100f, e.VratiEnergijuSpavaca(), 2);
+        Assert.Equal("ne", PlayerPrefs.GetString("OstavljenDaSpava"));
+        Assert.Equal(20, e.levelKontroler.poeni);
+    }
+
+    [Fact]
+    public void LeavingSavesTheNeedsAndTheTimeAndSchedulesNotifications()
+    {
+        SavedNeeds(50, 29, 30, 50, 35, 0);
+        KontrolaEnergija e = MakeEnergy();
+        Engine.Frame();
+        Konstante.spavaAvatar = true;
+        e.IzlaziIzIgreSigurno();
+        Assert.True(Application.quitRequested);
+        Assert.Equal(29, PlayerPrefs.GetInt("EnergijaKuhinja"));
+        Assert.Equal("da", PlayerPrefs.GetString("OstavljenDaSpava"));
+        DateTime left = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("StaroVremeIzlaz")));
+        Assert.True((DateTime.Now - left).TotalSeconds < 5);
+        // Hunger 29 falls below 10 after 20 steps of 20 s.
+        Assert.Contains(KontrolaNotifikacija.zakazane, n => n.Key == "Your pet is hungry" && n.Value == 400);
+        Engine.Pause(false);
+        Assert.Empty(KontrolaNotifikacija.zakazane);
+    }
 }
