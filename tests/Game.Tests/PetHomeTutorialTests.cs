@@ -215,4 +215,31 @@ public class PetHomeTutorialTests : GameTest
         Engine.Run(0.2f);
         Assert.Equal("Emma", PlayerPrefs.GetString("imeAvatara"));
     }
+
+    [Fact]
+    public void PetAnimationsPlayByParameterAndReturnToIdle()
+    {
+        Animator a = null;
+        KontrolaAnimacijaTut anim = null;
+        Build(() =>
+        {
+            Add<KontrolaZvuka>(Make("KontrolaZvuka"), z => z.zvuci = new AudioSource[140]);
+            a = Make("Panda").AddComponent<Animator>();
+            anim = MakeAnimations(a, a.gameObject);
+        });
+        anim.JedeKrace();
+        Assert.Equal(70, a.GetInteger("BrojAnimacije"));
+        Engine.Run(0.9f);
+        Assert.Equal(70, a.GetInteger("BrojAnimacije"));
+        Engine.Run(0.2f);
+        Assert.Equal(0, a.GetInteger("BrojAnimacije"));
+
+        // The toilet idle alternates its two clips, each returning to the same idle family.
+        anim.PustiIdle("PiskiMuSe");
+        Assert.Equal(80, a.GetInteger("BrojAnimacije"));
+        Engine.Run(1.05f);
+        Assert.Equal(90, a.GetInteger("BrojAnimacije"));
+        Engine.Run(1.05f);
+        Assert.Equal(80, a.GetInteger("BrojAnimacije"));
+    }
 }
