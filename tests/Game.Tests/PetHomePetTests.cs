@@ -39,4 +39,60 @@ public class PetHomePetTests : GameTest
         Assert.Equal(Konstante.velModelaKup5, scale.localScale);
         Assert.Equal(Konstante.pozModelaKup5, pos.localPosition);
     }
+
+    static void Voice(AudioClip mic, float level) { mic.SetData(Enumerable.Repeat(level, mic.samples).ToArray(), 0); }
+
+    [Fact]
+    public void ThePetListensThroughTheMicrophoneThenTalksBack()
+    {
+        GameObject listening = null;
+        MicControlC mic = null;
+        Animator pet = null;
+        Build(() =>
+        {
+            KontrolaZvuka zvuk = Add<KontrolaZvuka>(Make("KontrolaZvuka"), z => z.zvuci = new AudioSource[140]);
+            pet = Make("Panda").AddComponent<Animator>();
+            KontrolaAnimacija anim = Add<KontrolaAnimacija>(Make("KontrolaAnimacija"), a => { a.avatarAnimator = pet; a.brojkaIdle = 5; });
+            listening = Make("Slusanje", null, false);
+            mic = Add<MicControlC>(Make("Mikrofon"), m => m.izvor = m.gameObject.AddComponent<AudioSource>());
+            Add<slusanjeIsmaranje>(listening, l => { l.AvatarAnimator = pet; l.pustiZvuk = zvuk; l.animacije = anim; l.MikrofonSkripta = mic; mic.slusanje = l; });
+        });
+        listening.SetActive(true);
+        Engine.Frame();
+        Assert.True(Microphone.IsRecording(null));
+        Voice(mic.izvor.clip, 0.5f);
+        Engine.Run(1f);
+        Assert.True(slusanjeIsmaranje.snima);
+        Assert.Equal(2, pet.GetInteger("BrojAnimacije"));          // listening
+
+        Voice(mic.izvor.clip, 0f);
+        Engine.Run(0.6f);
+        Assert.Equal(1, pet.GetInteger("BrojAnimacije"));          // talking back
+        Assert.True(mic.izvor.isPlaying);
+        Assert.Equal(1.5f, mic.izvor.pitch);
+        Assert.False(Microphone.IsRecording(null));
+        Engine.Run(1.2f);
+        Assert.Equal(5, pet.GetInteger("BrojAnimacije"));          // idle again
+        Assert.False(listening.activeSelf || mic.izvor.isPlaying);
+
+        // Nothing heard: listening gives up after vremeCekanja seconds.
+        listening.SetActive(true);
+        Engine.Run(mic.vremeCekanja + 0.1f);
+        Assert.False(listening.activeSelf);
+        Assert.Equal(5, pet.GetInteger("BrojAnimacije"));
+    }
+
+    [Fact]
+    public void TheListeningStateTurnsListeningOnEveryHalfSecond()
+    {
+        // The receiver, KontrolaAnimacija_PranjeZuba, is outside the build yet: the object alone shows where the message goes.
+        Make("KontrolaAnimacijaPranjeZuba");
+        Animator animator = Make("Panda").AddComponent<Animator>();
+        var state = ScriptableObject.CreateInstance<SkriptaZaStanjeSlusanja>();
+        AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
+        state.OnStateEnter(animator, info, 0);
+        for (int i = 0; i < 32; i++) { Engine.Frame(); state.OnStateUpdate(animator, info, 0); }
+        Assert.Equal(2, Debug.messages.Count(m => m == "Pali Slusanje iz idle Pranje Zuba"));
+        Assert.Equal(2, Debug.errors.Count(m => m == "SendMessage UkljuciSlusanje has no receiver!"));
+    }
 }
