@@ -95,4 +95,80 @@ public class PetHomePetTests : GameTest
         Assert.Equal(2, Debug.messages.Count(m => m == "Pali Slusanje iz idle Pranje Zuba"));
         Assert.Equal(2, Debug.errors.Count(m => m == "SendMessage UkljuciSlusanje has no receiver!"));
     }
+
+    [Fact]
+    public void HintHandsPickTheirClipAndTheStopHandBlinks()
+    {
+        GameObject klik = Make("RukaKlik", null, false), drag = Make("RukaStiker", null, false), ruka = Make("Ruka");
+        Add<RukaTutorijal>(klik, r => r.tipPokazivanja = VrstaPokazivaca.Klik);
+        Add<RukaTutorijal>(drag, r => r.tipPokazivanja = VrstaPokazivaca.ManikirStickerDrag);
+        Animator klikAnim = klik.AddComponent<Animator>(), dragAnim = drag.AddComponent<Animator>();
+        klikAnim.SetInteger("BrojAnimacije", 7);
+        klik.SetActive(true);
+        drag.SetActive(true);
+        Assert.Equal(0, klikAnim.GetInteger("BrojAnimacije"));
+        Assert.Equal(1, dragAnim.GetInteger("BrojAnimacije"));
+
+        GameObject stop = Make("StopDugme", null, false);
+        Add<AktivirajRukuNaStopDugme>(stop, a => a.ruka = ruka);
+        stop.SetActive(true);
+        Assert.False(ruka.activeSelf);
+        Engine.Run(0.6f);
+        Assert.True(ruka.activeSelf);                // first time ever: after 0.5 s
+        Engine.Run(5f);
+        Assert.False(ruka.activeSelf);
+        Engine.Run(2f);
+        Assert.True(ruka.activeSelf);
+        stop.SetActive(false);
+        stop.SetActive(true);
+        Engine.Run(1f);
+        Assert.False(ruka.activeSelf);               // later shows wait 2 s
+        Engine.Run(1.1f);
+        Assert.True(ruka.activeSelf);
+    }
+
+    static Mesh Box(float x)
+    {
+        var m = new Mesh();
+        m.vertices = new[] { new Vector3(x - 0.5f, -0.5f, -0.5f), new Vector3(x + 0.5f, 0.5f, 0.5f), new Vector3(x, 0.5f, -0.5f) };
+        m.triangles = new[] { 0, 1, 2 };
+        return m;
+    }
+    static string HitAt(float x)
+    {
+        RaycastHit hit;
+        return UnityEngine.Physics.Raycast(new Ray(new Vector3(x, 0, -5), Vector3.forward), out hit, 30f) ? hit.transform.name : "";
+    }
+
+    [Fact]
+    public void CollidersFollowTheDeformingPet()
+    {
+        SkinnedMeshRenderer body = null, head = null;
+        MeshCollider bodyCol = null, headCol = null;
+        Build(() =>
+        {
+            body = Make("Telo").AddComponent<SkinnedMeshRenderer>();
+            body.sharedMesh = Box(3);
+            bodyCol = Make("StomakKol").AddComponent<MeshCollider>();
+            bodyCol.enabled = false;
+            Add<MenjajColl>(Make("MenjajColl"), m => { m.meshRenderer = body; m.collider = bodyCol; });
+            head = Make("Glava").AddComponent<SkinnedMeshRenderer>();
+            head.sharedMesh = Box(-3);
+            headCol = Make("GlavaKol").AddComponent<MeshCollider>();
+            Add<MenjajColl2>(Make("MenjajColl2"), m => { m.meshRenderer = head; m.collider = headCol; });
+        });
+        Engine.Run(0.2f);
+        Assert.True(bodyCol.enabled);
+        Assert.Equal("StomakKol", HitAt(3));
+        Assert.Equal("GlavaKol", HitAt(-3));
+
+        // The pose changes: MenjajColl bakes again when turned off, MenjajColl2 on its own every 0.1 s.
+        body.sharedMesh = Box(6);
+        head.sharedMesh = Box(-6);
+        GameObject.Find("MenjajColl").SetActive(false);
+        Engine.Run(0.2f);
+        Assert.Equal("StomakKol", HitAt(6));
+        Assert.Equal("GlavaKol", HitAt(-6));
+        Assert.Equal("", HitAt(-3));
+    }
 }
