@@ -139,4 +139,19 @@ public class PetHomeEnergyTests : GameTest
         Engine.Pause(false);
         Assert.Empty(KontrolaNotifikacija.zakazane);
     }
+
+    [Fact]
+    public void OnResumeTheSleepTimerWakesAPetRestedOutsideTheBedroomWithoutPoints()
+    {
+        SavedNeeds(50, 50, 30, 40, 35, 0, "da");
+        KontrolaEnergija e = MakeEnergy();
+        e.spavacaSoba.gameObject.SetActive(false);
+        Engine.Frame();
+        Engine.Pause(true);
+        PlayerPrefs.SetString("StaroVremeIzlaz", DateTime.Now.AddHours(-1).ToBinary().ToString());
+        Engine.Pause(false);
+        Assert.False(Konstante.spavaAvatar);
+        Assert.Equal(100f, e.VratiEnergijuSpavaca());
+        Assert.Equal(101, e.levelKontroler.poeni);   // the rest paid (at most 101), no waking bonus
+    }
 }
