@@ -152,7 +152,7 @@ public class KontrolaEnergijaTut : MonoBehaviour
             Debug.Log("Probudi Pandu");
             if (GameObject.Find("3SobaSpavaca2d") != null)
             {
-                GameObject.Find("3SobaSpavaca2d").SendMessage("ProbudiAvataraKadaSeNaspava");
+                GameObject.Find("3SobaSpavaca2d").SendMessage("ProbudiAvataraKadJeEnergijaPuna");
             }
         }
     }

@@ -38,6 +38,15 @@ public class PetHomePetTests : GameTest
         Assert.Equal(5, PlayerPrefs.GetInt("velicinaModela"));
         Assert.Equal(Konstante.velModelaKup5, scale.localScale);
         Assert.Equal(Konstante.pozModelaKup5, pos.localPosition);
+
+        // The belly blend shape goes to the body and to what the pet wears.
+        Konstante.BellyBlendShapeWeight = 40f;
+        model.teloSaBlendshapeom = Make("Telo").AddComponent<SkinnedMeshRenderer>().transform;
+        model.DressUp = Make("DressUp").AddComponent<DressCharacter>().transform;
+        SkinnedMeshRenderer dress = Make("Haljina", model.DressUp).AddComponent<SkinnedMeshRenderer>();
+        model.PodesiNivoTrudnoce();
+        Assert.Equal(40f, model.teloSaBlendshapeom.GetComponent<SkinnedMeshRenderer>().GetBlendShapeWeight(0));
+        Assert.Equal(40f, dress.GetBlendShapeWeight(0));
     }
 
     static void Voice(AudioClip mic, float level) { mic.SetData(Enumerable.Repeat(level, mic.samples).ToArray(), 0); }

@@ -40,7 +40,8 @@ public class PetHomeTutorialTests : GameTest
             pet = Make("Panda", sve3D.transform);
             Animator petAnim = pet.AddComponent<Animator>();
             rooms3D = Enumerable.Range(0, 5).Select(i => Make("Soba3D" + i, sve3D.transform, false)).ToArray();
-            rooms2D = Enumerable.Range(0, 5).Select(i => Make("Soba2D" + i, null, false)).ToArray();
+            rooms2D = Enumerable.Range(0, 5).Select(i => Make(i == 3 ? "3SobaSpavaca2d" : "Soba2D" + i, null, false)).ToArray();
+            rooms2D[3].AddComponent<SpavacaSoba>();
             MakeButton("StomakKol", new Vector3(0, 0, 5), rooms3D[0].transform);
             MakeButton("WC_Znak", new Vector3(0, 0, 5), rooms3D[2].transform);
             MakeButton("SkipDugme", Hud(3, 3));
@@ -141,6 +142,9 @@ public class PetHomeTutorialTests : GameTest
         Tap(buttons[3], hud);
         Assert.Equal(3, ShownRoom());
         Assert.True(rooms3D[3].activeSelf);
+        Konstante.spavaAvatar = true;
+        energy.SpavaTut();
+        Assert.False(Konstante.spavaAvatar);     // full sleep wakes the pet in the bedroom
 
         Assert.All(new[] { "01_Tutorial_Started", "03_Presao_U_Kuhinju", "04_Nahranjena_je", "02_Mazenje_Kraj", "05_Presao_U_Kupatilo",
             "06_Otisla_u_WC", "07_Zavrsila_WC", "08_Presao_U_Spavacu" }, step => Assert.True(Logged("Firebase: Tutorial_Step_" + step), step));
