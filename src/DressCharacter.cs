@@ -80,4 +80,13 @@ public class DressCharacter : MonoBehaviour
         for (int j = 0; j < kategorije[kategorija].elementi.Length; j++)
             kategorije[kategorija].elementi[j].SetActive(j == element);
     }
+
+    /// <summary>
+    /// The worn elements follow the body's belly blend shape (PodesavanjeModela.PodesiNivoTrudnoce).
+    /// </summary>
+    public void PodesiBlendShapeove()
+    {
+        foreach (SkinnedMeshRenderer element in GetComponentsInChildren<SkinnedMeshRenderer>(true))
+            element.SetBlendShapeWeight(0, Konstante.BellyBlendShapeWeight);
+    }
 }

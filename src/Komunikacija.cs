@@ -199,10 +199,6 @@ public class Komunikacija : MonoBehaviour
     }
 
 
-    public void LogujFirebase(string dogadjaj)
-    {
-        Debug.Log("Firebase: " + dogadjaj);
-    }
 
     public void PozoviGoogleInvite()
     {
@@ -233,5 +229,16 @@ public class Komunikacija : MonoBehaviour
     public void AskForCode(string poruka)
     {
         Telefon.Zatrazi("AskForCode:" + poruka);
+    }
+
+
+
+    /// <summary>
+    /// Analytics event: logged here; on iOS Binder also hands it to the phone.
+    /// </summary>
+    public void LogujFirebase(string dogadjaj)
+    {
+        Debug.Log("Firebase: " + dogadjaj);
+        Binder.LogujFirebase(dogadjaj);
     }
 }

@@ -61,4 +61,8 @@ public class KontrolaAnimacija : MonoBehaviour
     {
         StopCoroutine("Cekanje" + koje);
     }
+
+
+
+
 }

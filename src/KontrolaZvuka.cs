@@ -157,4 +157,16 @@ public class KontrolaZvuka : MonoBehaviour
 
 
 
+
+
+
+
+
+
+
+
+
+
+
+
 }

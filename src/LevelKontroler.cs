@@ -36,11 +36,6 @@ public class LevelKontroler : MonoBehaviour
         }
     }
 
-    public void UcitajNaAwakeIzEnergijaKontrolera()
-    {
-        Konstante.level = PlayerPrefs.GetInt("level", 1);
-        PodesiPrikaz();
-    }
 
     public void PovecajPoene(int poeni)
     {
@@ -103,5 +98,19 @@ public class LevelKontroler : MonoBehaviour
     {
         xpBar.SetProgress(Mathf.Min(1f, (float)PlayerPrefs.GetInt("poeniLevel", 0) / PotrebnoPoena()));
         levelTekst.text = Konstante.level.ToString();
+    }
+
+    /// <summary>
+    /// Points toward the next level; KontrolaEnergija pays them for care actions.
+    /// </summary>
+    public int poeni;
+
+
+    /// <summary>
+    /// KontrolaEnergija's Awake loads the saved points before it pays any for the time away.
+    /// </summary>
+    public void UcitajNaAwakeIzEnergijaKontrolera()
+    {
+        poeni = PlayerPrefs.GetInt("poeni", 0);
     }
 }
