@@ -34,6 +34,12 @@ public class BojenjeNoktijuSve : MonoBehaviour
         {
             Directory.CreateDirectory(Application.persistentDataPath + "/OriginalSlikeManikir");
         }
+        // The untouched textures are kept once as the "Original" files that reset goes back to.
+        if (!PlayerPrefs.HasKey("SacuvaoOriginale"))
+        {
+            File.WriteAllBytes(Application.persistentDataPath + "/OriginalSlikeManikir/tekturaZaNoktiOriginal.png", tekturaZaNokti.EncodeToPNG());
+            File.WriteAllBytes(Application.persistentDataPath + "/OriginalSlikeManikir/tekturaMaskaZaGlitterOriginal.png", tekturaMaskaZaGlitter.EncodeToPNG());
+        }
         // Loads the last saved images, falling back to the "Original" files; if no nail image
         // exists, the mask is not loaded either.
         UcitajTrenutneSlike();
@@ -135,7 +141,7 @@ public class BojenjeNoktijuSve : MonoBehaviour
 
     public void SacuvajSlikuZaStikereBezMat()
     {
-        StartCoroutine("SacuvajSlikuStikeriINeMenjajMat");
+        StartCoroutine("SacuvajSlikuLakiranje");
     }
 
     public void UpalioStikere()

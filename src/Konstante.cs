@@ -9,4 +9,7 @@ public static class Konstante
     public static bool spavaAvatar;
 
     public enum DayType { StandardOn, Premium, Lokovano, Level1, Chest1, Chest2, Chest3, Day5, Day10, Day15, Day20, Day25, Day30, StickerCollection1, StickerCollection2, StickerCollection3, StickerCollection4, StickerCollection5, ColecctStones, InstallGame1, InstallGame2 }
+    public static int brojKoina;
+    public static bool BioUManikir;
+    public static bool upaliShopIzManikira;
 }

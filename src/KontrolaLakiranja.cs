@@ -167,7 +167,7 @@ public class KontrolaLakiranja : MonoBehaviour
                     }
                     if (MainMenuManikir.tutorijalManikirAktivan && MainMenuManikir.stanjeTutorijalaManikir == 6)
                     {
-                        this.menuManikir.PrevukaoStikerTutorijal();
+                        this.menuManikir.BojioDrugiPrstTutorijal();
                     }
                     poceoLakiranje = true;
                     Vector3 uvCoord = Vector3.zero;
