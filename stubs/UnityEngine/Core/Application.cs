@@ -46,13 +46,13 @@ namespace UnityEngine
         public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("OpenURL: " + url); }
         public static void Quit() { quitRequested = true; Engine.Quit(); }
 
-        // A blank image of the screen's size, written as a PNG under persistentDataPath, as on a phone.
+        // A blank image of the screen's size, written as a PNG under persistentDataPath (the name is appended to it, as on a phone).
         public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
         public static void CaptureScreenshot(string filename, int superSize)
         {
             int s = Math.Max(1, superSize);
             var tex = new Texture2D(Screen.width * s, Screen.height * s);
-            string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
+            string path = Path.Combine(persistentDataPath, filename.TrimStart('/'));
             File.WriteAllBytes(path, tex.EncodeToPNG());
         }
 
