@@ -560,4 +560,50 @@ public class SalonTests : GameTest
         Assert.Equal(0f, s.kamera2.localEulerAngles.y);
         Assert.Equal(0, s.ruka.GetInteger("StanjeRuka"));
     }
+
+    [Fact]
+    public void PolishIndexPicksTheBottleSetAndTheGlitter()
+    {
+        Returning();
+        PlayerPrefs.SetInt("TrenutnoSelektovanIndexLaka", 25);
+        Salon s = BuildSalon();
+        Assert.Equal(new[] { 4 }, Enumerable.Range(0, 6).Where(i => s.lakovi[i].activeSelf));
+        Assert.True(BojenjeNoktijuSve.glitterUkljucen);
+        PlayerPrefs.SetInt("TrenutnoSelektovanIndexLaka", 3);
+        s.menu.gameObject.SetActive(false);
+        s.menu.gameObject.SetActive(true);
+        Assert.Equal(new[] { 0 }, Enumerable.Range(0, 6).Where(i => s.lakovi[i].activeSelf));
+        Assert.False(BojenjeNoktijuSve.glitterUkljucen);
+    }
+
+    [Fact]
+    public void DropsAwayFromTheHandAreCancelledAndSlowPressesDoNotBuy()
+    {
+        Returning();
+        Konstante.brojKoina = 150;
+        Salon s = BuildSalon();
+        Tap3D(s, "DugmeDolePrstenje");
+        Tap3D(s, "LakDugme1");
+        Drag(s, "HolderPrstenjeDugme", new Vector3(2f, -1f, 5f));
+        Assert.False(PlayerPrefs.HasKey("PostavljenNaPrst2"));
+        Assert.DoesNotContain(s.srce.Concat(s.dijamant).Concat(s.zlato), r => r.activeSelf);
+        Assert.Equal(new Vector3(-1f, -4f, 5f), s.menu.prstenHolder.position);
+
+        Tap3D(s, "StikerHolderDugme");
+        Tap3D(s, "LakDugme1");
+        Drag(s, "StikerHolderDugme", new Vector3(7f, 4.5f, 5f));
+        Assert.True(s.zvuk.zvuci[7].isPlaying);
+        Assert.False(s.stikeri.activeSelf);
+        Assert.Equal(0, s.decals.childCount);
+        Assert.Equal(new Vector3(-5f, -4f, 5f), s.menu.stikerHolder.position);
+
+        Tap3D(s, "StikerHolderDugme");
+        Input.PressMouse(s.main.WorldToScreenPoint(GameObject.Find("LakDugme2").transform.position));
+        Engine.Run(0.3f);
+        Input.ReleaseMouse(Input.mousePosition);
+        Engine.Frame();
+        Assert.Equal(150, Konstante.brojKoina);
+        Assert.False(PlayerPrefs.HasKey("KupljenStiker1"));
+        Assert.True(s.policeStik.activeSelf);
+    }
 }
