@@ -241,4 +241,11 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("Firebase: " + dogadjaj);
         Binder.LogujFirebase(dogadjaj);
     }
+
+
+    public void PrikaziInterstitalReklamu(string mesto)
+    {
+        Debug.Log("Interstitial " + mesto + ": no ad ready");
+    }
+
 }

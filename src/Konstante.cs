@@ -308,4 +308,6 @@ public static class Konstante
     /// </summary>
     public static float BellyBlendShapeWeight = 0f;
 
+    public static bool BioUManikir;
+    public static bool upaliShopIzManikira;
 }

@@ -169,4 +169,16 @@ public class KontrolaZvuka : MonoBehaviour
 
 
 
+
+
+
+
+
+
+
+    System.Collections.IEnumerator PustiZvukPosle(int koji, float kasnjenje)
+    {
+        yield return new WaitForSeconds(kasnjenje);
+        PustiZvuk(koji);
+    }
 }
