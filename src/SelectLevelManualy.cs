@@ -117,10 +117,10 @@ public class SelectLevelManualy : MonoBehaviour
 
 	public void MozeUcitavanje()
 	{
-        int brojMisija = leveliHolder.transform.childCount;
+        int brojMisija = leveliHolder.transform.GetChild(0).childCount;
         int kojaJeMisija = UnityEngine.Random.Range(0, brojMisija);
 
-        int brojLevela = leveliHolder.transform.GetChild(kojaJeMisija).childCount;
+        int brojLevela = leveliHolder.transform.GetChild(0).GetChild(kojaJeMisija).childCount;
         int kojaJeLevel = UnityEngine.Random.Range(0, brojLevela);
         TableLevel.selectedLevel = leveliHolder.transform.GetChild(0).GetChild(kojaJeMisija).GetChild(kojaJeLevel).GetComponent<TableLevel>();
 
@@ -161,10 +161,10 @@ public class SelectLevelManualy : MonoBehaviour
 
 	public void PromeniLevel()
 	{
-		int brojMisija = leveliHolder.transform.childCount;
+		int brojMisija = leveliHolder.transform.GetChild(0).childCount;
 		int kojaJeMisija = UnityEngine.Random.Range (0, brojMisija);
 
-		int brojLevela = leveliHolder.transform.GetChild (kojaJeMisija).childCount;
+		int brojLevela = leveliHolder.transform.GetChild(0).GetChild (kojaJeMisija).childCount;
 		int kojaJeLevel = UnityEngine.Random.Range (0, brojLevela);
 
 		Debug.Log ("Level: " + kojaJeMisija + "u: " + kojaJeLevel);

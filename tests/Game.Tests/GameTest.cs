@@ -62,11 +62,12 @@ public abstract class GameTest : IDisposable
         return c;
     }
 
-    // An orthographic camera at the origin looking along +z, and a button with a box collider in front of it.
+    // An orthographic camera at z = -10 looking along +z, and a button with a box collider in front of it.
     protected static Camera MakeCamera(string name = "Camera", string tag = "MainCamera")
     {
         GameObject go = Make(name);
         go.tag = tag;
+        go.transform.position = new Vector3(0f, 0f, -10f);
         Camera cam = go.AddComponent<Camera>();
         cam.orthographic = true;
         return cam;
