@@ -59,4 +59,69 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("Flurry: " + dogadjaj);
         Binder.Flurry(dogadjaj);
     }
+
+    public void OsveziGaleriju(string putanja)
+    {
+        Binder.OsveziGaleriju(putanja);
+        zahteviTelefonu.Add("OsveziGaleriju " + putanja);
+    }
+
+    // The text that goes with the next shared photo: "bojanaka" for a colouring page, "shareSlike" for other photos.
+    public string tekstZaShare = "shareSlike";
+
+    public void PodesiTekstZaShare(string vrsta)
+    {
+        tekstZaShare = vrsta;
+    }
+
+    public void InstagramShareSlike(string putanja)
+    {
+        Binder.ShareSlikeIN(putanja);
+        zahteviTelefonu.Add("Instagram " + tekstZaShare + " " + putanja);
+    }
+
+    public void TwitterShareSlike(string putanja)
+    {
+        Binder.ShareSlikeTW(putanja);
+        zahteviTelefonu.Add("Twitter " + tekstZaShare + " " + putanja);
+    }
+
+    public void FaceShareSlike(string putanja)
+    {
+        Binder.ShareSlikeFB(putanja);
+        zahteviTelefonu.Add("Face " + tekstZaShare + " " + putanja);
+    }
+
+    public void TumbrlShareSlike(string putanja)
+    {
+        zahteviTelefonu.Add("Tumblr " + tekstZaShare + " " + putanja);
+    }
+
+    public void DefaultShareSlike(string putanja)
+    {
+        Binder.ShareSlikeDefault(putanja);
+        zahteviTelefonu.Add("Default " + tekstZaShare + " " + putanja);
+    }
+
+    public void Reklame(string mesto)
+    {
+        Binder.Reklame(mesto);
+        zahteviTelefonu.Add("Reklame " + mesto);
+    }
+
+    public void UpaliBanerBojanke(string arg)
+    {
+        zahteviTelefonu.Add("UpaliBanerBojanke");
+    }
+
+    public void UgasiBanerBojanke(string arg)
+    {
+        zahteviTelefonu.Add("UgasiBanerBojanke");
+    }
+
+    public void Toastuj(string poruka)
+    {
+        Binder.Toastuj(poruka);
+        zahteviTelefonu.Add("Toastuj " + poruka);
+    }
 }

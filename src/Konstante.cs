@@ -27,4 +27,12 @@ public static class Konstante
     public enum TipStora { GooglePlay, GooglePlayPro, Windows, Amazon }
 
     public static TipStora tipStora;
+
+    public static bool levelUpAktivan;
+
+    public static bool imaSaveGame;
+
+    public static bool prijavljenNaGoogle;
+
+    public static int level;
 }

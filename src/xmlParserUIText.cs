@@ -1,5 +1,8 @@
 using UnityEngine;
 
-public class xmlParserUIText : MonoBehaviour
+/// <summary>
+/// The interface texts of the saved language, read as xmlParserText reads them.
+/// </summary>
+public class xmlParserUIText : xmlParserText
 {
 }

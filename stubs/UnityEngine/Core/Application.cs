@@ -52,7 +52,8 @@ namespace UnityEngine
         {
             int s = Math.Max(1, superSize);
             var tex = new Texture2D(Screen.width * s, Screen.height * s);
-            string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
+            // On mobile platforms the file name is appended to persistentDataPath.
+            string path = isMobilePlatform ? persistentDataPath + (filename.StartsWith("/") ? "" : "/") + filename : Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
             File.WriteAllBytes(path, tex.EncodeToPNG());
         }
 
