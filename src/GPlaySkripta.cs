@@ -1,20 +1,57 @@
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The bridge to the games service, on the object "GooglePlay": achievements and cloud save. The
+/// service's part is a plain stand-in that records each request, in order, and logs it.
+/// </summary>
 public class GPlaySkripta : MonoBehaviour
 {
+    private static List<string> zahtevi;
 
-    // Achievement progress on the games service; the service's part is a plain stand-in that logs.
+    /// <summary>
+    /// What was asked of the games service, e.g. "PodesiProgress:0:1" or "AutoSave".
+    /// </summary>
+    public static List<string> Zahtevi
+    {
+        get
+        {
+            if (zahtevi == null) zahtevi = new List<string>();
+            return zahtevi;
+        }
+    }
+
+    static void Zatrazi(string zahtev)
+    {
+        Zahtevi.Add(zahtev);
+        Debug.Log("GooglePlay: " + zahtev);
+    }
+
+    /// <summary>
+    /// Adds korak steps to the incremental achievement kojiAchievement.
+    /// </summary>
     public void PodesiProgress(int korak, int kojiAchievement)
     {
-        Debug.Log("GooglePlay achievement " + kojiAchievement + " progress +" + korak);
+        Zatrazi("PodesiProgress:" + kojiAchievement + ":" + korak);
     }
 
     public void OtkljucajAch(int kojiAchievement)
     {
-        Debug.Log("GooglePlay achievement " + kojiAchievement + " unlocked");
+        Zatrazi("OtkljucajAch:" + kojiAchievement);
     }
 
-    // The games service's cloud save: a plain in-memory stand-in holding one saved game.
+    /// <summary>
+    /// Cloud save: the progress kept in PlayerPrefs is written out and handed to the service.
+    /// </summary>
+    public void AutoSave()
+    {
+        PlayerPrefs.Save();
+        Zatrazi("AutoSave");
+    }
+
+    /// <summary>
+    /// The service's cloud save: the stand-in keeps one saved game in memory.
+    /// </summary>
     public static string sacuvanoNaOblaku;
 
     public void SettingsProvera()
@@ -22,9 +59,12 @@ public class GPlaySkripta : MonoBehaviour
         Konstante.imaSaveGame = sacuvanoNaOblaku != null;
     }
 
-    // Sign-in with the games service (its stand-in accepts at once), then the save it was asked for.
+    /// <summary>
+    /// Sign-in with the service (its stand-in accepts at once), then the save it was asked for.
+    /// </summary>
     public void LogujSe(bool paSnimi)
     {
+        Zatrazi("LogujSe");
         Konstante.prijavljenNaGoogle = true;
         if (paSnimi)
             _SaveToCloud();
@@ -32,6 +72,7 @@ public class GPlaySkripta : MonoBehaviour
 
     public void _SaveToCloud()
     {
+        Zatrazi("_SaveToCloud");
         sacuvanoNaOblaku = SaveLoadControll.ZapisIgre();
         Konstante.imaSaveGame = true;
         SaveLoadDijalog dijalog = FindObjectOfType<SaveLoadDijalog>();
@@ -44,6 +85,7 @@ public class GPlaySkripta : MonoBehaviour
 
     public void _LoadFromCloud()
     {
+        Zatrazi("_LoadFromCloud");
         if (sacuvanoNaOblaku != null)
             SaveLoadControll.UcitajZapis(sacuvanoNaOblaku);
     }

@@ -1,10 +1,136 @@
 using UnityEngine;
 
+/// <summary>
+/// The game's bridge to the phone, on the object "Komunikacija": ads, store, share and analytics.
+/// The device's part of each call goes to Telefon.
+/// </summary>
 public class Komunikacija : MonoBehaviour
 {
 
-    // What the game asked of the phone (share, store, toasts and the like), in order: the phone's part is a plain stand-in.
-    public System.Collections.Generic.List<string> zahteviTelefonu = new System.Collections.Generic.List<string>();
+    /// <summary>
+    /// The packages the phone reports as installed (the device's part: none until told).
+    /// </summary>
+    public static string[] instaliraneAplikacije = new string[0];
+
+    /// <summary>
+    /// Back while an ad is up: the phone closes its ad and taps reach the game again.
+    /// </summary>
+    public void SkloniChartboost()
+    {
+        Telefon.Zatrazi("SkloniChartboost");
+        Konstante.Chartboost = false;
+    }
+
+    /// <summary>
+    /// After an ad closes, taps stay blocked a little longer, so the tap that closed it does not
+    /// reach the game.
+    /// </summary>
+    public void ZakasniChartboost()
+    {
+        Invoke("OdblokirajKlik", 0.5f);
+    }
+
+    void OdblokirajKlik()
+    {
+        Konstante.Chartboost = false;
+    }
+
+    public void PrikazaoInterstitialReklamu(string arg)
+    {
+        Telefon.Zatrazi("PrikazaoInterstitialReklamu:" + arg);
+    }
+
+    public void UgasiBanerBojanke(string arg)
+    {
+        Telefon.Zatrazi("UgasiBanerBojanke:" + arg);
+    }
+
+    /// <summary>
+    /// Asks the phone for the next native ad of layout 1; its data arrive later from the phone.
+    /// </summary>
+    public void UcitajNoviNativeInterstitialAd()
+    {
+        Telefon.Zatrazi("UcitajNoviNativeInterstitialAd");
+    }
+
+    public void UcitajNoviNativeInterstitialAd2()
+    {
+        Telefon.Zatrazi("UcitajNoviNativeInterstitialAd2");
+    }
+
+    /// <summary>
+    /// Install tapped on the native ad of layout 1: the phone opens the advertised app's page.
+    /// </summary>
+    public void OtvoriNativeInterstitialAd()
+    {
+        Telefon.Zatrazi("OtvoriNativeInterstitialAd");
+    }
+
+    public void OtvoriNativeInterstitialAd2()
+    {
+        Telefon.Zatrazi("OtvoriNativeInterstitialAd2");
+    }
+
+    /// <summary>
+    /// Asks the phone for an interstitial ad; arg names the place in the game.
+    /// </summary>
+    public void Reklame(string arg)
+    {
+        Telefon.Zatrazi("Reklame:" + arg);
+    }
+
+    public void UpaliBanerBojanke(string arg)
+    {
+        Telefon.Zatrazi("UpaliBanerBojanke:" + arg);
+    }
+
+    /// <summary>
+    /// Share of a picture through the phone's app; arg is what the caller hands on (the picture).
+    /// </summary>
+    public void FaceShareSlike(string arg)
+    {
+        Telefon.Zatrazi("FaceShareSlike:" + arg);
+    }
+
+    public void TwitterShareSlike(string arg)
+    {
+        Telefon.Zatrazi("TwitterShareSlike:" + arg);
+    }
+
+    public void InstagramShareSlike(string arg)
+    {
+        Telefon.Zatrazi("InstagramShareSlike:" + arg);
+    }
+
+    public void DefaultShareSlike(string arg)
+    {
+        Telefon.Zatrazi("DefaultShareSlike:" + arg);
+    }
+
+    /// <summary>
+    /// Makes the phone's gallery show a newly saved picture.
+    /// </summary>
+    public void OsveziGaleriju(string arg)
+    {
+        Telefon.Zatrazi("OsveziGaleriju:" + arg);
+    }
+
+    /// <summary>
+    /// A short message from the phone (a toast).
+    /// </summary>
+    public void Toastuj(string arg)
+    {
+        Telefon.Zatrazi("Toastuj:" + arg);
+    }
+
+    /// <summary>
+    /// Analytics event; the stand-in only logs it.
+    /// </summary>
+    public void LogujFlurryDogadjaj(string dogadjaj)
+    {
+        Debug.Log("Flurry: " + dogadjaj);
+    }
+
 
     // The ads stand-in: a rewarded video is ready only when a test's own call sets this.
     public static bool videoReklamaSpremna;
@@ -20,7 +146,30 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("PustiVideoReklame " + mesto);
         Binder.PustiVideoReklame(mesto);
         if (videoReklamaSpremna)
+            OdgledaoVideoTocak(mesto);
+        if (videoReklamaSpremna)
             OdgledaoVideoMiniIgre(mesto);
+    }
+
+    // The ad network's answer that the video was watched to the end, handed on to the prize wheel that asked.
+    void OdgledaoVideoTocak(string mesto)
+    {
+        if (mesto != "tocakSrece")
+            return;
+        wheeloffortune tocak = FindObjectOfType<wheeloffortune>();
+        if (tocak != null)
+            tocak.OdgledaoJeVideo();
+        wheeloffortunePosebanShop tocakShop = FindObjectOfType<wheeloffortunePosebanShop>();
+        if (tocakShop != null)
+            tocakShop.OdgledaoJeVideo();
+    }
+
+    /// <summary>
+    /// Whether the app with the given package name is installed on the phone.
+    /// </summary>
+    public bool IsAppInstalled(string paket)
+    {
+        return System.Array.IndexOf(instaliraneAplikacije, paket) >= 0;
     }
 
     // The ad network's answer that the video was watched to the end, handed on to the mini-game that asked.
@@ -36,92 +185,28 @@ public class Komunikacija : MonoBehaviour
             drawLines.OdgledaoVideoDrawLines();
     }
 
-    public void SkloniChartboost()
-    {
-        Konstante.Chartboost = false;
-    }
-
     public void ScoreZaTapTheColor(int score)
     {
-        Debug.Log("ScoreZaTapTheColor " + score);
         Binder.PostScoreColorSwitch(score.ToString());
+        Telefon.Zatrazi("ScoreZaTapTheColor:" + score);
     }
 
     public void RazneFunkcije(string funkcija)
     {
-        Debug.Log("RazneFunkcije " + funkcija);
         Binder.RazneFunkcije(funkcija);
-        zahteviTelefonu.Add(funkcija);
+        Telefon.Zatrazi("RazneFunkcije:" + funkcija);
     }
 
-    public void LogujFlurryDogadjaj(string dogadjaj)
-    {
-        Debug.Log("Flurry: " + dogadjaj);
-        Binder.Flurry(dogadjaj);
-    }
-
-    public void OsveziGaleriju(string putanja)
-    {
-        Binder.OsveziGaleriju(putanja);
-        zahteviTelefonu.Add("OsveziGaleriju " + putanja);
-    }
-
-    // The text that goes with the next shared photo: "bojanaka" for a colouring page, "shareSlike" for other photos.
-    public string tekstZaShare = "shareSlike";
-
+    /// <summary>
+    /// The text that goes with the next shared photo: "bojanaka" for a colouring page, "shareSlike" for other photos.
+    /// </summary>
     public void PodesiTekstZaShare(string vrsta)
     {
-        tekstZaShare = vrsta;
+        Telefon.Zatrazi("PodesiTekstZaShare:" + vrsta);
     }
 
-    public void InstagramShareSlike(string putanja)
+    public void TumbrlShareSlike(string arg)
     {
-        Binder.ShareSlikeIN(putanja);
-        zahteviTelefonu.Add("Instagram " + tekstZaShare + " " + putanja);
-    }
-
-    public void TwitterShareSlike(string putanja)
-    {
-        Binder.ShareSlikeTW(putanja);
-        zahteviTelefonu.Add("Twitter " + tekstZaShare + " " + putanja);
-    }
-
-    public void FaceShareSlike(string putanja)
-    {
-        Binder.ShareSlikeFB(putanja);
-        zahteviTelefonu.Add("Face " + tekstZaShare + " " + putanja);
-    }
-
-    public void TumbrlShareSlike(string putanja)
-    {
-        zahteviTelefonu.Add("Tumblr " + tekstZaShare + " " + putanja);
-    }
-
-    public void DefaultShareSlike(string putanja)
-    {
-        Binder.ShareSlikeDefault(putanja);
-        zahteviTelefonu.Add("Default " + tekstZaShare + " " + putanja);
-    }
-
-    public void Reklame(string mesto)
-    {
-        Binder.Reklame(mesto);
-        zahteviTelefonu.Add("Reklame " + mesto);
-    }
-
-    public void UpaliBanerBojanke(string arg)
-    {
-        zahteviTelefonu.Add("UpaliBanerBojanke");
-    }
-
-    public void UgasiBanerBojanke(string arg)
-    {
-        zahteviTelefonu.Add("UgasiBanerBojanke");
-    }
-
-    public void Toastuj(string poruka)
-    {
-        Binder.Toastuj(poruka);
-        zahteviTelefonu.Add("Toastuj " + poruka);
+        Telefon.Zatrazi("TumbrlShareSlike:" + arg);
     }
 }

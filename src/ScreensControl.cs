@@ -1,15 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// The colouring pages' screens; the first one, the page list, is shown at start.
+/// The colouring book's screens.
 /// </summary>
 public class ScreensControl : MonoBehaviour
 {
     public GameObject[] screens;
 
+    /// <summary>
+    /// The colouring book opens on its first screen.
+    /// </summary>
     public void SetUPScreensStart()
     {
         for (int i = 0; i < screens.Length; i++)
-            screens[i].SetActive(i == 0);
+        {
+            if (screens[i] != null) screens[i].SetActive(i == 0);
+        }
     }
 }

@@ -80,6 +80,22 @@ public abstract class GameTest : IDisposable
         return go;
     }
 
+    // The sound bank as a scene holds it: KontrolaZvuka with its AudioSources, played by index.
+    protected static KontrolaZvuka MakeSounds(int count = 200)
+    {
+        GameObject go = Make("KontrolaZvuka");
+        var sources = new AudioSource[count];
+        for (int i = 0; i < count; i++) sources[i] = go.AddComponent<AudioSource>();
+        return Add<KontrolaZvuka>(go, k => k.zvuci = sources);
+    }
+
+    // The main scene's flow with its dialog switcher, as the scene holds them.
+    protected static KontrolaProtokaKrozEkrane MakeFlow(Action<KontrolaProtokaKrozEkrane> setup = null)
+    {
+        KontrolaDijaloga dialogs = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => { d.dijaloziSvi = new GameObject[0]; d.sve3D = Make("Sve3D", null, false); });
+        return Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), k => { k.kontrolaDijaloga = dialogs; setup?.Invoke(k); });
+    }
+
     // A press frame and a release frame with the pointer over the object, as seen from the camera.
     protected static void Tap(GameObject target, Camera cam)
     {

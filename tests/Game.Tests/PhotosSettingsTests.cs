@@ -29,14 +29,14 @@ public class PhotosSettingsTests : GameTest
             Add<SaveLoadControll>(k);
             Add<ForcedUpdateHelper>(k, f => f.verzijaUProdavnici = "2.0");
             GameObject zvuci = Make("Zvuci");
-            for (int i = 0; i < 4; i++) zvuci.AddComponent<AudioSource>();
-            zvuk = Add<KontrolaZvuka>(zvuci);
+            zvuk = Add<KontrolaZvuka>(zvuci, z => z.zvuci = Enumerable.Range(0, 4).Select(i => zvuci.AddComponent<AudioSource>()).ToArray());
             Add<GPlaySkripta>(Make("GooglePlay"));
-            protok = Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), p => p.bubblovi = new GameObject[0]);
+            KontrolaDijaloga kd = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => d.sve3D = Make("Sve3D", null, false));
+            protok = Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), p => { p.kontrolaDijaloga = kd; p.prethodnaSoba = Make("Soba"); });
             slikanje = Add<ScreenShotKontroler>(Make("Slikanje"), s => { s.slika = Make("Slika"); s.MaterijalSlike = new Material(); s.HudKamera = Make("HudKamera"); s.DugmiciDnevnaZagasenje = new[] { Make("DugmeSoba") }; s.kontrolaProtoka = protok; });
             dijalozi = new List<GameObject>();
             more();
-            protok.dijalozi = dijalozi.ToArray();
+            kd.dijaloziSvi = dijalozi.ToArray();
         });
         Engine.Frame();
     }
@@ -44,7 +44,7 @@ public class PhotosSettingsTests : GameTest
     GameObject Dijalog(string name) { GameObject d = Make(name, null, false); dijalozi.Add(d); return d; }
     static GameObject Dugme(string name, Transform parent, float x, float y) { return MakeButton(name, new Vector3(x, y, 5), parent); }
     void TapName(string name) { Tap(GameObject.Find(name), cam); }
-    string Zahtev() { return kom.zahteviTelefonu.LastOrDefault(); }
+    static string Zahtev() { return Telefon.Zahtevi.LastOrDefault(); }
 
     // The photos folder the room photo taker made at Start, with photos 1, 2 and 4 (3 is a gap).
     string PhotosWithGap()
@@ -79,7 +79,7 @@ public class PhotosSettingsTests : GameTest
         string foto = Directory.GetFiles(dataDir, "Photo01.png", SearchOption.AllDirectories).Single();
         Assert.Equal(1, PlayerPrefs.GetInt("brojka"));
         Assert.Equal(1, PlayerPrefs.GetInt("m46"));
-        Assert.Equal("OsveziGaleriju " + foto, Zahtev());
+        Assert.Equal("OsveziGaleriju:" + foto, Zahtev());
         Assert.True(protok.shareEkran.activeSelf);
         Assert.False(prazna.activeSelf);
         Assert.True(slikanje.HudKamera.activeSelf);
@@ -131,7 +131,7 @@ public class PhotosSettingsTests : GameTest
         TapName("StrelicaLevoDugme");
         TapName("FaceDugme");
         Engine.Run(0.6f);
-        Assert.Equal("Face shareSlike " + Path.Combine(folder, "Photo04.png"), Zahtev());
+        Assert.Equal("FaceShareSlike:" + Path.Combine(folder, "Photo04.png"), Zahtev());
         TapName("StrelicaDesnoDugme");
         TapName("DeleteDugme");
         GameObject yes = deleteYes();
@@ -147,6 +147,7 @@ public class PhotosSettingsTests : GameTest
         BuildBase(() =>
         {
             share = protok.shareEkran = Make("ShareEkran", null, false);
+            protok.ekrani = new[] { share };
             GalleryButtons(share, "StrelicaLevoDugme", "StrelicaDesnoDugme", "xDugme", "DeleteDugme", "FaceDugme", "DefaultDugme");
             ShareScreenController g = Gallery<ShareScreenController>(share);
             g.kontrolaProtoka = protok;
@@ -254,9 +255,9 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal(ArabicFixer.Fix("لعبة"), parser.VratiMiTekst(358));
         PlayerPrefs.SetString("jezik", "Engleski");
         Assert.Equal("Pet Game", parser.VratiMiTekst(358));
-        Assert.Equal("Glasses", parser.VratiMiTekstItems(1));
-        Assert.Contains("\n", parser.VratiMiTekstMisije(1));
-        Assert.Equal("Take a picture of your pet in 5 different outfits", parser.VratiMiTekstMisijeBezEntera(1));
+        Assert.Equal("Flower\nWall", parser.VratiMiTekstItems(2));
+        Assert.Equal("Level up 3 times", parser.VratiMiTekstMisije(3));
+        Assert.Equal("Level up 3 times", parser.VratiMiTekstMisijeBezEntera(3));
         Assert.Equal(1f, parser.VratiVelicinu(358));
 
         Key(KeyCode.Escape);
@@ -284,7 +285,7 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal(2, Application.openedUrls.Count);
         var asked = new List<string>();
         foreach (string d in new[] { "RateUsDugme", "ShareDugme", "UpdateDugme", "MailDugme", "MoreGamesDugme" }) { TapName(d); asked.Add(Zahtev()); }
-        Assert.Equal(new[] { "RateUS", "DefaultShareSlikeIzSharePonude", "RateUS", "ContactUs", "MoreGames" }, asked);
+        Assert.Equal(new[] { "RateUS", "DefaultShareSlikeIzSharePonude", "RateUS", "ContactUs", "MoreGames" }.Select(f => "RazneFunkcije:" + f), asked);
         TapName("CloseDuggme");
         Assert.False(about.activeSelf);
         Assert.True(legal.activeSelf);
@@ -324,13 +325,13 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal("Give us 5 stars on Google Play", r.textIgre2.text);
         Assert.True(r.verzijaB.activeSelf && !r.verzijaA.activeSelf);
         TapName("OkDugme");
-        Assert.Equal("RateUS", Zahtev());
+        Assert.Equal("RazneFunkcije:RateUS", Zahtev());
         Assert.False(rate.activeSelf);
 
         update.SetActive(true);
         Assert.True(slide.GetBool("DijalogSpusten"));
         TapName("DugmeUpdateGame");
-        Assert.Equal(2, kom.zahteviTelefonu.Count(z => z == "RateUS"));
+        Assert.Equal(2, Telefon.Zahtevi.Count(z => z == "RazneFunkcije:RateUS"));
         Assert.False(slide.GetBool("DijalogSpusten"));
         Engine.Run(1.1f);
         Assert.False(update.activeSelf);
@@ -477,13 +478,13 @@ public class PhotosSettingsTests : GameTest
         Assert.False(low.activeSelf);
 
         bridge.FaceImageShare("slika.png");
-        Assert.Equal("Face shareSlike slika.png", Zahtev());
+        Assert.Equal("FaceShareSlike:slika.png", Zahtev());
         bridge.SaveImage("slika.png");
-        Assert.Equal("OsveziGaleriju slika.png", Zahtev());
+        Assert.Equal("OsveziGaleriju:slika.png", Zahtev());
         bridge.InterstitialAds("x");
-        Assert.Equal("Reklame Bojanka", Zahtev());
+        Assert.Equal("Reklame:Bojanka", Zahtev());
         bridge.Toastuj("Saved");
-        Assert.Equal("Toastuj Saved", Zahtev());
+        Assert.Equal("Toastuj:Saved", Zahtev());
     }
 
     // ---- 8. Small notices ----
