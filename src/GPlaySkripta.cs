@@ -48,4 +48,45 @@ public class GPlaySkripta : MonoBehaviour
         PlayerPrefs.Save();
         Zatrazi("AutoSave");
     }
+
+    /// <summary>
+    /// The service's cloud save: the stand-in keeps one saved game in memory.
+    /// </summary>
+    public static string sacuvanoNaOblaku;
+
+    public void SettingsProvera()
+    {
+        Konstante.imaSaveGame = sacuvanoNaOblaku != null;
+    }
+
+    /// <summary>
+    /// Sign-in with the service (its stand-in accepts at once), then the save it was asked for.
+    /// </summary>
+    public void LogujSe(bool paSnimi)
+    {
+        Zatrazi("LogujSe");
+        Konstante.prijavljenNaGoogle = true;
+        if (paSnimi)
+            _SaveToCloud();
+    }
+
+    public void _SaveToCloud()
+    {
+        Zatrazi("_SaveToCloud");
+        sacuvanoNaOblaku = SaveLoadControll.ZapisIgre();
+        Konstante.imaSaveGame = true;
+        SaveLoadDijalog dijalog = FindObjectOfType<SaveLoadDijalog>();
+        if (dijalog != null)
+        {
+            dijalog.OsveziPosleSnimanja();
+            dijalog.SkloniLoader();
+        }
+    }
+
+    public void _LoadFromCloud()
+    {
+        Zatrazi("_LoadFromCloud");
+        if (sacuvanoNaOblaku != null)
+            SaveLoadControll.UcitajZapis(sacuvanoNaOblaku);
+    }
 }

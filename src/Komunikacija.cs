@@ -141,6 +141,8 @@ public class Komunikacija : MonoBehaviour
         Telefon.Zatrazi("PustiVideoReklame:" + mesto);
         if (videoReklamaSpremna)
             OdgledaoVideoTocak(mesto);
+        if (videoReklamaSpremna)
+            OdgledaoVideoMiniIgre(mesto);
     }
 
     // The ad network's answer that the video was watched to the end, handed on to the prize wheel that asked.
@@ -248,4 +250,37 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("Interstitial " + mesto + ": no ad ready");
     }
 
+
+    // The ad network's answer that the video was watched to the end, handed on to the mini-game that asked.
+    void OdgledaoVideoMiniIgre(string mesto)
+    {
+        if (!mesto.StartsWith("minigames"))
+            return;
+        TapTheColorKontroler tapTheColor = FindObjectOfType<TapTheColorKontroler>();
+        if (tapTheColor != null)
+            tapTheColor.OdgledaoTapTheColorVideo();
+        SelectLevelManualy drawLines = FindObjectOfType<SelectLevelManualy>();
+        if (drawLines != null)
+            drawLines.OdgledaoVideoDrawLines();
+    }
+
+    public void ScoreZaTapTheColor(int score)
+    {
+        Binder.PostScoreColorSwitch(score.ToString());
+        Telefon.Zatrazi("ScoreZaTapTheColor:" + score);
+    }
+
+
+    /// <summary>
+    /// The text that goes with the next shared photo: "bojanaka" for a colouring page, "shareSlike" for other photos.
+    /// </summary>
+    public void PodesiTekstZaShare(string vrsta)
+    {
+        Telefon.Zatrazi("PodesiTekstZaShare:" + vrsta);
+    }
+
+    public void TumbrlShareSlike(string arg)
+    {
+        Telefon.Zatrazi("TumbrlShareSlike:" + arg);
+    }
 }

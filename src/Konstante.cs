@@ -310,4 +310,16 @@ public static class Konstante
 
     public static bool BioUManikir;
     public static bool upaliShopIzManikira;
+
+    public static bool muzika;
+
+
+
+    public static int brojacPartijaMiniGames;
+
+    public static bool levelUpAktivan;
+
+    public static bool imaSaveGame;
+
+    public static bool prijavljenNaGoogle;
 }
