@@ -9,7 +9,7 @@ public static class LaunchScenes
 
     public static void Register()
     {
-        SceneManager.Register(0, "LogoTaldevo", BuildLogo);
+        SceneManager.Register(0, "Logo", BuildLogo);
         SceneManager.Register(1, "MedjuScena", () => New("MedjuScenaLoader").AddComponent<MedjuScenaLoader>());
         SceneManager.Register(Target, "GlavnaScena", () => New("GlavnaScena"));
     }
@@ -39,9 +39,9 @@ public static class LaunchScenes
         Camera hudCamera = camera.AddComponent<Camera>();
         hudCamera.orthographic = true;
 
-        GameObject intro = New("taldevoAnimacijaGame", null, false);
+        GameObject intro = New("IntroAnimacija", null, false);
         GameObject screens = New("godineIPolEkran", null, false);
-        GameObject logo = New("LogoTaldevo");
+        GameObject logo = New("Logo");
         LogoTaldevo l = logo.AddComponent<LogoTaldevo>();
         l.taldevoAnimacijaGame = intro;
         l.godineIPolEkran = screens;

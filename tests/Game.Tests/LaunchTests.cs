@@ -17,7 +17,7 @@ public class LaunchTests : GameTest
     public void LogoIntroStepsThroughItsTimelineThenShowsTheAgeScreen()
     {
         LoadLaunchScene();
-        GameObject intro = GameObject.Find("taldevoAnimacijaGame");
+        GameObject intro = GameObject.Find("IntroAnimacija");
         Assert.NotNull(intro);
         Engine.Run(2.5f);
         Assert.True(GameObject.Find("zvezdica1") != null);
