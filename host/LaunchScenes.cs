@@ -46,7 +46,9 @@ public static class LaunchScenes
         l.taldevoAnimacijaGame = intro;
         l.godineIPolEkran = screens;
         l.Klip1 = New("Klip1", intro).AddComponent<AudioSource>();
+        l.Klip1.clip = Resources.Load<AudioClip>("Zvuci/Klip1");
         l.Klip2 = New("Klip2", intro).AddComponent<AudioSource>();
+        l.Klip2.clip = Resources.Load<AudioClip>("Zvuci/Klip2");
         l.Finalna = New("Finalna", intro, false);
         l.NarandzastaPoz = New("NarandzastaPoz", intro);
         l.NarandzastaPoz.AddComponent<Animation>();

@@ -21,11 +21,16 @@ public class LaunchTests : GameTest
         Assert.NotNull(intro);
         Engine.Run(2.5f);
         Assert.True(GameObject.Find("zvezdica1") != null);
-        Engine.Run(3f);
+        Engine.Run(1.2f);
+        Assert.True(GameObject.Find("Klip1").GetComponent<AudioSource>().isPlaying);
+        Engine.Run(0.6f);
+        Assert.True(GameObject.Find("Kockica").GetComponent<Animation>().IsPlaying("Kockica"));
+        Engine.Run(1.2f);
         Assert.True(GameObject.Find("zvezdica2") != null);
         Assert.Equal(0f, GameObject.Find("Linija7").transform.localScale.y);
-        Assert.True(intro.GetComponentInChildren<AudioSource>() != null);
-        Engine.Run(2f);
+        Engine.Run(0.5f);
+        Assert.True(GameObject.Find("Klip2").GetComponent<AudioSource>().isPlaying);
+        Engine.Run(1.5f);
         Assert.False(intro.activeSelf);
         Assert.NotNull(GameObject.Find("godineIPolEkran"));
     }
