@@ -6,14 +6,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Stands in for the photo taker on TakeScreenShotDrugeScene (ScreenShotKontrolerDrugeScene, issue 13): records what it is asked.
-public class SalonPhotoRecorder : MonoBehaviour
-{
-    public System.Collections.Generic.List<string> asked = new System.Collections.Generic.List<string>();
-    public void Slikaj() { asked.Add("Slikaj"); }
-    public void UgasiShareEkran(string s) { asked.Add("UgasiShareEkran"); }
-}
-
 public class SalonTests : GameTest
 {
     class Salon
@@ -172,7 +164,8 @@ public class SalonTests : GameTest
             for (int i = 1; i <= 3; i++) Btn("StanjeDugme" + i, -4f + 2f * i, 4f, s.poziranje.transform);
             Btn("DugmeDoleFinish", 3f, -2f, s.poziranje.transform); Btn("BackDugme", -7f, 4f, s.poziranje.transform);
             MakeButton("closeNailDugmeShare", new Vector3(100f, 4f, 5f), s.poziranje.transform);
-            s.fotograf = Make("TakeScreenShotDrugeScene"); Add<SalonPhotoRecorder>(s.fotograf);
+            s.fotograf = Make("TakeScreenShotDrugeScene");
+            Add<ScreenShotKontrolerDrugeScene>(s.fotograf, t => { t.folderSlika = "Slike"; t.shareEkran = Make("7ShareSlikeEkran", null, false); t.sakrijNaSlici = new GameObject[0]; t.slika = Make("SlikaDruge"); t.MaterijalSlike = new Material(); });
             m.poziranjeEkran = s.poziranje;
 
             // The three shelves: polish, stickers, rings.
@@ -548,10 +541,12 @@ public class SalonTests : GameTest
         Assert.Equal(30f, s.kamera2.localEulerAngles.y, 2);
 
         Tap(s.poziranje.transform.Find("DugmeDoleFinish").gameObject, s.main);
-        Assert.Equal(new[] { "Slikaj" }, s.fotograf.GetComponent<SalonPhotoRecorder>().asked);
-        Make("7ShareSlikeEkran");
+        Engine.Run(1f);
+        GameObject share = s.fotograf.GetComponent<ScreenShotKontrolerDrugeScene>().shareEkran;
+        Assert.True(File.Exists(Path.Combine(dataDir, "Slike", "Photo01.png")));
+        Assert.True(share.activeSelf);
         Key(KeyCode.Escape);
-        Assert.Equal("UgasiShareEkran", s.fotograf.GetComponent<SalonPhotoRecorder>().asked.Last());
+        Assert.False(share.activeSelf);
         Assert.True(s.poziranje.activeSelf);
 
         Tap(s.poziranje.transform.Find("BackDugme").gameObject, s.main);
