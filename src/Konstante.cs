@@ -37,10 +37,6 @@ public static class Konstante
     /// </summary>
     public static int kojiEkranOtvoritiGameStone;
 
-
-
-
-
     public enum TipStora { GooglePlay, GooglePlayPro, Windows, Amazon }
 
     public static TipStora tipStora;
@@ -49,10 +45,7 @@ public static class Konstante
 
     public static bool posleLevelUp;
 
-
     public static bool omoguciLevelUpPosleTutorijala;
-
-
 
     // Wallet: the balances CoinsKontroler loads, spends and saves.
     public static int brojKoina;
@@ -95,7 +88,6 @@ public static class Konstante
     public static bool shopIzSpavace;
 
     public static int maksimalniLevel = 30;
-
 
     // Friends' data read back from the online database, one entry per player.
     public static System.Collections.Generic.List<PodaciSaFirebase> listaSkorova = new System.Collections.Generic.List<PodaciSaFirebase>();
@@ -147,7 +139,6 @@ public static class Konstante
     public static bool notifDozvojene = true;
 
     public static bool zabranaKlika;
-
 
     /// <summary>
     /// The pet model's local position, scale and world rotation per room and size level 1 to 6
@@ -312,8 +303,6 @@ public static class Konstante
     public static bool upaliShopIzManikira;
 
     public static bool muzika;
-
-
 
     public static int brojacPartijaMiniGames;
 
