@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Komunikacija : MonoBehaviour
 {
-
     /// <summary>
     /// The packages the phone reports as installed (the device's part: none until told).
     /// </summary>
@@ -131,18 +130,17 @@ public class Komunikacija : MonoBehaviour
         Debug.Log("Flurry: " + dogadjaj);
     }
 
-
     // The ads stand-in: a rewarded video is ready only when a test's own call sets this.
     public static bool videoReklamaSpremna;
-
 
     public void PustiVideoReklame(string mesto)
     {
         Telefon.Zatrazi("PustiVideoReklame:" + mesto);
         if (videoReklamaSpremna)
+        {
             OdgledaoVideoTocak(mesto);
-        if (videoReklamaSpremna)
             OdgledaoVideoMiniIgre(mesto);
+        }
     }
 
     // The ad network's answer that the video was watched to the end, handed on to the prize wheel that asked.
@@ -183,7 +181,6 @@ public class Komunikacija : MonoBehaviour
         Konstante.imaVideoReklame = videoReklamaSpremna;
     }
 
-
     /// <summary>
     /// A named phone action: a toast, a follow or like page, a share.
     /// </summary>
@@ -199,8 +196,6 @@ public class Komunikacija : MonoBehaviour
     {
         Telefon.Zatrazi("InAppKupovina:" + proizvod);
     }
-
-
 
     public void PozoviGoogleInvite()
     {
@@ -233,8 +228,6 @@ public class Komunikacija : MonoBehaviour
         Telefon.Zatrazi("AskForCode:" + poruka);
     }
 
-
-
     /// <summary>
     /// Analytics event: logged here; on iOS Binder also hands it to the phone.
     /// </summary>
@@ -244,12 +237,10 @@ public class Komunikacija : MonoBehaviour
         Binder.LogujFirebase(dogadjaj);
     }
 
-
     public void PrikaziInterstitalReklamu(string mesto)
     {
         Debug.Log("Interstitial " + mesto + ": no ad ready");
     }
-
 
     // The ad network's answer that the video was watched to the end, handed on to the mini-game that asked.
     void OdgledaoVideoMiniIgre(string mesto)
@@ -269,7 +260,6 @@ public class Komunikacija : MonoBehaviour
         Binder.PostScoreColorSwitch(score.ToString());
         Telefon.Zatrazi("ScoreZaTapTheColor:" + score);
     }
-
 
     /// <summary>
     /// The text that goes with the next shared photo: "bojanaka" for a colouring page, "shareSlike" for other photos.
