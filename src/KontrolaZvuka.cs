@@ -149,36 +149,4 @@ public class KontrolaZvuka : MonoBehaviour
         izvor.Stop();
         izvor.volume = pocetniVolume;
     }
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-    System.Collections.IEnumerator PustiZvukPosle(int koji, float kasnjenje)
-    {
-        yield return new WaitForSeconds(kasnjenje);
-        PustiZvuk(koji);
-    }
 }
