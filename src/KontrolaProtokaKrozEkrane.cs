@@ -39,8 +39,6 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
     public GameObject[] ekrani = new GameObject[0];
     public GameObject prethodnaSoba;
 
-    // The dialogs of the main scene.
-
     /// <summary>
     /// Closes the screen shown over the room and shows the room again.
     /// </summary>
@@ -50,7 +48,6 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
             ekrani[i].SetActive(false);
         prethodnaSoba.SetActive(true);
     }
-
 
     /// <summary>
     /// Sticker bags won outside the shop wait with those bought there, for StickerBagOpening.
@@ -75,7 +72,6 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
     // Shown while the player is logged in to the social network, and while not.
     public GameObject facebookUlogovan;
     public GameObject facebookNijeUlogovan;
-
 
     public void UpaliShopZaPremium()
     {
