@@ -55,14 +55,10 @@ public class KontrolaAnimacija : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the pet's waiting animation number koje (started as coroutine "Cekanje" + koje).
+    /// Stops the pet's waiting animation number koje: the coroutine "Cekanje" + koje, if one runs.
     /// </summary>
     public void ZaustaviCekanje(int koje)
     {
         StopCoroutine("Cekanje" + koje);
     }
-
-
-
-
 }
