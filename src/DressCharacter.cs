@@ -2,12 +2,11 @@ using UnityEngine;
 
 public class DressCharacter : MonoBehaviour
 {
-
-
     public void SetOnEnd()
     {
         PlayerPrefs.Save();
     }
+
     /// <summary>
     /// One category of the character's elements (0 eyes, 1 fur, 2 costume, 3 outfit, 4 glasses,
     /// 5 hair), with the reward or chest that unlocks each element.
