@@ -20,7 +20,6 @@ public class LevelKontroler : MonoBehaviour
     public int poeniZaLevel = 100;
     // Levels at which the pet grows one size (velicinaModela 1 to 6).
     public int[] leveliRasta = new int[] { 5, 10, 15, 20, 25 };
-    public int maxLevel = 30;
 
     bool mozePovecanjeLevela = true;
 
@@ -36,12 +35,11 @@ public class LevelKontroler : MonoBehaviour
         }
     }
 
-
     public void PovecajPoene(int poeni)
     {
         int ukupno = PlayerPrefs.GetInt("poeniLevel", 0) + poeni;
         xpBar.PointsAdded(poeni);
-        if (mozePovecanjeLevela && Konstante.level < maxLevel && ukupno >= PotrebnoPoena())
+        if (mozePovecanjeLevela && Konstante.level < Konstante.maksimalniLevel && ukupno >= PotrebnoPoena())
         {
             ukupno -= PotrebnoPoena();
             PlayerPrefs.SetInt("poeniLevel", ukupno);
@@ -79,7 +77,7 @@ public class LevelKontroler : MonoBehaviour
         Konstante.level++;
         PlayerPrefs.SetInt("level", Konstante.level);
         mozePovecanjeLevela = false;
-        if (Konstante.level >= maxLevel)
+        if (Konstante.level >= Konstante.maksimalniLevel)
         {
             levelUpEkranMax.SetActive(true);
         }
@@ -101,16 +99,12 @@ public class LevelKontroler : MonoBehaviour
     }
 
     /// <summary>
-    /// Points toward the next level; KontrolaEnergija pays them for care actions.
-    /// </summary>
-    public int poeni;
-
-
-    /// <summary>
-    /// KontrolaEnergija's Awake loads the saved points before it pays any for the time away.
+    /// KontrolaEnergija's Awake loads the saved level and shows it with the saved points, before it
+    /// pays any for the time away.
     /// </summary>
     public void UcitajNaAwakeIzEnergijaKontrolera()
     {
-        poeni = PlayerPrefs.GetInt("poeni", 0);
+        Konstante.level = PlayerPrefs.GetInt("level", 1);
+        PodesiPrikaz();
     }
 }
