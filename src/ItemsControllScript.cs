@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ItemsControllScript : MonoBehaviour
 {
-
     // The rooms whose items unlock with the levels, and the items' names.
     public DecorDnevna dnevnaSoba;
     public DecorKuhinja kuhinjaSoba;
@@ -52,6 +51,7 @@ public class ItemsControllScript : MonoBehaviour
             dugmici[slot].PodesiElement(dressLocalization.VratiMiTekstBezEntera(elementi[i].nameOfElementIndex), elementi[i].sizeOfName, soba);
         return slot;
     }
+
     public DressCharacter dressCharacter;
 
     /// <summary>
