@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class DressUpLocalization : MonoBehaviour
 {
-
     // Names of the dress-up and decor items come from the item localization XML for the language saved
     // under PlayerPrefs "jezik" (default "Engleski"); the index counts the root's child nodes.
     TextAsset aset;
