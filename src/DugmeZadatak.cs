@@ -8,11 +8,8 @@ public class DugmeZadatak : MonoBehaviour
     // One object per StanjeDugmeta value, by its number.
     public GameObject[] stanja;
 
-    public int aktivnoStanje;
-
     public void SetujAktivnoStanje(int stanje)
     {
-        aktivnoStanje = stanje;
         for (int i = 0; i < stanja.Length; i++)
         {
             stanja[i].SetActive(i == stanje);

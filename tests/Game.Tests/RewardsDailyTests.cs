@@ -83,7 +83,7 @@ public class RewardsDailyTests : GameTest
 
     static void Resume() { Engine.Pause(true); Engine.Pause(false); }
 
-    int[] Looks() { return Array.ConvertAll(days, d => d.aktivnoStanje); }
+    int[] Looks() { return Array.ConvertAll(days, d => Array.FindIndex(d.stanja, s => s.activeSelf)); }
 
     [Fact]
     public void ADayLaterTheCalendarOpensTheDayAndClaimingGrantsItsCardsOnce()
