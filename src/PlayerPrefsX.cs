@@ -2,7 +2,6 @@ using UnityEngine;
 
 public static class PlayerPrefsX
 {
-
     /// <summary>
     /// Stores the array as a string of '1' and '0', one character per element.
     /// </summary>
