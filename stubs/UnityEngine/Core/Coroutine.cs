@@ -16,6 +16,7 @@ namespace UnityEngine
         object waiting;
         float waitUntil;
         bool realtime;
+        int yieldFrame = -1;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -31,6 +32,8 @@ namespace UnityEngine
         internal void Resume(Phase phase)
         {
             if (done) return;
+            // As in Unity, what was yielded in this frame's Update part is checked from the next frame on.
+            if (phase == Phase.Update && Time.frameCount == yieldFrame) return;
             if (!Ready(phase)) return;
             Step();
         }
@@ -66,6 +69,7 @@ namespace UnityEngine
                 object current = top.Current;
                 if (current is IEnumerator nested) { stack.Push(nested); continue; }
                 waiting = current;
+                yieldFrame = Time.frameCount;
                 if (current is WaitForSeconds w) { waitUntil = Time.time + w.seconds; realtime = false; }
                 else if (current is WaitForSecondsRealtime r) waitUntil = Time.realtimeSinceStartup + r.waitTime;
                 else if (current is WaitForEndOfFrame) Engine.WaitEndOfFrame(this);
