@@ -94,15 +94,15 @@ public class PetHomePetTests : GameTest
     [Fact]
     public void TheListeningStateTurnsListeningOnEveryHalfSecond()
     {
-        // The receiver, KontrolaAnimacija_PranjeZuba, is outside the build yet: the object alone shows where the message goes.
-        Make("KontrolaAnimacijaPranjeZuba");
+        // The receiver is KontrolaAnimacija_PranjeZuba on the tooth-brushing scene's object of that name.
+        Add<KontrolaAnimacija_PranjeZuba>(Make("KontrolaAnimacijaPranjeZuba"), k => k.ObjekatZaSlusanje = Make("Slusanje"));
         Animator animator = Make("Panda").AddComponent<Animator>();
         var state = ScriptableObject.CreateInstance<SkriptaZaStanjeSlusanja>();
         AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
         state.OnStateEnter(animator, info, 0);
         for (int i = 0; i < 32; i++) { Engine.Frame(); state.OnStateUpdate(animator, info, 0); }
         Assert.Equal(2, Debug.messages.Count(m => m == "Pali Slusanje iz idle Pranje Zuba"));
-        Assert.Equal(2, Debug.errors.Count(m => m == "SendMessage UkljuciSlusanje has no receiver!"));
+        Assert.Empty(Debug.errors);
     }
 
     [Fact]
