@@ -133,8 +133,10 @@ namespace UnityEngine
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        // As in Unity, messages are not sent to inactive objects.
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy) return;
             bool received = false;
             foreach (Component c in components.ToList())
                 if (c is MonoBehaviour && !c.destroyed) received |= Engine.CallWith(c, methodName, value);
