@@ -55,10 +55,14 @@ public class ItemsControllScript : MonoBehaviour
     public DressCharacter dressCharacter;
 
     /// <summary>
-    /// Unlocks the character's items that a bought chest brings.
+    /// Unlocks the rooms' and the character's items that a bought chest brings.
     /// </summary>
     public void UnlockBoughtItems(Konstante.DayType tip)
     {
+        dnevnaSoba.SetItemsUnlocked(tip);
+        kuhinjaSoba.SetItemsUnlocked(tip);
+        kupatiloSoba.SetItemsUnlocked(tip);
+        spavacaSoba.SetItemsUnlocked(tip);
         dressCharacter.SetItemsUnlocked(tip);
     }
 }

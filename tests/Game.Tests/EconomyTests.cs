@@ -296,7 +296,16 @@ public class EconomyTests : EconomyTestBase
                 tipOtklj = new[] { Konstante.DayType.Chest2, Konstante.DayType.Chest1 },
             } };
             model.imenaOstalihElemenata = new[] { "Sare", "Tufne" };
-            ItemsControllScript items = Add<ItemsControllScript>(Make("Items"), i => i.dressCharacter = model);
+            GameObject sobe = Make("Sobe", null, false);
+            ItemsControllScript items = Add<ItemsControllScript>(Make("Items"), i =>
+            {
+                i.dressCharacter = model;
+                i.dnevnaSoba = Add<DecorDnevna>(sobe, d => d.catArray = new[] { new DecorDnevna.Category { elements = new DecorDnevna.ElementList {
+                    new DecorDnevna.Element { tipOtklj = Konstante.DayType.Chest1 }, new DecorDnevna.Element { tipOtklj = Konstante.DayType.Chest2 } } } });
+                i.kuhinjaSoba = Add<DecorKuhinja>(sobe, d => d.catArray = new DecorKuhinja.Category[0]);
+                i.kupatiloSoba = Add<DecorKupatilo>(sobe, d => d.catArray = new DecorKupatilo.Category[0]);
+                i.spavacaSoba = Add<DecorSpavaca>(sobe, d => d.catArray = new DecorSpavaca.Category[0]);
+            });
             chest = Make("Kovcezi").AddComponent<KovceziSoba>();
             chest.dressCharacterSlicice = model;
             chest.sliciceKovceg1 = new[]
@@ -314,6 +323,7 @@ public class EconomyTests : EconomyTestBase
         Assert.Equal(5, PlayerPrefs.GetInt("brojKesicaIzShopa"));
         Assert.Equal(10600, Konstante.brojKoina);
         Assert.True(PlayerPrefs.HasKey("kupljenElement0_1") && !PlayerPrefs.HasKey("kupljenElement0_0"));
+        Assert.Equal(new[] { true, false }, PlayerPrefsX.GetBoolArray("boughtDnevna0", false, 2));
 
         Engine.Run(0.5f);
         Assert.Equal("3", chest.ostaloKarataText1.text);
