@@ -143,28 +143,30 @@ public class RewardsLevelTests : GameTest
         Assert.Equal(wrapped, t.text);
     }
 
-    // Stands for the energy controller on the object "KontrolaEnergija": what the test button sent.
-    class RewardsEnergyProbe : MonoBehaviour
-    {
-        public int dodato;
-        void DodajEnergijuDnevna(int vrednost) { dodato += vrednost; }
-    }
-
     [Fact]
     public void TestButtonsRaiseTheLevelAndAddEnergyByLevelThroughTheNamedObjects()
     {
         BuildLevels();
-        RewardsEnergyProbe energy = Make("KontrolaEnergija").AddComponent<RewardsEnergyProbe>();
+        KontrolaEnergija energy = null;
+        Build(() => energy = Add<KontrolaEnergija>(Make("KontrolaEnergija"), k =>
+        {
+            k.kontrolaZvuka = KontrolaZvuka.kontrolaZvuka; k.levelKontroler = levels;
+            k.dnevnaDugme = Add<DugmeSoba>(Make("DnevnaSobaDugme"), d => d.progres = Make("progres", d.transform).transform);
+            k.kuhinjaDugme = k.kupatiloDugme = k.spavacaDugme = k.dnevnaDugme;
+            k.strokaMat = new Material(); k.strokaZubi = new Material(); k.muve = Make("muve", null, false);
+        }));
         GameObject levelUp = MakeButton("TestLevelUpDugme", new Vector3(-2, 3, 0)), xp = MakeButton("TestXPDugme", new Vector3(2, 3, 0));
         Add<TestLevelUp>(Make("TestLevelUp"), t => t.HudCamera = cam);
         Tap(levelUp, cam);
         Assert.Equal(2, Konstante.level);
         Assert.True(screen.activeSelf);
         Tap(xp, cam);
-        Assert.Equal(40, energy.dodato);
-        Konstante.level = 22;
+        Assert.Equal(50 + 40, energy.VratiEnergijuDnevna());
+        Assert.Equal(40, PlayerPrefs.GetInt("poeniLevel"));
+        energy.SmanjiEnergijuDnevna(90);
+        Konstante.level = 10;
         Tap(xp, cam);
-        Assert.Equal(40 + 230, energy.dodato);
+        Assert.Equal(70, energy.VratiEnergijuDnevna());
     }
 
     [Fact]
