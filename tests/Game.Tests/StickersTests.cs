@@ -228,6 +228,26 @@ public class StickersAlbumTests : GameTest
     }
 
     [Fact]
+    public void DuplicateTappedThroughTheDragListOpensItsStickersPage()
+    {
+        Album a = BuildAlbum(new[] { 0, 2 });
+        a.mainPages.SetActive(false);
+        a.mainInterface.SetActive(false);
+        GameObject list = Make("Duplicates", null, false), entries = Make("Entries", list.transform);
+        for (int i = 0; i < 2; i++) MakeButton("Entry" + i, new Vector3(-4f + 4f * i, 0f, 0f), entries.transform);
+        Build(() =>
+        {
+            Add<StickersMultiples>(list, m => { m.StickersMain = a.main.transform; m.MainPagesParent = a.mainPages.transform; m.mainInterface = a.mainInterface; });
+            Add<Slajder_I_Kliker_Gore_Dole_Shop>(list, s => { s.objekat_koji_se_pomera = entries.transform; s.parent_od_dugmica = entries.transform; s.pozadina_za_kliktanje = Make("Bg").transform; });
+        });
+        list.SetActive(true);
+        Tap(entries.transform.GetChild(1).gameObject, a.cam);
+        Assert.False(list.activeSelf);
+        Assert.True(a.mainPages.activeSelf && a.mainInterface.activeSelf);
+        Assert.Equal(new[] { false, false, true }, a.main.Pages.Select(p => p.gameObject.activeSelf));
+    }
+
+    [Fact]
     public void CountersShowNewAndDuplicatesAndPlacingTheLastNewSetsTheEnergyReward()
     {
         PlayerPrefsX.SetBoolArray("activeStickers", new[] { true, true, false });
