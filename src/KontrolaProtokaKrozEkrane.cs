@@ -50,11 +50,13 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
     }
 
     /// <summary>
-    /// Sticker bags won outside the shop wait with those bought there, for StickerBagOpening.
+    /// Sticker bags won outside the shop wait with those bought there, for StickerBagOpening; the
+    /// count of unopened bags is what the stickers room's hint hand reads.
     /// </summary>
     public void DodajKesicuStikera(int broj)
     {
         PlayerPrefs.SetInt("brojKesicaIzShopa", PlayerPrefs.GetInt("brojKesicaIzShopa", 0) + broj);
+        PlayerPrefs.SetInt("NeotvoreniStikeri", PlayerPrefs.GetInt("brojKesicaIzShopa"));
     }
 
     // The shop's offer and reward dialogs, and the label with the reward.

@@ -282,7 +282,7 @@ public class PhotosSettingsTests : GameTest
         Assert.True(a.rateUsDugme.activeSelf && a.updateDugmeDostupno.activeSelf && !a.updateDugmeNeDostupno.activeSelf);
         TapName("WebDugme");
         TapName("FacebookDugme");
-        Assert.Equal(2, Application.openedUrls.Count);
+        Assert.Equal(new[] { "https://www.examplestudio.example/", "https://www.facebook.com/examplestudiogames/" }, Application.openedUrls);
         var asked = new List<string>();
         foreach (string d in new[] { "RateUsDugme", "ShareDugme", "UpdateDugme", "MailDugme", "MoreGamesDugme" }) { TapName(d); asked.Add(Zahtev()); }
         Assert.Equal(new[] { "RateUS", "DefaultShareSlikeIzSharePonude", "RateUS", "ContactUs", "MoreGames" }.Select(f => "RazneFunkcije:" + f), asked);

@@ -296,7 +296,7 @@ public class StickersAlbumTests : GameTest
     [Fact]
     public void RoomHintHandShowsWhileBagsWaitAndTheTutorialIsNotDone()
     {
-        PlayerPrefs.SetInt("NeotvoreniStikeri", 2);
+        Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka")).DodajKesicuStikera(2);   // bags won wait unopened
         GameObject ruka = Make("Ruka", null, false), pregled = Make("RukaPregled", null, false), lvlUp = Make("LvlUp", null, false);
         GameObject dugme = Make("StikeriSobaDugme", null, false);
         Add<UkljuciRukuStikeri>(dugme, u => { u.ruka = ruka; u.rukaZaSobuZaPregled = pregled; u.lvlUpNovi = lvlUp; });
