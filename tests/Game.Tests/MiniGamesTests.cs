@@ -393,6 +393,7 @@ public class MiniGamesTests : GameTest
         Assert.True(draw.tutorijal.activeSelf && !draw.sveOstalo.activeSelf);
         draw.MozeUcitavanje();
         Assert.True(!draw.tutorijal.activeSelf && draw.sveOstalo.activeSelf && draw.tajmer.activeSelf);
+        Assert.Equal(6, Enumerable.Range(0, 40).Select(_ => { draw.MozeUcitavanje(); return TableLevel.selectedLevel.ID; }).Distinct().Count());   // any level of any group
 
         GameObject.Find("Komunikacija").SendMessage("PustiVideoReklame", "minigames5");
         Assert.False(draw.krajEkran.activeSelf);
