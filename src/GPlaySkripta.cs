@@ -1,30 +1,15 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The bridge to the games service, on the object "GooglePlay": achievements and cloud save. The
-/// service's part is a plain stand-in that records each request, in order, and logs it.
+/// service's part goes to the phone stand-in, Telefon, as "GooglePlay:" and the request, e.g.
+/// "GooglePlay:PodesiProgress:0:1" or "GooglePlay:AutoSave".
 /// </summary>
 public class GPlaySkripta : MonoBehaviour
 {
-    private static List<string> zahtevi;
-
-    /// <summary>
-    /// What was asked of the games service, e.g. "PodesiProgress:0:1" or "AutoSave".
-    /// </summary>
-    public static List<string> Zahtevi
-    {
-        get
-        {
-            if (zahtevi == null) zahtevi = new List<string>();
-            return zahtevi;
-        }
-    }
-
     static void Zatrazi(string zahtev)
     {
-        Zahtevi.Add(zahtev);
-        Debug.Log("GooglePlay: " + zahtev);
+        Telefon.Zatrazi("GooglePlay:" + zahtev);
     }
 
     /// <summary>

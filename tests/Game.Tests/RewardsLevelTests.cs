@@ -99,7 +99,7 @@ public class RewardsLevelTests : GameTest
         Tap(screen.transform.Find("Unlocked1").gameObject, cam);
         Assert.False(screen.activeSelf);
         Assert.True(dnevna.activeSelf);
-        Assert.Contains("AutoSave", GPlaySkripta.Zahtevi);
+        Assert.Contains("GooglePlay:AutoSave", Telefon.Zahtevi);
         levels.PovecajPoene(1);
         Assert.Equal(3, Konstante.level);
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -89,7 +90,7 @@ public class RewardsMissionsTests : GameTest
         Assert.False(PlayerPrefs.HasKey("zadatak2"));
         Assert.Equal(0, PlayerPrefs.GetInt("Mission5_Play_Clash_of_Pets_game_10_times"));   // not active
         Assert.True(badge.activeSelf);
-        Assert.Equal(new[] { "PodesiProgress:0:1", "PodesiProgress:0:1", "PodesiProgress:0:1", "PodesiProgress:1:1" }, GPlaySkripta.Zahtevi.ToArray()[..4]);
+        Assert.Equal(new[] { "GooglePlay:PodesiProgress:0:1", "GooglePlay:PodesiProgress:0:1", "GooglePlay:PodesiProgress:0:1", "GooglePlay:PodesiProgress:1:1" }, Telefon.Zahtevi.Where(z => z.StartsWith("GooglePlay:")).ToArray()[..4]);
 
         ekran.SetActive(true);
         Assert.Equal(3, lista.sliderHolder.childCount);
