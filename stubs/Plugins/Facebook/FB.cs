@@ -103,21 +103,22 @@ namespace Facebook.Unity
             }
         }
 
+        // A dialog's answer when it cannot go ahead: an error offline, cancelled with nobody signed in or when the
+        // player cancels; null when it goes ahead.
+        static StandInResult DialogRefused()
+        {
+            if (StandIn.Offline) return StandInResult.Failure(NoNetwork);
+            if (!IsLoggedIn || StandIn.CancelDialogs) return StandInResult.Cancel();
+            return null;
+        }
+
         /// <summary>Sends an app request; it is recorded in <see cref="StandIn.SentRequests"/>.</summary>
         public static void AppRequest(string message, IEnumerable<string> to = null, string data = "", string title = "",
             FacebookDelegate<IAppRequestResult> callback = null)
         {
             RequireInit();
-            StandInResult result;
-            if (StandIn.Offline)
-            {
-                result = StandInResult.Failure(NoNetwork);
-            }
-            else if (!IsLoggedIn || StandIn.CancelDialogs)
-            {
-                result = StandInResult.Cancel();
-            }
-            else
+            StandInResult result = DialogRefused();
+            if (result == null)
             {
                 var sent = new StandIn.SentRequest
                 {
@@ -147,16 +148,8 @@ namespace Facebook.Unity
             public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl = null, FacebookDelegate<IAppInviteResult> callback = null)
             {
                 RequireInit();
-                StandInResult result;
-                if (StandIn.Offline)
-                {
-                    result = StandInResult.Failure(NoNetwork);
-                }
-                else if (!IsLoggedIn || StandIn.CancelDialogs)
-                {
-                    result = StandInResult.Cancel();
-                }
-                else
+                StandInResult result = DialogRefused();
+                if (result == null)
                 {
                     StandIn.SentInvites.Add(new StandIn.SentInvite
                     {

@@ -11,24 +11,6 @@ namespace Firebase.Extensions
         /// (main) thread. An exception it throws ends up in the returned task, as in the SDK, and is also written to
         /// the error output so that it is not lost.
         /// </summary>
-        public static Task ContinueWithOnMainThread(this Task task, Action<Task> continuation)
-        {
-            if (!task.IsCompleted)
-            {
-                return task.ContinueWith(continuation);
-            }
-            try
-            {
-                continuation(task);
-                return Task.CompletedTask;
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine("ContinueWithOnMainThread: " + e);
-                return Task.FromException(e);
-            }
-        }
-
         public static Task ContinueWithOnMainThread<T>(this Task<T> task, Action<Task<T>> continuation)
         {
             if (!task.IsCompleted)
