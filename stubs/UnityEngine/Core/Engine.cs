@@ -46,23 +46,22 @@ namespace UnityEngine
 
         // While building, objects get no Awake/OnEnable; they get them, in creation order, when the outermost block ends.
         public static IDisposable Building() { building++; return new EndBuilding(); }
+        // An asset (a prefab) is built the same way, but its objects stay outside the scene.
+        internal static IDisposable BuildingAsset() { buildingAsset++; building++; return new EndBuilding { asset = true }; }
         class EndBuilding : IDisposable
         {
             bool done;
+            internal bool asset;
             public void Dispose()
             {
                 if (done) return;
                 done = true;
+                if (asset) buildingAsset--;
                 if (--building > 0) return;
                 List<GameObject> list = deferred.ToList();
                 deferred.Clear();
                 foreach (GameObject go in list) Refresh(go);
             }
-        }
-        internal static IDisposable BuildingAsset() { buildingAsset++; building++; return new EndAsset(); }
-        class EndAsset : IDisposable
-        {
-            public void Dispose() { buildingAsset--; building--; if (building == 0) { List<GameObject> list = deferred.ToList(); deferred.Clear(); foreach (GameObject go in list) Refresh(go); } }
         }
 
         // Calls Awake, OnEnable and OnDisable so that each script's state follows its object's activeInHierarchy and enabled.
@@ -99,8 +98,6 @@ namespace UnityEngine
                 list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition));
             return methodCache[(type, name)] = list.ToArray();
         }
-
-        internal static bool Has(object target, string name) { return Methods(target.GetType(), name).Length > 0; }
 
         // Calls a message with no argument; an IEnumerator Start/other message is started as a coroutine.
         internal static bool Call(object target, string name) { return CallWith(target, name, null); }
@@ -217,7 +214,6 @@ namespace UnityEngine
 
         // The player leaves the game: OnApplicationPause(true)/OnApplicationQuit are sent and the prefs are written.
         public static void Pause(bool paused) { foreach (MonoBehaviour mb in Live().ToList()) CallWith(mb, "OnApplicationPause", paused); }
-        public static void Focus(bool focused) { foreach (MonoBehaviour mb in Live().ToList()) CallWith(mb, "OnApplicationFocus", focused); }
         internal static void Quit() { foreach (MonoBehaviour mb in Live().ToList()) Call(mb, "OnApplicationQuit"); PlayerPrefs.Save(); }
     }
 }
