@@ -13,10 +13,7 @@ public class CoreTests : GameTest
     static KontrolaZvuka Services(int n = 25)
     {
         Add<Komunikacija>(Make("Komunikacija"));
-        GameObject go = Make("KontrolaZvuka");
-        var zvuci = new AudioSource[n];
-        for (int i = 0; i < n; i++) zvuci[i] = Source(Make("zvuk" + i, go.transform));
-        return Add<KontrolaZvuka>(go, k => k.zvuci = zvuci);
+        return MakeSounds(n, 1f);
     }
 
     // Job 1: pause.

@@ -27,7 +27,7 @@ public abstract class EconomyTestBase : GameTest
     protected void Base()
     {
         cam = MakeCamera();
-        zvuk = Add<KontrolaZvuka>(Make("Zvuk"), z => z.zvuci = new AudioSource[142]);
+        zvuk = MakeSounds(142);
         Add<Komunikacija>(Make("Komunikacija"));
         wallet = Fill(Make("Novcici").AddComponent<CoinsKontroler>());
     }

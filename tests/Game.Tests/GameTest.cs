@@ -81,12 +81,14 @@ public abstract class GameTest : IDisposable
         return go;
     }
 
-    // The sound bank as a scene holds it: KontrolaZvuka with its AudioSources, played by index.
-    protected static KontrolaZvuka MakeSounds(int count = 200)
+    // The sound bank as a scene holds it: KontrolaZvuka with its AudioSources, played by index; with
+    // clipSeconds each source has a clip of that length, so that it plays.
+    protected static KontrolaZvuka MakeSounds(int count = 200, float clipSeconds = 0f)
     {
         GameObject go = Make("KontrolaZvuka");
+        AudioClip clip = clipSeconds > 0f ? AudioClip.Create("zvuk", (int)(44100 * clipSeconds), 1, 44100, false) : null;
         var sources = new AudioSource[count];
-        for (int i = 0; i < count; i++) sources[i] = go.AddComponent<AudioSource>();
+        for (int i = 0; i < count; i++) sources[i] = Add<AudioSource>(go, a => a.clip = clip);
         return Add<KontrolaZvuka>(go, k => k.zvuci = sources);
     }
 
@@ -95,6 +97,18 @@ public abstract class GameTest : IDisposable
     {
         KontrolaDijaloga dialogs = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => { d.dijaloziSvi = new GameObject[0]; d.sve3D = Make("Sve3D", null, false); });
         return Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), k => { k.kontrolaDijaloga = dialogs; setup?.Invoke(k); });
+    }
+
+    // The XP bar with its pointer and star, and the star effect registered as its prefab.
+    protected static ChargeControll MakeXpBar()
+    {
+        Resources.RegisterPrefab("Test/Zvezdica", () => { var z = new GameObject("Zvezdica"); z.AddComponent<ZvezdicaLevelEfekat>(); return z; });
+        return Add<ChargeControll>(Make("XPBar"), c =>
+        {
+            c.scaleObj = Make("Skala", c.transform).transform; c.movingObj = Make("Pokazivac", c.transform).transform;
+            c.star = Make("Zvezda", c.transform).transform; c.insLocation = c.star;
+            c.efect = (GameObject)Resources.Load("Test/Zvezdica");
+        });
     }
 
     // A press frame and a release frame with the pointer over the object, as seen from the camera.

@@ -21,8 +21,7 @@ public class MakeupTests : GameTest
 
     static KontrolaZvuka Zvuci(int n)
     {
-        var clip = AudioClip.Create("z", 44100, 1, 44100, false);
-        return Add<KontrolaZvuka>(Make("Zvuci"), z => z.zvuci = Enumerable.Range(0, n).Select(i => Add<AudioSource>(Make("z" + i), a => a.clip = clip)).ToArray());
+        return MakeSounds(n, 1f);
     }
     static GameObject Brush(string name, Vector3 pos, Color color, Transform parent)
     {
@@ -265,8 +264,7 @@ public class TeethCheckupTests : GameTest
 {
     static KontrolaZvuka Zvuci()
     {
-        var clip = AudioClip.Create("z", 44100 * 5, 1, 44100, false);
-        return Add<KontrolaZvuka>(Make("Zvuci"), z => z.zvuci = Enumerable.Range(0, 100).Select(i => Add<AudioSource>(Make("z" + i), a => a.clip = clip)).ToArray());
+        return MakeSounds(100, 5f);
     }
 
     [Fact]

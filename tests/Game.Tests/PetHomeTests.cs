@@ -27,7 +27,7 @@ public class PetHomeEnergyTests : GameTest
                 k.kuhinjaDugme = Meter("KuhinjaSobaDugme");
                 k.kupatiloDugme = Meter("KupatiloSobaDugme");
                 k.spavacaDugme = Meter("SpavacaSobaDugme");
-                k.levelKontroler = Add<LevelKontroler>(Make("LevelKontroler"), l => { l.poeniZaLevel = 1000; l.xpBar = XpBar(); l.levelTekst = Add<TextMesh>(Make("LevelTekst")); });
+                k.levelKontroler = Add<LevelKontroler>(Make("LevelKontroler"), l => { l.poeniZaLevel = 1000; l.xpBar = MakeXpBar(); l.levelTekst = Add<TextMesh>(Make("LevelTekst")); });
                 k.spavacaSoba = Add<SpavacaSoba>(Make("3SobaSpavaca2d"));
                 k.kontrolaNotif = Add<KontrolaNotifikacija>(Make("KontrolaNotifikacija"), n => n.kontrolaEnergija = k);
                 k.kontrolaTajmer = Add<KontrolaTajmeraSpavanje>(Make("KontrolaTajmera"), t => t.kontrolaEnergija = k);
@@ -48,17 +48,6 @@ public class PetHomeEnergyTests : GameTest
         PlayerPrefs.SetInt("trenutnaVrednostCistoce", clean);
         PlayerPrefs.SetString("StaroVremeIzlaz", DateTime.Now.AddSeconds(-secondsAway).ToBinary().ToString());
         PlayerPrefs.SetString("OstavljenDaSpava", asleep);
-    }
-
-    static ChargeControll XpBar()
-    {
-        Resources.RegisterPrefab("Test/Zvezdica", () => { var z = new GameObject("Zvezdica"); z.AddComponent<ZvezdicaLevelEfekat>(); return z; });
-        return Add<ChargeControll>(Make("XPBar"), c =>
-        {
-            c.scaleObj = Make("Skala", c.transform).transform; c.movingObj = Make("Pokazivac", c.transform).transform;
-            c.star = Make("Zvezda", c.transform).transform; c.insLocation = c.star;
-            c.efect = (GameObject)Resources.Load("Test/Zvezdica");
-        });
     }
 
     [Fact]

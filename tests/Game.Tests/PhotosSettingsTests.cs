@@ -28,15 +28,13 @@ public class PhotosSettingsTests : GameTest
             kom = Add<Komunikacija>(k);
             Add<SaveLoadControll>(k);
             Add<ForcedUpdateHelper>(k, f => f.verzijaUProdavnici = "2.0");
-            GameObject zvuci = Make("Zvuci");
-            zvuk = Add<KontrolaZvuka>(zvuci, z => z.zvuci = Enumerable.Range(0, 4).Select(i => zvuci.AddComponent<AudioSource>()).ToArray());
+            zvuk = MakeSounds(4);
             Add<GPlaySkripta>(Make("GooglePlay"));
-            KontrolaDijaloga kd = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => d.sve3D = Make("Sve3D", null, false));
-            protok = Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), p => { p.kontrolaDijaloga = kd; p.prethodnaSoba = Make("Soba"); });
+            protok = MakeFlow(p => p.prethodnaSoba = Make("Soba"));
             slikanje = Add<ScreenShotKontroler>(Make("Slikanje"), s => { s.slika = Make("Slika"); s.MaterijalSlike = new Material(); s.HudKamera = Make("HudKamera"); s.DugmiciDnevnaZagasenje = new[] { Make("DugmeSoba") }; s.kontrolaProtoka = protok; });
             dijalozi = new List<GameObject>();
             more();
-            kd.dijaloziSvi = dijalozi.ToArray();
+            protok.kontrolaDijaloga.dijaloziSvi = dijalozi.ToArray();
         });
         Engine.Frame();
     }

@@ -29,19 +29,13 @@ public class RewardsLevelTests : GameTest
 
     void BuildLevels()
     {
-        Resources.RegisterPrefab("Test/Zvezdica", () => { var z = new GameObject("Zvezdica"); z.AddComponent<ZvezdicaLevelEfekat>(); return z; });
         Build(() =>
         {
             cam = MakeCamera("HudCamera");
             KontrolaZvuka zvuk = MakeSounds();
             Make("GooglePlay").AddComponent<GPlaySkripta>();
             Make("zvezdaTarget").transform.position = new Vector3(2, 2, 0);
-            bar = Add<ChargeControll>(Make("XPBar"), c =>
-            {
-                c.scaleObj = Make("Skala", c.transform).transform; c.movingObj = Make("Pokazivac", c.transform).transform;
-                c.star = Make("Zvezda", c.transform).transform; c.insLocation = c.star;
-                c.efect = (GameObject)Resources.Load("Test/Zvezdica");
-            });
+            bar = MakeXpBar();
             room = Make("Soba", null, false);
             dnevna = Make("DnevnaSoba", null, false);
             GameObject sobe = Make("OstaleSobe", null, false);

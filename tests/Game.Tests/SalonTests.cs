@@ -68,8 +68,7 @@ public class SalonTests : GameTest
             s.main = Cam("MainCamera", 0f, "MainCamera");
             s.hud = Cam("HudCamera", 100f, "Untagged");
             Camera rtCam = Cam("RtCamera", -100f, "Untagged");
-            var clip = AudioClip.Create("z", 44100, 1, 44100, false);
-            s.zvuk = Add<KontrolaZvuka>(Make("Zvuci"), z => z.zvuci = Enumerable.Range(0, 10).Select(i => Add<AudioSource>(Make("z" + i), a => a.clip = clip)).ToArray());
+            s.zvuk = MakeSounds(10, 1f);
             s.shop = Make("CeoShop", null, false);
             s.hudGO = Make("CeoHUD");
             s.stikerLoader = Make("LoaderStikeri", null, false);

@@ -384,7 +384,7 @@ public class StickersAlbumTests : GameTest
         Add<Komunikacija>(Make("Komunikacija"));
         loader = Make("LoaderZaStikere", null, false);
         GameObject l = loader;
-        protok = Add<KontrolaProtokaKrozEkrane>(Make("KontrolaProtoka"), k => { k.loaderZaStikere = l; k.kontrolaDijaloga = Add<KontrolaDijaloga>(Make("KontrolaDijaloga"), d => d.sve3D = Make("Sve3D")); });
+        protok = MakeFlow(k => k.loaderZaStikere = l);
         return cam;
     }
 
