@@ -273,7 +273,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
         else
         {
             // Days 4, 9, 14, 19 and 24 (the 5th, 10th, ... day) get the middle chest.
-            if ((kojiDan != 0) && ((kojiDan == 4) || (kojiDan == 9) || (kojiDan == 14) || (kojiDan == 19) || (kojiDan == 24)))
+            if ((kojiDan == 4) || (kojiDan == 9) || (kojiDan == 14) || (kojiDan == 19) || (kojiDan == 24))
             {
                 kovcezi[0].SetActive(false);
                 kovcezi[1].SetActive(true);
