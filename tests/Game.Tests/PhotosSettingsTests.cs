@@ -258,6 +258,19 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal("Level up 3 times", parser.VratiMiTekstMisijeBezEntera(3));
         Assert.Equal(1f, parser.VratiVelicinu(358));
 
+        TapName("JezikDugme2");   // Spanish: each part reads that language's own files
+        Assert.Equal("Espacio 2", labele[1].text);
+        Assert.Equal("Sube de nivel 3 veces", parser.VratiMiTekstMisije(3));
+        Assert.Equal("Pared lisa", parser.VratiMiTekstItems(0));
+        TextMesh[] boje = null;
+        Build(() =>
+        {
+            boje = Enumerable.Range(0, 12).Select(i => { GameObject t = Make("Boja" + i); t.AddComponent<MeshRenderer>(); return t.AddComponent<TextMesh>(); }).ToArray();
+            Add<XMLMiniTapTheColor>(Make("TapTheColor"), x => x.Tekstovi = boje);
+        });
+        Engine.Frame();
+        Assert.Equal("Puntuación", boje[0].text);
+
         Key(KeyCode.Escape);
         Assert.False(jezik.activeSelf);
     }
