@@ -26,11 +26,14 @@ public class GPlaySkripta : MonoBehaviour
     }
 
     /// <summary>
-    /// Cloud save: the progress kept in PlayerPrefs is written out and handed to the service.
+    /// Cloud save: the progress kept in PlayerPrefs is written out, kept in the game's own save
+    /// (slot 1) and handed to the service.
     /// </summary>
     public void AutoSave()
     {
         PlayerPrefs.Save();
+        if (GameObject.Find("Komunikacija") != null)
+            GameObject.Find("Komunikacija").GetComponent<SaveLoadControll>().SaveGame(1);
         Zatrazi("AutoSave");
     }
 

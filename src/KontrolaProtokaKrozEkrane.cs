@@ -7,6 +7,30 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
 {
     public KontrolaDijaloga kontrolaDijaloga;
 
+    // The daily reward screen (DialyRewardEkran).
+    public GameObject dnevneNagradeEkran;
+
+    /// <summary>
+    /// The main scene starts: the first three missions whose reward is not collected become active.
+    /// </summary>
+    void Start()
+    {
+        KontrolaZadataka.kontrolaMisija.PodesiMisije();
+    }
+
+    /// <summary>
+    /// KontrolaDnevnihNagrada sets Konstante.upaliDnevnenagradeEkran when a new day's reward is
+    /// ready; the screen is shown once for it.
+    /// </summary>
+    void Update()
+    {
+        if (Konstante.upaliDnevnenagradeEkran)
+        {
+            Konstante.upaliDnevnenagradeEkran = false;
+            dnevneNagradeEkran.SetActive(true);
+        }
+    }
+
     /// <summary>
     /// Hides every dialog, sets the time scale back to 1 and, while the 3D room shows, plays the
     /// pet's idle.

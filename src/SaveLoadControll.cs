@@ -39,6 +39,7 @@ public class SaveLoadControll : MonoBehaviour
         Konstante.level = int.Parse(vrednosti[0]);
         Konstante.brojKoina = int.Parse(vrednosti[1]);
         Konstante.brojDijamanata = int.Parse(vrednosti[2]);
+        PlayerPrefs.SetInt("level", Konstante.level);
         PlayerPrefs.SetInt("brojKoina", Konstante.brojKoina);
         PlayerPrefs.SetInt("brojDijamanata", Konstante.brojDijamanata);
         PlayerPrefs.Save();

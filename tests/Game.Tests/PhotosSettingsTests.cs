@@ -366,9 +366,8 @@ public class PhotosSettingsTests : GameTest
                 e.imenaUredjaja = texts(load, "Ime"); e.level = texts(load, "Level"); e.brojKoina = texts(load, "Koini"); e.brojDijamanata = texts(load, "Dijamanti"); e.vreme = texts(load, "Vreme");
             });
         });
-        SaveLoadControll saves = GameObject.Find("Komunikacija").GetComponent<SaveLoadControll>();
         Konstante.level = 3; Konstante.brojKoina = 120; Konstante.brojDijamanata = 7;
-        saves.SaveGame(1);
+        GameObject.Find("GooglePlay").GetComponent<GPlaySkripta>().AutoSave();   // as the level-up screen closes: slot 1
 
         protok.UpaliSaveGameEkran();
         Assert.True(s.Slotovi[0].activeSelf && !s.SlotoviPrazni[0].activeSelf);
@@ -403,6 +402,7 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal(120, Konstante.brojKoina);
         Assert.Equal(3, Konstante.level);
         Assert.Equal(120, PlayerPrefs.GetInt("brojKoina"));
+        Assert.Equal(3, PlayerPrefs.GetInt("level"));   // read by LevelKontroler at the next start
     }
 
     // ---- 6. Cloud save ----

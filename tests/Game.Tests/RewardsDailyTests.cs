@@ -68,7 +68,7 @@ public class RewardsDailyTests : GameTest
                     c.coinsTexts = new TextMesh[0]; c.diamantsTexts = new TextMesh[0];
                     c.coinsUITexts = new Text[0]; c.diamantsUITexts = new Text[0];
                 });
-                k.kontrolaProtoka = MakeFlow();
+                k.kontrolaProtoka = MakeFlow(f => f.dnevneNagradeEkran = ekran);
                 k.kovcezi = chests; k.holderKarte = holder; k.slajder = slajder; k.spisakNagrada = spisak; k.dilayRewardEkran = screen;
             });
             screen.kontrolaDnevnihNagrada = daily;
@@ -94,12 +94,13 @@ public class RewardsDailyTests : GameTest
 
         HoursSinceLastClaim(25);
         Resume();
-        Assert.True(Konstante.upaliDnevnenagradeEkran);
         Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
         Assert.Equal(new[] { 0, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Looks());
         Assert.True(chests[0].activeSelf);
 
-        screen.gameObject.SetActive(true);
+        Engine.Frame();   // the main scene's flow shows the screen for the new day, once
+        Assert.True(screen.gameObject.activeSelf);
+        Assert.False(Konstante.upaliDnevnenagradeEkran);
         Transform card = screen.holderKarte.GetChild(0);
         Assert.Equal(2, screen.holderKarte.childCount);
         Assert.Equal("50", card.Find("Dobitak").GetComponent<TextMesh>().text);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using M = MisijeGlavnaKontrola;
 
 // Levels: XP bar and star effect, level-up screens and their unlocked items, size marks, the test buttons.
 public class RewardsLevelTests : GameTest
@@ -27,6 +28,8 @@ public class RewardsLevelTests : GameTest
         return s;
     }
 
+    static M.Zadaci LevelUpMission(M.imeZadatka id) { return new M.Zadaci { ime_zadatka = id.ToString(), idZadatka = id, viseIstihZadataka = true, brojMisijaKojeTrebaIzvrsiti = 3 }; }
+
     void BuildLevels()
     {
         Build(() =>
@@ -34,6 +37,11 @@ public class RewardsLevelTests : GameTest
             cam = MakeCamera("HudCamera");
             KontrolaZvuka zvuk = MakeSounds();
             Make("GooglePlay").AddComponent<GPlaySkripta>();
+            GameObject kom = Make("Komunikacija");
+            Add<Komunikacija>(kom); Add<SaveLoadControll>(kom);
+            Add<M>(Make("MisijeGlavnaKontrola"), m => m.spisakZadataka = new M.ZadaciFinalno { LevelUpMission(M.imeZadatka.Mission3_Level_up_3_times),
+                LevelUpMission(M.imeZadatka.Mission0_Go_through_the_tutorial), LevelUpMission(M.imeZadatka.Mission13_Level_up_5_times) });
+            Add<KontrolaZadataka>(Make("KontrolaZadataka"), k => k.brojNeSakupljenihMisija = new GameObject[0]);
             Make("zvezdaTarget").transform.position = new Vector3(2, 2, 0);
             bar = MakeXpBar();
             room = Make("Soba", null, false);
@@ -94,6 +102,8 @@ public class RewardsLevelTests : GameTest
         Assert.False(screen.activeSelf);
         Assert.True(dnevna.activeSelf);
         Assert.Contains("GooglePlay:AutoSave", Telefon.Zahtevi);
+        Assert.Equal("2", PlayerPrefs.GetString("TrenutniLevelZaLoadSave1"));   // kept in slot 1
+        Assert.Equal(1, PlayerPrefs.GetInt("Mission3_Level_up_3_times"));       // the missions the flow activated progress
         levels.PovecajPoene(1);
         Assert.Equal(3, Konstante.level);
     }

@@ -12,10 +12,10 @@ public class RewardsMissionsTests : GameTest
     GameObject ekran, badge, room;
     Camera cam;
 
-    static M.Zadaci Mission(M.imeZadatka id, int xml, int needed, M.tipNagradeZaMisije tip, int reward, bool active, bool once = false)
+    static M.Zadaci Mission(M.imeZadatka id, int xml, int needed, M.tipNagradeZaMisije tip, int reward, bool once = false)
     {
         return new M.Zadaci { ime_zadatka = id.ToString(), idZadatka = id, xmlBrojZaImeMisije = xml, viseIstihZadataka = !once, samoJedanZadatak = once,
-            brojMisijaKojeTrebaIzvrsiti = needed, tipNagrade = tip, kolicinaNagrade = reward, aktivnaMisija = active };
+            brojMisijaKojeTrebaIzvrsiti = needed, tipNagrade = tip, kolicinaNagrade = reward };
     }
 
     static Text UIText(string name, Transform parent) { return Make(name, parent).AddComponent<Text>(); }
@@ -51,10 +51,10 @@ public class RewardsMissionsTests : GameTest
             Make("MisijeNotifikacija").AddComponent<Animator>();
             badge = Make("BrojNeSakupljenih", null, false);
             misije = Add<M>(Make("MisijeGlavnaKontrola"), m => m.spisakZadataka = new M.ZadaciFinalno {
-                Mission(M.imeZadatka.Mission3_Level_up_3_times, 3, 3, M.tipNagradeZaMisije.Dijamanti, 5, true),
-                Mission(M.imeZadatka.Mission0_Go_through_the_tutorial, 0, 1, M.tipNagradeZaMisije.Novcici, 100, true, true),
-                Mission(M.imeZadatka.Mission13_Level_up_5_times, 13, 5, M.tipNagradeZaMisije.Novcici, 50, true),
-                Mission(M.imeZadatka.Mission5_Play_Clash_of_Pets_game_10_times, 5, 10, M.tipNagradeZaMisije.Dijamanti, 3, false) });
+                Mission(M.imeZadatka.Mission3_Level_up_3_times, 3, 3, M.tipNagradeZaMisije.Dijamanti, 5),
+                Mission(M.imeZadatka.Mission0_Go_through_the_tutorial, 0, 1, M.tipNagradeZaMisije.Novcici, 100, true),
+                Mission(M.imeZadatka.Mission13_Level_up_5_times, 13, 5, M.tipNagradeZaMisije.Novcici, 50),
+                Mission(M.imeZadatka.Mission5_Play_Clash_of_Pets_game_10_times, 5, 10, M.tipNagradeZaMisije.Dijamanti, 3) });
             CoinsKontroler coins = Add<CoinsKontroler>(Make("Coins"), c =>
             {
                 c.coinsTexts = new TextMesh[0]; c.diamantsTexts = new TextMesh[0];
@@ -73,7 +73,7 @@ public class RewardsMissionsTests : GameTest
             Add<MisijaEkran>(ekran, e => { e.HudCamera = cam; e.kojiZvuk = zvuk; e.kontrolaProtoka = flow; });
             MakeButton("CloseDugme", new Vector3(3, 3, 0), ekran.transform);
         });
-        Engine.Frame();
+        Engine.Frame();   // Start: the main scene's flow activates the first three missions not collected
     }
 
     Transform Button(int mission) { return lista.sliderHolder.Find("MisijaDugme" + mission); }
