@@ -22,8 +22,10 @@ public class Manager2P : MonoBehaviour{
 	public TextMesh[] Rezultati;
 	//Statistika (dosad osvojeno)
 	private int brojPobedaX = 0,brojPobedaO = 0,brojNereseno = 0;
+	//Nastavak kljuceva pod kojima se cuva statistika
+	protected string verzija = "Multi";
 	
-	private bool PrviIgrac,Igrac1, igrac2;
+	protected bool PrviIgrac,Igrac1, igrac2;
 	
 	//Niz linija koje se aktiviraju kada se pobedi
 	public GameObject[] Linije;
@@ -58,16 +60,16 @@ public class Manager2P : MonoBehaviour{
 
 	//Ucitavanje skora
 	private void UcitajStatistiku(){
-		// The X win count doubles as the marker that all three multiplayer counters have been
+		// The X win count doubles as the marker that all three counters have been
 		// stored; if it is missing, all three are written as zero so later reads find them.
-		if (PlayerPrefs.HasKey ("brojPobedaXMulti")) {
-			brojPobedaX=PlayerPrefs.GetInt("brojPobedaXMulti");
-			brojPobedaO=PlayerPrefs.GetInt("brojPobedaOMulti");
-			brojNereseno=PlayerPrefs.GetInt("brojNeresenoMulti");
+		if (PlayerPrefs.HasKey ("brojPobedaX" + verzija)) {
+			brojPobedaX=PlayerPrefs.GetInt("brojPobedaX" + verzija);
+			brojPobedaO=PlayerPrefs.GetInt("brojPobedaO" + verzija);
+			brojNereseno=PlayerPrefs.GetInt("brojNereseno" + verzija);
 		} else {
-			PlayerPrefs.SetInt("brojPobedaXMulti",0);
-			PlayerPrefs.SetInt("brojPobedaOMulti",0);
-			PlayerPrefs.SetInt("brojNeresenoMulti",0);
+			PlayerPrefs.SetInt("brojPobedaX" + verzija,0);
+			PlayerPrefs.SetInt("brojPobedaO" + verzija,0);
+			PlayerPrefs.SetInt("brojNereseno" + verzija,0);
 		}
 		
 		// Rezultati must hold at least three TextMesh entries, in the order X wins, O wins, draws.
@@ -80,11 +82,11 @@ public class Manager2P : MonoBehaviour{
 	//Cuvanje statistike
 	void SacuvajStatistiku(){
 		
-		PlayerPrefs.SetInt("brojPobedaXMulti",brojPobedaX);
+		PlayerPrefs.SetInt("brojPobedaX" + verzija,brojPobedaX);
 		
-		PlayerPrefs.SetInt("brojPobedaOMulti",brojPobedaO);
+		PlayerPrefs.SetInt("brojPobedaO" + verzija,brojPobedaO);
 		
-		PlayerPrefs.SetInt("brojNeresenoMulti",brojNereseno);
+		PlayerPrefs.SetInt("brojNereseno" + verzija,brojNereseno);
 		
 	}
 
@@ -299,7 +301,7 @@ public class Manager2P : MonoBehaviour{
 		
 	}
 	//Funkcija gde se prosledjuje vrednost koja predstavlja redni broj polja na ulazu kao i igrac (O ili X)
-	private void Unesi(int polje,int igrac){
+	protected void Unesi(int polje,int igrac){
 		
 		
 		//0 je X a 1 je O

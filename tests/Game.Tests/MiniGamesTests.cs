@@ -185,10 +185,10 @@ public class MiniGamesTests : GameTest
     }
 
     // ---- Tic-tac-toe ----
-    Manager2P MakeBoard(string name, bool active, Manager2P single, GameObject loader)
+    T MakeBoard<T>(string name, bool active, Manager2P single, GameObject loader) where T : Manager2P
     {
         GameObject go = Make(name, null, active);
-        return Add<Manager2P>(go, m =>
+        return Add<T>(go, m =>
         {
             m.zvukPotez = Zvuk(go); m.DugmeZvuk = Zvuk(go);
             m.PobedioText = Make("Pobedio", go.transform); m.NereshenoText = Make("Nereseno", go.transform);
@@ -210,7 +210,8 @@ public class MiniGamesTests : GameTest
         });
     }
 
-    Manager2P multi, single;
+    Manager2P multi;
+    Manager1P single;
     GameObject loader;
     void BuildTicTacToe()
     {
@@ -219,8 +220,8 @@ public class MiniGamesTests : GameTest
             cam = MakeCamera();
             Add<Komunikacija>(Make("Komunikacija"));
             loader = Make("Loader", null, false);
-            single = MakeBoard("Singleplayer", false, null, loader);
-            multi = MakeBoard("Multi", true, single, loader);
+            single = MakeBoard<Manager1P>("Singleplayer", false, null, loader);
+            multi = MakeBoard<Manager2P>("Multi", true, single, loader);
         });
         Engine.Frame();
     }
@@ -228,7 +229,7 @@ public class MiniGamesTests : GameTest
     void Play(params int[] polja) { foreach (int p in polja) Tap(multi.transform.Find("Polje" + p).gameObject, cam); }
 
     [Fact]
-    public void TicTacToeTurnsWinSavedCountsNewBoardSinglePlayerAndExit()
+    public void TicTacToeTurnsWinSavedCountsNewBoardExitAndSinglePlayerAgainstThePhone()
     {
         PlayerPrefs.SetInt("brojPobedaXMulti", 2);
         PlayerPrefs.SetInt("brojPobedaOMulti", 1);
@@ -262,7 +263,21 @@ public class MiniGamesTests : GameTest
         Assert.False(multi.gameObject.activeSelf);
         Assert.True(single.gameObject.activeSelf && multi.SingleGornji.activeSelf);
         Assert.False(multi.GornjiMulti.activeSelf);
-        Assert.Equal(prviX ? "3" : "2", single.Rezultati[0].text);
+
+        // Against the phone: each tap puts X, the phone answers with O, until a line or a full board ends the game.
+        for (int i = 0; i < 9 && !single.Poruka.activeSelf; i++)
+        {
+            if (single.Stanje[i] != -1) continue;
+            Tap(single.transform.Find("Polje" + i).gameObject, cam);
+            Assert.True(single.PoljaXPolja[i].activeSelf);
+            Assert.True(single.Poruka.activeSelf || single.PoljaYPolja.Count(o => o.activeSelf) >= single.PoljaXPolja.Count(x => x.activeSelf));
+        }
+        int[] Broj(string v) => new[] { "brojPobedaX", "brojPobedaO", "brojNereseno" }.Select(k => PlayerPrefs.GetInt(k + v)).ToArray();
+        Assert.Equal(1, Broj("Single").Sum());
+        Assert.Equal(4, Broj("Multi").Sum());
+        Assert.Equal(Broj("Single").Select(b => b.ToString()), single.Rezultati.Select(r => r.text));
+        Tap(single.transform.Find("OKDugme").gameObject, cam);
+        Assert.False(single.Poruka.activeSelf);
     }
 
     [Fact]
