@@ -1,7 +1,10 @@
+using UnityEngine;
+
 /// <summary>
-/// The monkeys game's shared flags, read by both monkeys and the border triggers.
+/// The monkeys scene's controller: its Start sets the game going. The game's shared flags stay
+/// static, read by both monkeys and the border triggers.
 /// </summary>
-public static class kontrolaMajmuni
+public class kontrolaMajmuni : MonoBehaviour
 {
     public static bool KretanjeMajmuna;
     public static bool krajIgre;
@@ -11,4 +14,10 @@ public static class kontrolaMajmuni
     public static bool animacijaZaKrajIgre;
     public static bool prviUdario;
     public static bool StartStopNivo;
+
+    void Start()
+    {
+        gamePlay = true;
+        KretanjeMajmuna = true;
+    }
 }

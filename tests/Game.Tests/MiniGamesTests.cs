@@ -295,7 +295,7 @@ public class MiniGamesTests : GameTest
 
     // ---- Monkeys ----
     [Fact]
-    public void MonkeysWalkTurnAtTheEdgesAndStopAsTheFlagsSay()
+    public void MonkeysWalkFromTheStartTurnAtTheEdgesAndStopAsTheFlagsSay()
     {
         kretanjeMajmunaGore gore = null;
         kretanjeMajmunaDole dole = null;
@@ -310,12 +310,8 @@ public class MiniGamesTests : GameTest
             GameObject granica = Make("Granica"); granica.transform.position = new Vector3(2, -2, 0);
             Add<BoxCollider2D>(granica, b => b.isTrigger = true);
             Add<GranicaDesno>(granica, b => { b.majmunGore = gore; b.majmunDole = dole; });
+            Add<kontrolaMajmuni>(Make("KontrolaMajmuni"));
         });
-        Engine.Run(1f);
-        Assert.Equal(0f, gore.transform.position.x);
-
-        kontrolaMajmuni.KretanjeMajmuna = true;
-        kontrolaMajmuni.gamePlay = true;
         float najdalje = 0f;
         Assert.True(Engine.RunUntil(() => { najdalje = Mathf.Max(najdalje, gore.transform.position.x); return gore.transform.position.x < najdalje - 0.5f; }, 10f));
         Assert.InRange(najdalje, 2.9f, 3.2f);
