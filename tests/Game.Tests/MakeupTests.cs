@@ -106,9 +106,9 @@ public class MakeupTests : GameTest
         return s;
     }
 
-    static void Press(Camera cam, Vector3 world) { Input.PressMouse(cam.WorldToScreenPoint(world)); Engine.Frame(); }
-    static void MoveTo(Camera cam, Vector3 world) { Input.mousePosition = cam.WorldToScreenPoint(world); Engine.Frame(); }
-    static void Release() { Input.ReleaseMouse(Input.mousePosition); Engine.Frame(); }
+    internal static void Press(Camera cam, Vector3 world) { Input.PressMouse(cam.WorldToScreenPoint(world)); Engine.Frame(); }
+    internal static void MoveTo(Camera cam, Vector3 world) { Input.mousePosition = cam.WorldToScreenPoint(world); Engine.Frame(); }
+    internal static void Release() { Input.ReleaseMouse(Input.mousePosition); Engine.Frame(); }
     static int Shown(GameObject[] g) { return Array.FindIndex(g, x => x.activeSelf); }
 
     [Fact]
@@ -268,16 +268,22 @@ public class TeethCheckupTests : GameTest
     }
 
     [Fact]
-    public void ToothBrushingReactionsPlayTheirAnimationAndSoundAndStopTheIdleLoop()
+    public void ToothBrushingReactionsIdleLoopAndBrushingTheDirtAwayShowsCleanTeeth()
     {
         KontrolaAnimacija_PranjeZuba k = null;
+        Camera cam = null;
         Build(() =>
         {
             var zvuk = Zvuci();
+            cam = MakeCamera();
             k = Add<KontrolaAnimacija_PranjeZuba>(Make("KontrolaAnimacijaPranjeZuba"), a =>
             {
                 a.ObjekatZaSlusanje = Make("Slusanje"); a.parentRukeZaTut = Make("RukeTut"); a.animatorPranjeZuba = Add<Animator>(Make("Zeka")); a.kojiZvuk = zvuk;
-                a.kontrolaPranjaZuba = Add<KontrolaPranjaZuba>(Make("KontrolaPranjaZuba"), p => { p.prljavstine = new[] { Make("Prljavo") }; p.cistiZubi = Make("Cisto", null, false); p.kojiZvuk = zvuk; });
+                a.kontrolaPranjaZuba = Add<KontrolaPranjaZuba>(Make("KontrolaPranjaZuba"), p =>
+                {
+                    p.prljavstine = new[] { MakeButton("Prljavo0", Vector3.left), MakeButton("Prljavo1", Vector3.right) };
+                    p.cistiZubi = Make("Cisto", null, false); p.kojiZvuk = zvuk; p.MainCamera = cam; p.animacije = a;
+                });
             });
         });
         Engine.Frame();
@@ -311,11 +317,18 @@ public class TeethCheckupTests : GameTest
         Assert.Equal(6, anim.GetInteger("IntSwitch"));
         Engine.Run(3.1f);
         Assert.Equal(6, anim.GetInteger("IntSwitch"));
-        pranje.prljavstine[0].SetActive(false);
+        // Brushing: a press held over the spots turns them off; the first starts the brushing clip, the last the done clip.
+        MakeupTests.Press(cam, pranje.prljavstine[0].transform.position);
+        Assert.False(pranje.prljavstine[0].activeSelf);
+        Assert.Equal(10, anim.GetInteger("IntSwitch"));
+        MakeupTests.MoveTo(cam, pranje.prljavstine[1].transform.position);
+        MakeupTests.Release();
+        Assert.Equal(9, anim.GetInteger("IntSwitch"));
         Assert.False(pranje.cistiZubi.activeSelf);
+        k.PustiIdle();   // the idle restarts from outside src (an animation event; the clips are not in the repository)
         Engine.Run(3.1f);
         Assert.True(pranje.cistiZubi.activeSelf);
-        Assert.Equal(6, anim.GetInteger("IntSwitch"));
+        Assert.True(k.kojiZvuk.zvuci[pranje.zvukCistiZubi].isPlaying);
         Engine.Run(3.1f);
         Assert.Equal(4, anim.GetInteger("IntSwitch"));
     }
