@@ -26,8 +26,9 @@ public class DecorRoomTests : GameTest
     static object Get(object o, string field) { return o.GetType().GetField(field).GetValue(o); }
 
     // Builds the room as its scene would: the decor script with fresh materials, a wall category holding one element
-    // per setup (level 1, texture and name index = its position, every object and tiling it refers to), the other
-    // categories empty, the badge, the localization and the "Komunikacija" bridge; OnEnable runs at the end.
+    // per setup (level 1, texture and name index = its position, every object and tiling it refers to; the first one
+    // active, the room's default look), the other categories empty, the badge, the localization and the "Komunikacija"
+    // bridge; OnEnable runs at the end.
     dynamic BuildRoom(string name, params Action<dynamic>[] setups)
     {
         r = spec[name];
@@ -74,12 +75,20 @@ public class DecorRoomTests : GameTest
         Set(e, "materialID", index);
         Set(e, "localizationIndex", index);
         Set(e, "unlockAtLvl", 1);
+        Set(e, "active", index == 0);
         setup?.Invoke(e);
         return e;
     }
     dynamic El(dynamic d, int i) { return d.catArray[w].elements[i]; }
     GameObject Preset(dynamic d, int i) { return (GameObject)Get(El(d, i), r.preset); }
     static Material Wall(dynamic d) { return (Material)d.ZidoviMat; }
+    // The room's decor interface (Decor*Interfejs) on its own object, talking to the room.
+    GameObject Interfejs(dynamic d)
+    {
+        GameObject ui = Make("Interfejs");
+        Set(ui.AddComponent(r.type.Assembly.GetType(r.type.Name + "Interfejs")), "d" + r.type.Name.Substring(1), (object)d);
+        return ui;
+    }
     static void Restart() { Application.Quit(); Engine.Reset(); }
 
     [Theory, MemberData(nameof(Rooms))]
@@ -204,8 +213,7 @@ public class DecorRoomTests : GameTest
         dynamic d = BuildRoom(room, e => e.colorable = true, null);
         Camera hud = MakeCamera("HudCamera", "Untagged");
         GameObject dugme = MakeButton("BojaDuggme", new Vector3(0, 0, 5));
-        GameObject ui = Make("Interfejs");
-        Set(ui.AddComponent(r.type.Assembly.GetType(r.type.Name + "Interfejs")), "decor" + room, (object)d);
+        GameObject ui = Interfejs(d);
         SpriteRenderer ikona = Add<SpriteRenderer>(Make("ikona"));
         BojaDugmeMenjanjeBoja boja = Add<BojaDugmeMenjanjeBoja>(Make("BojaDugme"), b => { b.HudCamera = hud; b.InterfejsSkripta = ui.transform; b.bojaIkonice = ikona; });
         d.ViewElement(w, 0);
@@ -237,10 +245,12 @@ public class DecorRoomTests : GameTest
     }
 
     [Theory, MemberData(nameof(Rooms))]
-    public void DecorBoughtSeenUnlockingAndChosenSurviveARestart(string room)
+    public void DecorBoughtSeenUnlockingAndChosenSurviveARestartThroughTheInterface(string room)
     {
         Action<dynamic>[] els = { null, e => e.price = 100, null, e => e.hoursUntilUnlock = 1 };
         dynamic d = BuildRoom(room, els);
+        GameObject ui = Interfejs(d);
+        Engine.Frame();
         d.ViewElement(w, 1);
         d.SetCurrentElementBought();
         d.SetElement(w, 1);
@@ -248,10 +258,11 @@ public class DecorRoomTests : GameTest
         d.setCurrentColorIndex(w, 1, 2);
         d.ViewElement(w, 3);
         d.SetCurrentElementUnlockingInProgress();
-        d.SetOnEnd();
-        Engine.Reset();
+        ui.SetActive(false);
+        Restart();
         d = BuildRoom(room, els);
-        d.GetActiveData();
+        Interfejs(d);
+        Engine.Frame();
         Assert.Equal(1, (int)d.getActiveElementIndex(w));
         Assert.Same(Resources.Load(r.wallPath + "1"), Wall(d).mainTexture);
         Assert.True((bool)El(d, 1).bought);
