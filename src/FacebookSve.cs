@@ -184,12 +184,13 @@ public class FacebookSve : MonoBehaviour
 
         // The child count is read once and index 0 is destroyed each time, because
         // DestroyImmediate shifts the remaining children down. The invite button is taken out first,
-        // so only the friend panels are removed.
+        // so only the friend panels are removed, and put back after.
         inviteScrollDugme.parent = null;
         for (int i = 0, m = facebookHolder.childCount; i < m; i++)
         {
             DestroyImmediate(facebookHolder.GetChild(0).gameObject);
         }
+        inviteScrollDugme.parent = facebookHolder;
 
         GetComponent<KontrolaProtokaKrozEkrane>().ProveriFacebookLogIn();
     }

@@ -94,7 +94,7 @@ public class SocialTests : EconomyTestBase
         Assert.False(badge.dijamanti.activeSelf);
 
         fb.CallFBLogout();
-        Assert.Equal(0, holder.childCount);
+        Assert.True(holder.childCount == 1 && fb.inviteScrollDugme.parent == holder);
         Assert.True(flow.facebookNijeUlogovan.activeSelf && !flow.facebookUlogovan.activeSelf);
         fb.CallFBLogin();
         Assert.Equal("InviteDugme", holder.GetChild(holder.childCount - 1).name);
