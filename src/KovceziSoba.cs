@@ -71,9 +71,8 @@ public class KovceziSoba : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Only the first set purchase flag is granted; the flags are not cleared here, so each
-		// enable grants the bundle again. With none set, stvarniKovcegAnim stays null and the next
-		// line throws.
+		// Only the first set purchase flag is granted; OnDisable clears it, so the bundle is paid
+		// once. With none set, stvarniKovcegAnim stays null and the next line throws.
 		if (kupioKovceg1) {
 			kontrolaProtoka.DodajKesicuStikera(5);
 			coinsController.PovecajBrojKoina(600);
@@ -123,6 +122,10 @@ public class KovceziSoba : MonoBehaviour
 		// Resetting this makes the next opening play the first-open chest animation again.
 		otvorioKovceg = false;
 		kontrolaZvuka.ZaustaviSveZvuke();
+		// The cards read the flag until the room closes; then the granted chest's flag is cleared.
+		if (kupioKovceg1) kupioKovceg1=false;
+		else if (kupioKovceg2) kupioKovceg2=false;
+		else kupioKovceg3=false;
 	}
 
 

@@ -282,7 +282,7 @@ public class EconomyTests : EconomyTestBase
     }
 
     [Fact]
-    public void EconomyChestGrantsItsBundleAndRevealsOneCardPerTapThenOpensThePremiumShop()
+    public void EconomyChestGrantsItsBundleOnceAndRevealsOneCardPerTapThenOpensThePremiumShop()
     {
         BuildMainScene();
         KovceziSoba.kupioKovceg1 = true;
@@ -342,6 +342,9 @@ public class EconomyTests : EconomyTestBase
         TapName("Pozadina");
         Assert.True(flow.shopZaPremium.activeSelf);
         Assert.False(chest.gameObject.activeSelf);
+        chest.gameObject.SetActive(true);
+        Assert.Equal(10600, Konstante.brojKoina);
+        Assert.Equal(5, PlayerPrefs.GetInt("brojKesicaIzShopa"));
     }
 
     [Fact]
