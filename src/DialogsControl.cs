@@ -41,6 +41,7 @@ public class DialogsControl : MonoBehaviour {
             if (rectScrol[i] != null)
                 rectScrol[i].enabled = false;
         }
+        lastOpened = arg;
         // arg must be within dialogs.Length or this throws.
         if (dialogs[arg] != null)
             dialogs[arg].SetActive(true);
@@ -56,7 +57,6 @@ public class DialogsControl : MonoBehaviour {
             if (dialogs[i] != null)
                 dialogs[i].SetActive(false);
         }
-        // lastOpened is never assigned here, so this reopens dialogs[0].
         if (dialogs[lastOpened] != null)
             dialogs[lastOpened].SetActive(true);
         if (com != null)

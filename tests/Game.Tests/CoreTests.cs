@@ -221,6 +221,8 @@ public class CoreTests : GameTest
         dc.TurnOffAllDialogs();
         Assert.False(dc.dialogs[1].activeSelf);
         Assert.True(scroll.enabled);
+        dc.EnableLastDialog();
+        Assert.True(dc.dialogs[1].activeSelf);
     }
 
     [Fact]
