@@ -10,8 +10,6 @@ public class ScreenShotKontrolerDrugeScene : MonoBehaviour
 {
     public static float odnosShareSlika;
 
-    // The photos folder under persistentDataPath that the galleries read.
-    public string folderSlika;
     public GameObject shareEkran;
     public GameObject[] sakrijNaSlici;
     public GameObject slika;
@@ -34,14 +32,14 @@ public class ScreenShotKontrolerDrugeScene : MonoBehaviour
         for (int i = 0; i < sakrijNaSlici.Length; i++)
             sakrijNaSlici[i].SetActive(false);
 
-        Directory.CreateDirectory(Application.persistentDataPath + "/" + folderSlika);
+        Directory.CreateDirectory(Application.persistentDataPath + "/MyPregnantEmma");
         int brojka = PlayerPrefs.GetInt("brojka") + 1;
-        while (File.Exists(Application.persistentDataPath + "/" + folderSlika + "/Photo0" + brojka + ".png"))
+        while (File.Exists(Application.persistentDataPath + "/MyPregnantEmma/" + "Photo0" + brojka + ".png"))
             brojka++;
         PlayerPrefs.SetInt("brojka", brojka);
-        string putanja = Application.persistentDataPath + "/" + folderSlika + "/Photo0" + brojka + ".png";
+        string putanja = Application.persistentDataPath + "/MyPregnantEmma/" + "Photo0" + brojka + ".png";
 
-        Application.CaptureScreenshot("/" + folderSlika + "/Photo0" + brojka + ".png", 1);
+        Application.CaptureScreenshot("/MyPregnantEmma/" + "Photo0" + brojka + ".png", 1);
         while (!File.Exists(putanja))
             yield return null;
         yield return new WaitForSeconds(0.3f);

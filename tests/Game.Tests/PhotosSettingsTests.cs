@@ -201,7 +201,6 @@ public class PhotosSettingsTests : GameTest
             Gallery<ShareSlikeEkranDrugeScene>(share).screenShotKontorola = taker;
         });
         string folder = PhotosWithGap();
-        taker.folderSlika = Path.GetFileName(folder);
         GameObject.Find("TakeScreenShotDrugeScene").SendMessage("Slikaj");
         Engine.Run(1f);
         Assert.True(File.Exists(Path.Combine(folder, "Photo05.png")));

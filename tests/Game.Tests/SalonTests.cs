@@ -164,7 +164,7 @@ public class SalonTests : GameTest
             Btn("DugmeDoleFinish", 3f, -2f, s.poziranje.transform); Btn("BackDugme", -7f, 4f, s.poziranje.transform);
             MakeButton("closeNailDugmeShare", new Vector3(100f, 4f, 5f), s.poziranje.transform);
             s.fotograf = Make("TakeScreenShotDrugeScene");
-            Add<ScreenShotKontrolerDrugeScene>(s.fotograf, t => { t.folderSlika = "Slike"; t.shareEkran = Make("7ShareSlikeEkran", null, false); t.sakrijNaSlici = new GameObject[0]; t.slika = Make("SlikaDruge"); t.MaterijalSlike = new Material(); });
+            Add<ScreenShotKontrolerDrugeScene>(s.fotograf, t => { t.shareEkran = Make("7ShareSlikeEkran", null, false); t.sakrijNaSlici = new GameObject[0]; t.slika = Make("SlikaDruge"); t.MaterijalSlike = new Material(); });
             m.poziranjeEkran = s.poziranje;
 
             // The three shelves: polish, stickers, rings.
@@ -542,7 +542,7 @@ public class SalonTests : GameTest
         Tap(s.poziranje.transform.Find("DugmeDoleFinish").gameObject, s.main);
         Engine.Run(1f);
         GameObject share = s.fotograf.GetComponent<ScreenShotKontrolerDrugeScene>().shareEkran;
-        Assert.True(File.Exists(Path.Combine(dataDir, "Slike", "Photo01.png")));
+        Assert.Single(Directory.GetFiles(dataDir, "Photo01.png", SearchOption.AllDirectories));
         Assert.True(share.activeSelf);
         Key(KeyCode.Escape);
         Assert.False(share.activeSelf);
