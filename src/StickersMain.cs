@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The sticker album: the stickers with what the player has got and placed (kept in PlayerPrefs),
 /// the draw of a bag, the page shown, placing a sticker by dragging it from MainStickersHolder onto
-/// its place, and the page dialogs.
+/// its place, the page dialogs, and closing the bag screen.
 /// </summary>
 public class StickersMain : MonoBehaviour
 {
@@ -51,6 +51,10 @@ public class StickersMain : MonoBehaviour
     public GameObject pageCompletedDialog;
     public GameObject pageInfoDialog;
     public GameObject pageInfoButton;
+    /// <summary>
+    /// The bag screen; a tap on its kolajderZaClose, shown once the stickers are out, closes it.
+    /// </summary>
+    public StickerBagOpening bagOpening;
 
     public int stickersInABag = 4;
 
@@ -179,6 +183,10 @@ public class StickersMain : MonoBehaviour
                 {
                     PageInfoDialog.pageInfoNumber = currentPage;
                     pageInfoDialog.SetActive(true);
+                }
+                if (hit.transform == bagOpening.kolajderZaClose.transform)
+                {
+                    bagOpening.gameObject.SetActive(false);
                 }
                 for (int i = 0; i < StickersList.Count; i++)
                 {

@@ -9,11 +9,12 @@ public class StickersAlbumTests : GameTest
 {
     // The album scene's objects: StickersMain on "Script" with sticker i on page pages[i] (its place at
     // x = -6 + 2i, y = 2 and its draggable in MainStickersHolder at y = -4), the counters, the drag hand,
-    // the page dialogs, and the sounds.
+    // the page dialogs, the bag screen (shut) with its close collider, and the sounds.
     class Album
     {
         public Camera cam;
         public StickersMain main;
+        public StickerBagOpening bag;
         public StickersInterfaceMain ui;
         public GameObject mainPages, mainInterface, hand, completed, info, infoButton;
         public PageCompletedDialog completedDialog;
@@ -68,6 +69,9 @@ public class StickersAlbumTests : GameTest
                 d.rewards = Enumerable.Range(0, 12).Select(i => Make("InfoReward" + i, a.info.transform)).ToArray();
             });
             a.infoButton = MakeButton("InfoDugme", new Vector3(7f, 4f, 0f));
+            GameObject close = MakeButton("Close", new Vector3(0f, 0f, -1f));
+            close.SetActive(false);
+            a.bag = Add<StickerBagOpening>(Make("BagScreen", null, false), b => b.kolajderZaClose = close);
 
             a.main = Add<StickersMain>(script, m =>
             {
@@ -78,6 +82,7 @@ public class StickersAlbumTests : GameTest
                 m.pageCompletedDialog = a.completed;
                 m.pageInfoDialog = a.info;
                 m.pageInfoButton = a.infoButton;
+                m.bagOpening = a.bag;
                 for (int i = 0; i < pages.Length; i++)
                 {
                     MakeButton("Sticker" + i, new Vector3(-6f + 2f * i, -4f, 0f), holder.transform);
@@ -105,7 +110,7 @@ public class StickersAlbumTests : GameTest
     static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-4f, expected + " != " + actual); }
 
     [Fact]
-    public void OpeningABagSpendsBlueFirstAndShowsTheNewStickersAsGot()
+    public void OpeningABagSpendsBlueFirstShowsTheNewStickersAsGotAndTheCloseTapReturnsToTheAlbum()
     {
         PlayerPrefs.SetInt("brojKesicaIzShopa", 2);
         PlayerPrefs.SetInt("brojKesicaIzShopaPurple", 1);
@@ -114,22 +119,20 @@ public class StickersAlbumTests : GameTest
         var types = new[] { StickersMain.StickerType.Ordinary, StickersMain.StickerType.Rare, StickersMain.StickerType.Epic, StickersMain.StickerType.Ordinary };
         Album a = BuildAlbum(new[] { 0, 0, 1, 1 }, types);
 
-        GameObject screen = Make("BagScreen", null, false), bagChildren = Make("GotInABag", screen.transform), ruka = Make("Ruka", null, false);
-        GameObject tapAnywhere = Make("TapAnywhere", null, false), close = Make("Close", null, false);
+        StickerBagOpening bag = a.bag;
+        GameObject screen = bag.gameObject, close = bag.kolajderZaClose, bagChildren = Make("GotInABag", screen.transform), ruka = Make("Ruka", null, false);
+        GameObject tapAnywhere = Make("TapAnywhere", null, false);
         OpenedStickerPositions[] positions = Enumerable.Range(0, 4).Select(i => Add<OpenedStickerPositions>(Make("Position" + i), p =>
         {
             p.ordinaryItem = Make("Ordinary", p.transform); p.rareItem = Make("Rare", p.transform); p.epicItem = Make("Epic", p.transform);
             p.newBadge = Make("New", p.transform); p.itemName = Add<TextMesh>(Make("Name", p.transform));
         })).ToArray();
         for (int i = 0; i < 5; i++) Add<Animator>(Make("Got" + i, bagChildren.transform));
-        var bag = Add<StickerBagOpening>(screen, b =>
-        {
-            b.StickersGotInABagParent = bagChildren.transform; b.StickersMain = a.main.transform;
-            b.stickerPositions = positions.Select(p => p.gameObject).ToArray();
-            b.kartaCelaAnim = Add<Animator>(Make("Karta")); b.kartaSaMakazeAnim = Add<Animator>(Make("Makaze"));
-            b.kolajderZaClose = close; b.efekatPar = Make("Efekat", null, false); b.pagesGame = a.mainPages;
-            b.kesicaMat = new Material(Shader.Find("Standard")); b.rukaOtvaranje = ruka; b.tapAnywhereObject = tapAnywhere;
-        });
+        bag.StickersGotInABagParent = bagChildren.transform; bag.StickersMain = a.main.transform;
+        bag.stickerPositions = positions.Select(p => p.gameObject).ToArray();
+        bag.kartaCelaAnim = Add<Animator>(Make("Karta")); bag.kartaSaMakazeAnim = Add<Animator>(Make("Makaze"));
+        bag.efekatPar = Make("Efekat", null, false); bag.pagesGame = a.mainPages;
+        bag.kesicaMat = new Material(Shader.Find("Standard")); bag.rukaOtvaranje = ruka; bag.tapAnywhereObject = tapAnywhere;
 
         screen.SetActive(true);
         Assert.Equal(1, PlayerPrefs.GetInt("brojKesicaIzShopa"));
@@ -165,6 +168,12 @@ public class StickersAlbumTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("NeotvoreniStikeri"));
         Assert.True(tapAnywhere.activeSelf && close.activeSelf);
         Assert.Empty(Debug.errors);
+
+        Tap(close, a.cam);
+        Assert.False(screen.activeSelf || close.activeSelf);
+        Assert.True(a.mainPages.activeSelf);
+        Drag(a, 1, Place(a, 1));
+        Assert.True(a.main.StickersList[1].placed);
     }
 
     [Fact]
