@@ -424,6 +424,18 @@ public class DecorDnevna : MonoBehaviour
 
     public void ColorElement(int categoryIndex,int elementIndex, int palletteColorIndex)
     {
+        if(catArray[categoryIndex].categoryType == Category.Type.Zid)
+        {
+            ZidoviMat.color = palette.list[palletteColorIndex];
+        }
+        else if (catArray[categoryIndex].categoryType == Category.Type.Pod)
+        {
+            PodMat.color = palette.list[palletteColorIndex];
+        }
+        else if (catArray[categoryIndex].categoryType == Category.Type.Tepih)
+        {
+            TepihMat.color = palette.list[palletteColorIndex];
+        }
     }
     public bool ReturnIsColorableElement()
     {

@@ -465,12 +465,15 @@ public class DecorKuhinja : MonoBehaviour
 
     public void ColorElement(int categoryIndex, int elementIndex, int palletteColorIndex)
     {
-        if (catArray[categoryIndex].categoryType == Category.Type.Stoljnak)
+        if (catArray[categoryIndex].categoryType == Category.Type.Zid)
+        {
+            ZidoviMat.color = palette.list[palletteColorIndex];
+        }
+        else if (catArray[categoryIndex].categoryType == Category.Type.Stoljnak)
         {
             Debug.Log("boji: "+ palletteColorIndex);
+            StoljnakMat.color = palette.list[palletteColorIndex];
         }
-
-            
     }
 
     public bool ReturnIsColorableElement()

@@ -347,6 +347,17 @@ public class DecorKupatilo : MonoBehaviour {
 
     public void ColorElement(int categoryIndex, int elementIndex, int palletteColorIndex)
     {
+        if (catArray[categoryIndex].categoryType == Category.Type.Zid) {
+            ZidoviMat.color = palette.list[palletteColorIndex];
+            ZidoviKlonjaMat.color = palette.list[palletteColorIndex];
+        }
+        else if (catArray[categoryIndex].categoryType == Category.Type.Pod) {
+            PodMat.color = palette.list[palletteColorIndex];
+            PodKlonjaMat.color = palette.list[palletteColorIndex];
+        }
+        else if (catArray[categoryIndex].categoryType == Category.Type.Tepih) {
+            TepihMat.color = palette.list[palletteColorIndex];
+        }
     }
     public bool ReturnIsColorableElement() {
         return false;

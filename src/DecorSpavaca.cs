@@ -424,6 +424,12 @@ public class DecorSpavaca : MonoBehaviour {
     }
 
     public void ColorElement(int categoryIndex,int elementIndex,int palletteColorIndex){
+        if(catArray[categoryIndex].categoryType==Category.Type.Zid){
+            ZidoviMat.color=palette.list[palletteColorIndex];
+        }else if(catArray[categoryIndex].categoryType==Category.Type.Posteljina){
+            PosteljinaMat.color=palette.list[palletteColorIndex];
+            PosteljinaMat2.color=palette.list[palletteColorIndex];
+        }
     }
 
     public bool ReturnIsColorableElement()

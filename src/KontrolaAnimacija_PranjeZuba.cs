@@ -37,10 +37,12 @@ public class KontrolaAnimacija_PranjeZuba : MonoBehaviour
 
     public void UkljuciSlusanje(string nesto)
     {
+        ObjekatZaSlusanje.SetActive(true);
     }
 
     public void UgasiSlusanje(string nesto)
     {
+        ObjekatZaSlusanje.SetActive(false);
     }
     #endregion
 

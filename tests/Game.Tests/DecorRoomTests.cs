@@ -220,12 +220,13 @@ public class DecorRoomTests : GameTest
         boja.Setuj_Vrednosti((Color[])d.getColorsForElement(w, 0), 0);
         Tap(dugme, hud);
         Assert.Equal(Color.green, ikona.color);
+        Assert.Equal(Color.green, Wall(d).color);
         Assert.Equal(1, (int)d.getCurrentColorIndex(w, 0));
         Assert.Equal(1, PlayerPrefs.GetInt(r.colorKey + "0"));
         Tap(dugme, hud);
         Tap(dugme, hud);
         Assert.Equal(0, (int)d.getCurrentColorIndex(w, 0));
-        Wall(d).color = Color.red;
+        Assert.Equal(Color.red, Wall(d).color);
         d.ViewElement(w, 1);
         Assert.Equal(Color.white, Wall(d).color);
     }
@@ -247,7 +248,7 @@ public class DecorRoomTests : GameTest
     [Theory, MemberData(nameof(Rooms))]
     public void DecorBoughtSeenUnlockingAndChosenSurviveARestartThroughTheInterface(string room)
     {
-        Action<dynamic>[] els = { null, e => e.price = 100, null, e => e.hoursUntilUnlock = 1 };
+        Action<dynamic>[] els = { null, e => { e.price = 100; e.colorable = true; }, null, e => e.hoursUntilUnlock = 1 };
         dynamic d = BuildRoom(room, els);
         GameObject ui = Interfejs(d);
         Engine.Frame();
@@ -268,6 +269,7 @@ public class DecorRoomTests : GameTest
         Assert.True((bool)El(d, 1).bought);
         Assert.True((bool)El(d, 1).seen);
         Assert.Equal(2, (int)d.getCurrentColorIndex(w, 1));
+        Assert.Equal(Color.blue, Wall(d).color);
         Assert.True((bool)El(d, 3).unlockInProgress);
         Assert.Single((System.Collections.IList)d.listForUnlocking);
     }

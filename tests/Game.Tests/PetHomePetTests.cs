@@ -95,13 +95,22 @@ public class PetHomePetTests : GameTest
     public void TheListeningStateTurnsListeningOnEveryHalfSecond()
     {
         // The receiver is the tooth-brushing animation controller, found by its object's name.
-        Add<KontrolaAnimacija_PranjeZuba>(Make("KontrolaAnimacijaPranjeZuba"), k => k.ObjekatZaSlusanje = Make("Slusanje"));
         Animator animator = Make("Panda").AddComponent<Animator>();
+        GameObject slusanje = Make("Slusanje");
+        KontrolaAnimacija_PranjeZuba kontrola = Add<KontrolaAnimacija_PranjeZuba>(Make("KontrolaAnimacijaPranjeZuba"), k => { k.ObjekatZaSlusanje = slusanje; k.animatorPranjeZuba = animator; k.parentRukeZaTut = Make("Ruke"); });
         var state = ScriptableObject.CreateInstance<SkriptaZaStanjeSlusanja>();
         AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
         state.OnStateEnter(animator, info, 0);
         for (int i = 0; i < 32; i++) { Engine.Frame(); state.OnStateUpdate(animator, info, 0); }
         Assert.Equal(2, Debug.messages.Count(m => m == "Pali Slusanje iz idle Pranje Zuba"));
+        Assert.True(slusanje.activeSelf);
+        kontrola.PoceoPranjeZuba();
+        Assert.False(slusanje.activeSelf);
+        state.OnStateEnter(animator, info, 0);
+        for (int i = 0; i < 16; i++) { Engine.Frame(); state.OnStateUpdate(animator, info, 0); }
+        Assert.True(slusanje.activeSelf);
+        kontrola.PustiIdle();
+        Assert.False(slusanje.activeSelf);
         Assert.Empty(Debug.errors);
     }
 
