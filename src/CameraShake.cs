@@ -16,12 +16,12 @@ public class CameraShake : MonoBehaviour
     {
         // The position saved on enable is restored on disable, so the shake leaves no lasting
         // offset.
-        originalPos = camTransform.position;
+        originalPos = camTransform.localPosition;
     }
 
     void OnDisable()
     {
-        camTransform.position = originalPos;
+        camTransform.localPosition = originalPos;
     }
 
     void Update()

@@ -308,6 +308,8 @@ public class CoreTests : GameTest
         Build(() =>
         {
             cam = MakeCamera().transform;
+            cam.SetParent(Make("CameraRig").transform);   // a camera under an offset parent
+            cam.parent.position = new Vector3(10, 0, 0);
             cam.position = new Vector3(1, 2, 3);
             shake = Add<CameraShake>(Make("Shake", null, false), c => c.camTransform = cam);
             unistava = Make("Unistava");
