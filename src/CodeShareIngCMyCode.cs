@@ -47,8 +47,11 @@ public class CodeShareIngCMyCode : MonoBehaviour
 	public void CodeFromFirebase (string s)
 	{
 		Debug.Log ("OVDE SET MY CODE FROM FIREBASE");
-		PlayerPrefs.SetString ("ActiveShareCodeString", s);
 		SetCodeText (s.ToCharArray ());
+		if (s.Length != 6) {
+			return;
+		}
+		PlayerPrefs.SetString ("ActiveShareCodeString", s);
 		DateTime time = DateTime.Now.AddHours (1);
 		PlayerPrefs.SetString ("ExpireShareCodeTime", time.ToBinary ().ToString ());
 		ActivateTimer (true);

@@ -246,6 +246,8 @@ public class SocialTests : EconomyTestBase
         TapName("DugmeCodeShareIngCMyCode");
         CodeShareIngCMyCode mine2 = codes.CodeShareingCMyCode.GetComponent<CodeShareIngCMyCode>();
         Assert.True(mine2.gameObject.activeSelf && Asked("GetMyCode") && mine2.disabledButton.activeSelf);
+        mine2.SendMessage("CodeFromFirebase", "");   // no usable code: asked again, nothing kept
+        Assert.True(mine2.disabledButton.activeSelf && !PlayerPrefs.HasKey("ActiveShareCodeString"));
         mine2.SendMessage("CodeFromFirebase", "123456");
         Engine.Run(1.1f);
         Assert.Equal("123456", mine2.sifraText.text);
