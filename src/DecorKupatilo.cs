@@ -244,6 +244,7 @@ public class DecorKupatilo : MonoBehaviour {
     /// saved choice again.
     /// </summary>
     public void ResetOtherElements(int exceptThisCat) {
+        int savedCategoryIndex = currentCategoryIndex;
         for (int i = 0; i < catArray.Length; i++) {
             if (i != exceptThisCat) {
                 for (int j = 0; j < catArray[i].elements.Length; j++) {
@@ -253,6 +254,7 @@ public class DecorKupatilo : MonoBehaviour {
                 }
             }
         }
+        currentCategoryIndex = savedCategoryIndex;
     }
 
     /// <summary>
@@ -888,10 +890,9 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             // The stored arrays are read with the current element count and default to false.
             bool[] array = PlayerPrefsX.GetBoolArray("BathroomSeen" + j.ToString(), false, catArray[j].elements.Length);
-            // Relies on the loaded array having at least as many entries as the category has
-            // elements.
+            // Elements beyond the end of a shorter saved array are treated as false.
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].seen = array[i];
+                catArray[j].elements[i].seen = i < array.Length && array[i];
             }
         }
     }
@@ -922,7 +923,7 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             bool[] array = PlayerPrefsX.GetBoolArray("boughtBathroom" + j.ToString(), false, catArray[j].elements.Length);
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].bought = array[i];
+                catArray[j].elements[i].bought = i < array.Length && array[i];
             }
         }
     }
@@ -948,7 +949,7 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             bool[] array = PlayerPrefsX.GetBoolArray("unlockingKupatiloBoolArrayByCat" + j.ToString(), false, catArray[j].elements.Length);
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].unlockInProgress = array[i];
+                catArray[j].elements[i].unlockInProgress = i < array.Length && array[i];
                 if (catArray[j].elements[i].unlockInProgress == true) {
                     // Convert.ToInt64 throws if the stored string is not a number.
                     long temp = Convert.ToInt64(PlayerPrefs.GetString("unlockingKupatiloTimeC" + j.ToString() + "E" + i.ToString(), System.DateTime.Now.ToBinary().ToString()));
