@@ -8,7 +8,8 @@ public class FixTextLevelUpItems : MonoBehaviour {
 	private bool oncepertext = true;
 	private int MaxCharNoInOneRow = 19;
 	void OnEnable(){
-		AdjustTextFunct ();
+		if (!this.transform.GetComponent <TextMesh>().text.Contains ("\n"))
+			AdjustTextFunct ();
 
 	}
 	void Update(){
