@@ -846,7 +846,10 @@ public class KontrolaEnergija : MonoBehaviour
 
         // Points are paid only for positive amounts, even when the level was already at 100 and
         // nothing was added.
-        levelKontroler.PovecajPoene(Mathf.Clamp(en, 0, 101));
+        if (levelKontroler != null)
+        {
+            levelKontroler.PovecajPoene(Mathf.Clamp(en, 0, 101));
+        }
 
         ProveriEnergijuDnevna();
     }
@@ -1037,7 +1040,7 @@ public class KontrolaEnergija : MonoBehaviour
             energijaSpavacaSoba = 100;
         }
 
-        if (energijaSpavacaSoba <= 100)
+        if (energijaSpavacaSoba <= 100 && levelKontroler != null)
         {
             levelKontroler.PovecajPoene(Mathf.Clamp((int)en, 0, 101));
         }

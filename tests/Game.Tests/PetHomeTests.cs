@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The main game's needs: KontrolaEnergija with its room meters, level points, bedroom, notifications and sleep timer.
@@ -88,6 +89,24 @@ public class PetHomeEnergyTests : GameTest
         Assert.Equal(77f, e.VratiEnergijuSpavaca(), 1);    // -3 for the game's minute, then +600/20 rest
         Assert.Equal(56, e.VratiEnergijuDnevna());         // +6 for 60 s of play, no absence decay
         Assert.False(Konstante.odigraoMiniIgricu);
+    }
+
+    [Fact]
+    public void InTheSceneWithoutRoomsTheSleepingPetStillRestsWhileAway()
+    {
+        SavedNeeds(50, 50, 30, 50, 35, 600, "da");
+        KontrolaEnergija e = null;
+        SceneManager.Register(15, "BezSoba", () => e = Add<KontrolaEnergija>(Make("KontrolaEnergija"), k =>
+        {
+            k.kontrolaZvuka = MakeSounds();
+            k.kontrolaNotif = Add<KontrolaNotifikacija>(Make("KontrolaNotifikacija"), n => n.kontrolaEnergija = k);
+            k.strokaMat = new Material();
+            k.strokaZubi = new Material();
+        }));
+        SceneManager.LoadScene(15);
+        Engine.Frame();
+        Assert.Equal(80f, e.VratiEnergijuSpavaca(), 1);    // +600/20 rest, no level controller to pay
+        Assert.Equal(20, e.VratiEnergijuCistoce());          // and the steps after it still run
     }
 
     [Fact]
