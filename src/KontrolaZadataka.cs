@@ -249,10 +249,11 @@ public class KontrolaZadataka : MonoBehaviour {
     }
 
     IEnumerator SortirajElemente(int arg){
+        Transform dugmeZaBrisanje = sliderHolder.GetChild(arg);
         // Gives the hide animation time to play before the button is destroyed.
         yield return new WaitForSeconds(0.3f);
-        if(sliderHolder.GetChild(arg).gameObject != null){
-            Destroy(sliderHolder.GetChild(arg).gameObject);
+        if(dugmeZaBrisanje != null){
+            Destroy(dugmeZaBrisanje.gameObject);
         }
         // Destroy takes effect at frame end, so waiting lets childCount drop before re-sorting and
         // adding.
