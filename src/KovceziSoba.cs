@@ -121,6 +121,7 @@ public class KovceziSoba : MonoBehaviour
 	{
 		// Resetting this makes the next opening play the first-open chest animation again.
 		otvorioKovceg = false;
+		mozeKlik = true;
 		kontrolaZvuka.ZaustaviSveZvuke();
 		// The cards read the flag until the room closes; then the granted chest's flag is cleared.
 		if (kupioKovceg1) kupioKovceg1=false;

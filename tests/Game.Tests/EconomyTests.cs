@@ -336,7 +336,16 @@ public class EconomyTests : EconomyTestBase
         Assert.Equal("Tufne", chest.imeElementa.text);
         Assert.True(chest.otherItemsHolder.activeSelf && chest.otherItemsHolder.transform.GetChild(2).gameObject.activeSelf);
 
-        for (int i = 0; i < 2; i++) { TapName("Pozadina"); Engine.Run(1.1f); }
+        // Back during a card swap closes the chest; opened again, it still takes taps.
+        TapName("Pozadina");
+        Engine.Run(0.2f);
+        Key(KeyCode.Escape);
+        Assert.True(flow.shopZaPremium.activeSelf && !chest.gameObject.activeSelf);
+        flow.shopZaPremium.SetActive(false);
+        chest.gameObject.SetActive(true);
+        Engine.Run(0.5f);
+        TapName("Pozadina");
+        Engine.Run(1.1f);
         Assert.Equal("0", chest.ostaloKarataText3.text);
         Assert.False(flow.shopZaPremium.activeSelf);
         TapName("Pozadina");
