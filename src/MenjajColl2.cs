@@ -17,7 +17,6 @@ public class MenjajColl2 : MonoBehaviour {
 		// Clearing sharedMesh first makes the collider take the new mesh even when assigned again.
 		collider.sharedMesh = null;
 		collider.sharedMesh = m;
-		gameObject.SetActive (false);
 		// Invoke reschedules itself every brzinaPromene seconds instead of running every frame.
 		Invoke ("UpdateCollider", brzinaPromene);
 		

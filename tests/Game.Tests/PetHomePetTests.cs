@@ -179,6 +179,7 @@ public class PetHomePetTests : GameTest
         Assert.True(bodyCol.enabled);
         Assert.Equal("StomakKol", HitAt(3));
         Assert.Equal("GlavaKol", HitAt(-3));
+        Assert.NotNull(GameObject.Find("MenjajColl2"));
 
         // The pose changes: MenjajColl bakes again when turned off, MenjajColl2 on its own every 0.1 s.
         body.sharedMesh = Box(6);
