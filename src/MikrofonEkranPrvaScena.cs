@@ -48,15 +48,17 @@ public class MikrofonEkranPrvaScena : MonoBehaviour {
 	IEnumerator UcitajScenu()
 	{
 		yield return new WaitForSeconds(.1f);
-		// Takes the first device; with no microphone devices index 0 throws and the loader never
-		// appears.
-		string selectedDevice = Microphone.devices[0].ToString();
-		GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
-		// Busy-wait with no yield blocks the main thread until the device reports a sample.
-		while (!(Microphone.GetPosition(selectedDevice) > 0)){ }
-		GetComponent<AudioSource>().Play();
-		GetComponent<AudioSource>().Stop();
-		Microphone.End(selectedDevice);	
+		// Takes the first device, if there is one; with no microphone devices this part is skipped.
+		if(Microphone.devices.Length > 0)
+		{
+			string selectedDevice = Microphone.devices[0].ToString();
+			GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
+			// Waits one frame at a time until the device reports a sample.
+			while (!(Microphone.GetPosition(selectedDevice) > 0)){ yield return null; }
+			GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Stop();
+			Microphone.End(selectedDevice);	
+		}
 		dugme.Play();
 		yield return new WaitForSeconds(.5f);
 		PokreniScenu();
