@@ -26,6 +26,7 @@ public class NailSaloonDialog1 : MonoBehaviour
             if (PlayerPrefs.HasKey("PrikazanDialogNails"))
             {
                 PlayerPrefs.SetString("PrikazanDialogNails", "aaaa");
+                ekran2.SetActive(true);
                 this.gameObject.SetActive(false);
             }
             PlayerPrefs.SetString("PrikazanDialogNails", "aaaa");

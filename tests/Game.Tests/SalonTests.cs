@@ -514,6 +514,7 @@ public class SalonTests : GameTest
         Engine.Reset();
         Salon again = BuildSalon(dialogs: true);
         Assert.False(again.dialog1.activeSelf);
+        Assert.True(again.dialog2.activeSelf);
     }
 
     [Fact]
