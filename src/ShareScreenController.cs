@@ -28,6 +28,9 @@ public class ShareScreenController : MonoBehaviour {
 
     private int trenutnoPrikazan;
 
+    private Texture2D tekstura1;
+    private Texture2D tekstura2;
+
 	public GameObject StrelicaLevo;
 	public GameObject StrelicaDesno;
 
@@ -170,12 +173,22 @@ public class ShareScreenController : MonoBehaviour {
             // and height.
             slika1.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
             matGlavni1.mainTexture = t;
+            if (tekstura1 != null)
+            {
+                Destroy(tekstura1);
+            }
+            tekstura1 = t;
 
         }
         else
         {
             slika2.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
             matGlavni2.mainTexture = t;
+            if (tekstura2 != null)
+            {
+                Destroy(tekstura2);
+            }
+            tekstura2 = t;
         }
 	}
 
