@@ -29,6 +29,9 @@ public class ShareScreenControllerSminkanje : MonoBehaviour
 
     private int trenutnoPrikazan;
 
+    private Texture2D ucitanaTekstura1;
+    private Texture2D ucitanaTekstura2;
+
     private string putanjaZaSerovanje = string.Empty;
 
     public GameObject StrelicaLevo;
@@ -168,11 +171,21 @@ public class ShareScreenControllerSminkanje : MonoBehaviour
         if (primarni)
         {
             slika1.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
+            if (ucitanaTekstura1 != null)
+            {
+                Destroy(ucitanaTekstura1);
+            }
+            ucitanaTekstura1 = tex;
             matGlavni1.mainTexture = tex;
         }
         else
         {
             slika2.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
+            if (ucitanaTekstura2 != null)
+            {
+                Destroy(ucitanaTekstura2);
+            }
+            ucitanaTekstura2 = tex;
             matGlavni2.mainTexture = tex;
         }
     }
