@@ -52,6 +52,10 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
 	private string pom = string.Empty;
 
+	private Texture2D tekstura1;
+
+	private Texture2D tekstura2;
+
 	private void Start()
 	{
 	}
@@ -146,11 +150,21 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 		{
 			slika.transform.localScale = new Vector3(6f * ScreenShotKontrolerDrugeScene.odnosShareSlika, 6f, 0.1f);
 			matGlavni.mainTexture = texture2D;
+			if (tekstura1 != null)
+			{
+				Destroy(tekstura1);
+			}
+			tekstura1 = texture2D;
 		}
 		else
 		{
 			slika2.transform.localScale = new Vector3(6f * ScreenShotKontrolerDrugeScene.odnosShareSlika, 6f, 0.1f);
 			matGlavni2.mainTexture = texture2D;
+			if (tekstura2 != null)
+			{
+				Destroy(tekstura2);
+			}
+			tekstura2 = texture2D;
 		}
 	}
 
