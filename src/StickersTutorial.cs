@@ -85,6 +85,8 @@ public class StickersTutorial : MonoBehaviour {
     public void DeactivateHand()
     {
         DeactivateStandingHand();
+        StopCoroutine("ClickAndHold");
+        StopCoroutine("HoldAndRelease");
         StickersTutHandMoving.gameObject.SetActive(false);
         mainActiveHand = false;
         // Both flags are cleared so Update stops moving the hand.
