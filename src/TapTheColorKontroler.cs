@@ -649,8 +649,7 @@ public class TapTheColorKontroler : MonoBehaviour {
 
     public void OdgledaoTapTheColorVideo()
     {
-        // Only the displayed total doubles here; PoginuoSigurno itself always stores double the
-        // coins, whether or not a video was watched.
+        // Doubles the total here; PoginuoSigurno stores and shows this same total.
         brojNovcicaZaPrikaz = brojNovcicaZaPrikaz * 2;
         PoginuoSigurno();
     }
@@ -661,7 +660,7 @@ public class TapTheColorKontroler : MonoBehaviour {
         revievEkran2.SetActive(false);
 
         int brojNovcicaPrethodno = PlayerPrefs.GetInt("brojKoina");
-        int brojNovcicaPosle = brojNovcicaPrethodno + brojNovcica*2;
+        int brojNovcicaPosle = brojNovcicaPrethodno + brojNovcicaZaPrikaz;
         PlayerPrefs.SetInt("brojKoina", brojNovcicaPosle);
         ukupnoTXT.text = brojNovcicaZaPrikaz.ToString();
         scoreKrajTXT.text = score.ToString();

@@ -143,7 +143,7 @@ public class MiniGamesTests : GameTest
         Assert.False(revive1.activeSelf);
         if (!krajPrikazan) return;
         Assert.Equal(ukupno, tap.ukupnoTXT.text);
-        Assert.Equal(6, PlayerPrefs.GetInt("brojKoina"));
+        Assert.Equal(ukupno, PlayerPrefs.GetInt("brojKoina").ToString());
     }
 
     [Fact]
