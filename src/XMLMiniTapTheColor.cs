@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 public class XMLMiniTapTheColor : MonoBehaviour {
@@ -89,8 +90,8 @@ public class XMLMiniTapTheColor : MonoBehaviour {
         {
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
             // The first attribute of each node is the text's uniform scale; float.Parse uses the
-            // current culture, so a decimal comma on the device can change the reading.
-            Prosledi = (float)float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+            // invariant culture, so the dot in the XML is read the same on every device.
+            Prosledi = (float)float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
             pozicija.x = Prosledi;
             pozicija.y = Prosledi;
             pozicija.z = Prosledi;
