@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 public class xmlParserMajmuni : MonoBehaviour {
@@ -105,8 +106,8 @@ public class xmlParserMajmuni : MonoBehaviour {
 			Tekstovi[i].text = koren.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			
 			// The first attribute of each node holds a uniform scale factor parsed as a float
-			// under the current culture.
-			broj = float.Parse(koren.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			// under the invariant culture.
+			broj = float.Parse(koren.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 			scale.x = broj;
 			scale.y = broj;
 			scale.z = broj;
