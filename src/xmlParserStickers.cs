@@ -171,10 +171,9 @@ public class xmlParserStickers : MonoBehaviour
                 {
                     texts[i].textTransform.GetComponent<TextMesh>().text = trenutniText[texts[i].xmlIndex];
                 }
-                // The first attribute of the node is parsed as a uniform scale. float.Parse
-                // follows the current culture, so on some devices "0.8" may parse differently or
-                // throw.
-                trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[texts[i].xmlIndex].Attributes[0].Value.ToString());
+                // The first attribute of the node is parsed as a uniform scale. It is parsed with
+                // the invariant culture, so "0.8" reads the same on every device.
+                trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[texts[i].xmlIndex].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 texts[i].textScale = trenutnaSkalaX;
                 texts[i].textTransform.localScale = new Vector3(trenutnaSkalaX, trenutnaSkalaX, trenutnaSkalaX);
             }
@@ -265,7 +264,7 @@ public class xmlParserStickers : MonoBehaviour
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
 
-        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString());
+        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         string trenutniText = xmlnode.ChildNodes[arg].InnerText;
         Debug.Log("Tekst je " + trenutniText);
         return trenutnaSkalaX;

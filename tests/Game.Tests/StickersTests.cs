@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using ArabicSupport;
 using UnityEngine;
@@ -501,6 +502,17 @@ public class StickersAlbumTests : GameTest
         Assert.Same(standard, text.font);
         Assert.Equal("kept", kept.text);
         Assert.Equal(ArabicFixer.Fix("أكمل هذه الصفحة واربح 20 ماسة!"), parsers.GetComponent<xmlParserStickers>().VratiMiTekst(19));
+
+        // A phone set to a decimal comma reads the files' dot scales the same.
+        PlayerPrefs.SetString("jezik", "Engleski");
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try { parsers.SetActive(false); parsers.SetActive(true); }
+        finally { CultureInfo.CurrentCulture = before; }
+        Assert.Equal(new Vector3(0.9f, 0.9f, 0.9f), label.transform.localScale);
     }
 
     [Fact]
