@@ -197,7 +197,7 @@ public class xmlParserStickersUI : MonoBehaviour
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
 
-        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString());
+        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         string trenutniText = xmlnode.ChildNodes[arg].InnerText;
         Debug.Log("Tekst je " + trenutniText);
         return trenutnaSkalaX;
