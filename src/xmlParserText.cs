@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using ArabicSupport;
@@ -33,8 +34,8 @@ public class xmlParserText : MonoBehaviour
         XmlNode res = doc.FirstChild;
 
         // The size comes from the first attribute of the arg-th child of the root, so attribute
-        // order in the XML matters; float.Parse follows the current culture's decimal separator.
-        velicinaTeksta = float.Parse(res.ChildNodes[arg].Attributes[0].Value.ToString());
+        // order in the XML matters; the value is parsed with the invariant culture's decimal separator.
+        velicinaTeksta = float.Parse(res.ChildNodes[arg].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
         string mojStr=res.ChildNodes[arg].InnerText;
         Debug.Log("Tekst je " + mojStr);
 
