@@ -297,6 +297,7 @@ public class DecorSpavaca : MonoBehaviour {
 
     public void ResetOtherElements(int exceptThisCat)
     {
+        int savedCategoryIndex = currentCategoryIndex;
         for (int i = 0; i < catArray.Length; i++)
         {
             if (i != exceptThisCat)
@@ -310,6 +311,7 @@ public class DecorSpavaca : MonoBehaviour {
                 }
             }
         }
+        currentCategoryIndex = savedCategoryIndex;
     }
     
     public void ViewElement(int categoryIndex, int elementIndex){
@@ -1094,7 +1096,7 @@ public class DecorSpavaca : MonoBehaviour {
             // is stored, so a new install starts with nothing seen.
             bool[] temp=PlayerPrefsX.GetBoolArray("SpavacaSeen"+i, false, catArray[i].elements.Length);
             for(int j=0; j<catArray[i].elements.Length; j++){
-                catArray[i].elements[j].seen=temp[j];
+                catArray[i].elements[j].seen=j<temp.Length && temp[j];
             }
         }
     }
@@ -1131,7 +1133,7 @@ public class DecorSpavaca : MonoBehaviour {
             bool[] temp = PlayerPrefsX.GetBoolArray("boughtSpavaca" + i, false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].bought = temp[j];
+                catArray[i].elements[j].bought = j < temp.Length && temp[j];
             }
         }
     }
@@ -1160,7 +1162,7 @@ public class DecorSpavaca : MonoBehaviour {
             bool[] temp = PlayerPrefsX.GetBoolArray("unlockingSpavacaBoolArrayByCat" + i, false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].unlockInProgress = temp[j];
+                catArray[i].elements[j].unlockInProgress = j < temp.Length && temp[j];
                 
                 if (catArray[i].elements[j].unlockInProgress)
                 {

@@ -272,5 +272,13 @@ public class DecorRoomTests : GameTest
         Assert.Equal(Color.blue, Wall(d).color);
         Assert.True((bool)El(d, 3).unlockInProgress);
         Assert.Single((System.Collections.IList)d.listForUnlocking);
+
+        // An update adds an element: the shorter saved arrays still load, the new element unbought.
+        Restart();
+        d = BuildRoom(room, els[0], els[1], els[2], els[3], null);
+        Interfejs(d);
+        Engine.Frame();
+        Assert.True((bool)El(d, 1).bought);
+        Assert.False((bool)El(d, 4).bought || (bool)El(d, 4).seen || (bool)El(d, 4).unlockInProgress);
     }
 }
