@@ -91,7 +91,7 @@ public class XMLMiniTapTheColor : MonoBehaviour {
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
             // The first attribute of each node is the text's uniform scale; float.Parse uses the
             // invariant culture, so the dot in the XML is read the same on every device.
-            Prosledi = (float)float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
+            Prosledi = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
             pozicija.x = Prosledi;
             pozicija.y = Prosledi;
             pozicija.z = Prosledi;

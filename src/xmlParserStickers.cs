@@ -137,7 +137,7 @@ public class xmlParserStickers : MonoBehaviour
 		Vector3 trenutnaSkala = new Vector3 (1f,1f,1f);
 
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -259,7 +259,7 @@ public class xmlParserStickers : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -278,7 +278,7 @@ public class xmlParserStickers : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -297,7 +297,7 @@ public class xmlParserStickers : MonoBehaviour
     {
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;

@@ -93,7 +93,7 @@ public class xmlParserStickersUI : MonoBehaviour
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
         Debug.Log("*************************** Jezik je *************************** " + izabranJezik);
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -192,7 +192,7 @@ public class xmlParserStickersUI : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -208,7 +208,7 @@ public class xmlParserStickersUI : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -227,7 +227,7 @@ public class xmlParserStickersUI : MonoBehaviour
     {
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
