@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Shared services and the rest of the start-and-core part (issue 3).
+// Shared services and the rest of the start-and-core part.
 public class CoreTests : GameTest
 {
     static AudioClip Clip(float seconds = 1f) { return AudioClip.Create("clip", (int)(44100 * seconds), 1, 44100, false); }
@@ -16,7 +16,7 @@ public class CoreTests : GameTest
         return MakeSounds(n, 1f);
     }
 
-    // Job 1: pause.
+    // Pause.
     [Fact]
     public void CorePauseButtonPausesThroughKobeGlavni()
     {
@@ -58,7 +58,7 @@ public class CoreTests : GameTest
         Assert.True(pauza.activeSelf);
     }
 
-    // Job 2: sound bank, music under a panel, slider notches.
+    // Sound bank, music under a panel, slider notches.
     [Fact]
     public void CoreSoundBankPlaysLoopsAndStopsByIndexAndIsSilentWithMusicOff()
     {
@@ -158,7 +158,7 @@ public class CoreTests : GameTest
         Assert.False(z.zvuci[0].isPlaying || z.zvuci[1].isPlaying || z.zvuci[2].isPlaying);
     }
 
-    // Job 3: dialog and screen switchers.
+    // Dialog and screen switchers.
     // The main scene's dialogs under KontrolaDijaloga, with the pet's 3D room and animator, and the flow above them.
     static KontrolaProtokaKrozEkrane Flow(params GameObject[] dijalozi)
     {
@@ -247,7 +247,7 @@ public class CoreTests : GameTest
         Assert.True(zvuk.zvuci[0].isPlaying);
     }
 
-    // Job 4: layout fitted to a 1080x1920 portrait screen.
+    // Layout fitted to a 1080x1920 portrait screen.
     [Fact]
     public void CoreLayoutFitsAPortraitScreenAndSpreadsThePresentShareButtons()
     {
@@ -300,7 +300,7 @@ public class CoreTests : GameTest
         public int GetHashCode(float f) { return 0; }
     }
 
-    // Job 5: effects.
+    // Effects.
     [Fact]
     public void CoreShakeReturnsTheCameraAndTimedEffectsRemoveTheirObjects()
     {
@@ -418,7 +418,7 @@ public class CoreTests : GameTest
         Assert.Equal(new Vector2(0.5f, 1f), mesh.uv[2]);
     }
 
-    // Job 6: the native full-screen ad, over a game whose pause button (HudSkripta) taps through the Physics wrapper.
+    // The native full-screen ad, over a game whose pause button (HudSkripta) taps through the Physics wrapper.
     static NativeInterstitialController Ad(Camera cam, bool spreman1, bool spreman2)
     {
         Services();

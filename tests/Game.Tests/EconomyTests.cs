@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Builders shared by the economy (issue 4) and social (issue 5) tests.
+// Builders shared by the economy and social tests.
 public abstract class EconomyTestBase : GameTest
 {
     protected Camera cam;

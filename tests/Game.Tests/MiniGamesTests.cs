@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 12: Color Switch, tic-tac-toe, monkeys, fidget spinner scene and the Draw Lines level pick.
+// Color Switch, tic-tac-toe, monkeys, fidget spinner scene and the Draw Lines level pick.
 public class MiniGamesTests : GameTest
 {
     Camera cam;

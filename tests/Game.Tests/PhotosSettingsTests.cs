@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 13: photos and galleries, language, about/rate/update, save slots, cloud save, colouring pages, small notices.
+// Photos and galleries, language, about/rate/update, save slots, cloud save, colouring pages, small notices.
 public class PhotosSettingsTests : GameTest
 {
     Camera cam;
@@ -53,7 +53,7 @@ public class PhotosSettingsTests : GameTest
         return folder;
     }
 
-    // ---- 1. Take a photo ----
+    // ---- Take a photo ----
     [Fact]
     public void PhotoIsWrittenNumberedCountedGalleryToldAndShareOpens()
     {
@@ -89,7 +89,7 @@ public class PhotosSettingsTests : GameTest
         Assert.Single(Directory.GetFiles(dataDir, "Photo02.png", SearchOption.AllDirectories));
     }
 
-    // ---- 2. Galleries ----
+    // ---- Galleries ----
     // Gallery buttons in a row at y = 3, the delete dialog's at y = -3.
     static void GalleryButtons(GameObject g, params string[] names)
     {
@@ -214,7 +214,7 @@ public class PhotosSettingsTests : GameTest
         Assert.False(share.activeSelf);
     }
 
-    // ---- 3. Language ----
+    // ---- Language ----
     [Fact]
     public void FlagTapSavesLanguageAndLabelsTakeItsTextsAndFonts()
     {
@@ -274,7 +274,7 @@ public class PhotosSettingsTests : GameTest
         Assert.False(jezik.activeSelf);
     }
 
-    // ---- 4. About, rate dialog, update prompt ----
+    // ---- About, rate dialog, update prompt ----
     [Fact]
     public void AboutScreenLinksOpenAddressesOrAskThePhoneAndCloseGoesBack()
     {
@@ -347,7 +347,7 @@ public class PhotosSettingsTests : GameTest
         Assert.False(update.activeSelf);
     }
 
-    // ---- 5. Save slots ----
+    // ---- Save slots ----
     [Fact]
     public void SaveScreenListsSlotsSavesNewOverwritesAfterAskingAndLoadScreenLoadsAfterConfirming()
     {
@@ -417,7 +417,7 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("level"));   // read by LevelKontroler at the next start
     }
 
-    // ---- 6. Cloud save ----
+    // ---- Cloud save ----
     [Fact]
     public void CloudSaveSignsInFirstThenLoadRestores()
     {
@@ -449,7 +449,7 @@ public class PhotosSettingsTests : GameTest
         Assert.False(dijalog.activeSelf);
     }
 
-    // ---- 7. Colouring pages ----
+    // ---- Colouring pages ----
     [Fact]
     public void ColouringResetAskedLowMemoryClosedAndBridgeForwards()
     {
@@ -497,7 +497,7 @@ public class PhotosSettingsTests : GameTest
         Assert.Equal("Toastuj:Saved", Zahtev());
     }
 
-    // ---- 8. Small notices ----
+    // ---- Small notices ----
     [Fact]
     public void SmallNoticesCloseAsTheirButtonsSay()
     {
