@@ -108,8 +108,6 @@ public class ScreenShotKontroler : MonoBehaviour {
 	    	byte[] fileData = System.IO.File.ReadAllBytes(put);
 	    	tex = new Texture2D(2, 2, TextureFormat.RGB24, false);
 	   		tex.LoadImage(fileData);
-	    	int screenshotWidth = tex.width;
-			int screenshotHeight = tex.height;
 
          // The preview keeps the screen aspect ratio: at 1920x1080 the ratio is about 1.78, giving
          // width about 10.7 for height 6.
@@ -141,8 +139,6 @@ public class ScreenShotKontroler : MonoBehaviour {
   	     	fileData = System.IO.File.ReadAllBytes(put);
   	     	tex = new Texture2D(2, 2, TextureFormat.RGB24, false);
     		tex.LoadImage(fileData);
-            int screenshotWidth = tex.width;
-			int screenshotHeight = tex.height;
 
             slika.transform.localScale = new Vector3(6.0f * odnosShareSlika,6.0f,0.1f);
 			MaterijalSlike.mainTexture = tex;			

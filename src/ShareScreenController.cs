@@ -161,10 +161,7 @@ public class ShareScreenController : MonoBehaviour {
         t = new Texture2D(2, 2, TextureFormat.ARGB32, false);
         t.LoadImage(b);
 
-        int width = t.width;
-        int height = t.height;
 
-        float test = (float)width / (float)height;
 
         if (primarni)
         {

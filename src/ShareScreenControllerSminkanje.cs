@@ -158,16 +158,12 @@ public class ShareScreenControllerSminkanje : MonoBehaviour
         tex = new Texture2D(2, 2, TextureFormat.RGBA32, false);
         tex.LoadImage(fileData);
 
-        int sirina = tex.width;
-        int visina = tex.height;
-        float odnosSlike = sirina / (float)visina;
         // Cached screen aspect is filled lazily when ScreenShotKontroler has not set it; a
         // 1920x1080 screen gives 1.777, so the quad scale is about 10.67 x 6.
         if (ScreenShotKontroler.odnosShareSlika == 0)
         {
             ScreenShotKontroler.odnosShareSlika = Screen.width / (float)Screen.height;
         }
-        // The image aspect computed above is unused; the quad is sized from the screen aspect.
         if (primarni)
         {
             slika1.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);

@@ -143,9 +143,6 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 		byte[] data = File.ReadAllBytes(putanjaNew);
 		texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 		texture2D.LoadImage(data);
-		int width = texture2D.width;
-		int height = texture2D.height;
-		float num = (float)width / (float)height;
 		if (primarni)
 		{
 			slika.transform.localScale = new Vector3(6f * ScreenShotKontrolerDrugeScene.odnosShareSlika, 6f, 0.1f);
