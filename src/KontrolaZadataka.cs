@@ -163,8 +163,7 @@ public class KontrolaZadataka : MonoBehaviour {
         dugme.gameObject.name = "MisijaDugme" + brojMisije.ToString();
         dugme.transform.parent = sliderHolder.transform;
 
-        ElementiMisije elementMisije = new ElementiMisije();
-        elementMisije = MisijeGlavnaKontrola.kontrolaMisija.VratiElementeMisije3(brojMisije);
+        ElementiMisije elementMisije = MisijeGlavnaKontrola.kontrolaMisija.VratiElementeMisije3(brojMisije);
         dugme.GetComponent<PodesiDugmeZaMisije>().PodesiImeMisije(xmlParser.VratiMiTekstMisijeBezEntera(elementMisije.xmlBroj));
 
         string collectTxt = xmlParser.VratiMiTekstInterfejs(204);
@@ -177,8 +176,8 @@ public class KontrolaZadataka : MonoBehaviour {
         // 12.
         dugme.GetComponent<PodesiDugmeZaMisije>().PodesiCollectDugme("CollectDugme" + brojMisije.ToString());
 
-        float iskomak = (float)elementMisije.brojMisijaKojeTrebaIzvrsiti;
-        float trebaDaSe = (float)elementMisije.brojZavrsenihMisija;
+        float iskomak = elementMisije.brojMisijaKojeTrebaIzvrsiti;
+        float trebaDaSe = elementMisije.brojZavrsenihMisija;
 
         // Finished graphic only when the mission is recorded done, unclaimed, and the counts
         // match.
@@ -229,8 +228,7 @@ public class KontrolaZadataka : MonoBehaviour {
 
         sliderHolder.GetChild(pom).GetComponent<Animator>().SetBool("prikaziMisijeDugme", false);
         
-        ElementiMisije elementMisije = new ElementiMisije();
-        elementMisije = MisijeGlavnaKontrola.kontrolaMisija.VratiElementeMisije3(misija);
+        ElementiMisije elementMisije = MisijeGlavnaKontrola.kontrolaMisija.VratiElementeMisije3(misija);
 
         //DA LI DODAJE NOVCIC ILI DIJAMANT
         Debug.Log("ovo se menja da dodaje dijamante i kesice");

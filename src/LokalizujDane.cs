@@ -181,7 +181,7 @@ public class LokalizujDane : MonoBehaviour
         string to_print = nodes.ChildNodes[153].InnerText;
         for (int i = 0; i < texts.Length; ++i)
         {
-            texts[i].textTransform.GetComponent<Text>().text = to_print.Replace("1", ((int)(i + 1)).ToString());
+            texts[i].textTransform.GetComponent<Text>().text = to_print.Replace("1", (i + 1).ToString());
         }
 
         // Arabic shaping runs last, after the text has been set, because it rewrites the finished

@@ -154,9 +154,7 @@ public class PageCompletedDialog : MonoBehaviour {
 	/// </summary>
 	private void OtkljucajRomanticHair(){
 	
-		bool[] KupljeniKaraktera5 = new bool[17];
-		
-		KupljeniKaraktera5 = PlayerPrefsX.GetBoolArray ("boughtCharacter5", false, 17);
+		bool[] KupljeniKaraktera5 = PlayerPrefsX.GetBoolArray ("boughtCharacter5", false, 17);
 		
 		KupljeniKaraktera5 [16] = true;
 		
@@ -166,9 +164,7 @@ public class PageCompletedDialog : MonoBehaviour {
 
 	private void OtkljucajUrbanKitty(){
 	
-		bool[] KupljeniKaraktera4 = new bool[20];
-		
-		KupljeniKaraktera4 = PlayerPrefsX.GetBoolArray ("boughtCharacter4", false, 20);
+		bool[] KupljeniKaraktera4 = PlayerPrefsX.GetBoolArray ("boughtCharacter4", false, 20);
 		
 		KupljeniKaraktera4 [19] = true;
 		
@@ -178,9 +174,7 @@ public class PageCompletedDialog : MonoBehaviour {
 
 	private void OtkljucajMommyOveralls(){
 	
-		bool[] KupljeniKaraktera3 = new bool[23];
-		
-		KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
+		bool[] KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
 		
 		KupljeniKaraktera3 [20] = true;
 		
@@ -193,9 +187,7 @@ public class PageCompletedDialog : MonoBehaviour {
 	/// </summary>
 	private void OtkljucajRedDiva(){
 	
-		bool[] KupljeniKaraktera3 = new bool[23];
-		
-		KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
+		bool[] KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
 		
 		KupljeniKaraktera3 [22] = true;
 		
@@ -205,9 +197,7 @@ public class PageCompletedDialog : MonoBehaviour {
 
 	private void OtkljucajTulleEveningDress(){
 	
-		bool[] KupljeniKaraktera3 = new bool[23];
-		
-		KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
+		bool[] KupljeniKaraktera3 = PlayerPrefsX.GetBoolArray ("boughtCharacter3", false, 23);
 		
 		KupljeniKaraktera3 [21] = true;
 		

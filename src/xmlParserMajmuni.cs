@@ -87,7 +87,7 @@ public class xmlParserMajmuni : MonoBehaviour {
 		aset = (TextAsset)Resources.Load("Lokalizacija/MiniIgrice/" + trenutni);
 		
 		XmlDocument Dokument = new XmlDocument ();
-		Dokument.LoadXml (((Object)aset).ToString());
+		Dokument.LoadXml (aset.ToString());
 		
 		XmlNode koren=Dokument.FirstChild;
 		
