@@ -28,6 +28,9 @@ public class ShareScreenController : MonoBehaviour {
 
     private int trenutnoPrikazan;
 
+    private Texture2D tekstura1;
+    private Texture2D tekstura2;
+
 	public GameObject StrelicaLevo;
 	public GameObject StrelicaDesno;
 
@@ -158,10 +161,7 @@ public class ShareScreenController : MonoBehaviour {
         t = new Texture2D(2, 2, TextureFormat.ARGB32, false);
         t.LoadImage(b);
 
-        int width = t.width;
-        int height = t.height;
 
-        float test = (float)width / (float)height;
 
         if (primarni)
         {
@@ -170,12 +170,22 @@ public class ShareScreenController : MonoBehaviour {
             // and height.
             slika1.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
             matGlavni1.mainTexture = t;
+            if (tekstura1 != null)
+            {
+                Destroy(tekstura1);
+            }
+            tekstura1 = t;
 
         }
         else
         {
             slika2.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
             matGlavni2.mainTexture = t;
+            if (tekstura2 != null)
+            {
+                Destroy(tekstura2);
+            }
+            tekstura2 = t;
         }
 	}
 

@@ -29,6 +29,9 @@ public class ShareScreenControllerSminkanje : MonoBehaviour
 
     private int trenutnoPrikazan;
 
+    private Texture2D ucitanaTekstura1;
+    private Texture2D ucitanaTekstura2;
+
     private string putanjaZaSerovanje = string.Empty;
 
     public GameObject StrelicaLevo;
@@ -155,24 +158,30 @@ public class ShareScreenControllerSminkanje : MonoBehaviour
         tex = new Texture2D(2, 2, TextureFormat.RGBA32, false);
         tex.LoadImage(fileData);
 
-        int sirina = tex.width;
-        int visina = tex.height;
-        float odnosSlike = sirina / (float)visina;
         // Cached screen aspect is filled lazily when ScreenShotKontroler has not set it; a
         // 1920x1080 screen gives 1.777, so the quad scale is about 10.67 x 6.
         if (ScreenShotKontroler.odnosShareSlika == 0)
         {
             ScreenShotKontroler.odnosShareSlika = Screen.width / (float)Screen.height;
         }
-        // The image aspect computed above is unused; the quad is sized from the screen aspect.
         if (primarni)
         {
             slika1.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
+            if (ucitanaTekstura1 != null)
+            {
+                Destroy(ucitanaTekstura1);
+            }
+            ucitanaTekstura1 = tex;
             matGlavni1.mainTexture = tex;
         }
         else
         {
             slika2.transform.localScale = new Vector3(6 * ScreenShotKontroler.odnosShareSlika, 6, 0.1f);
+            if (ucitanaTekstura2 != null)
+            {
+                Destroy(ucitanaTekstura2);
+            }
+            ucitanaTekstura2 = tex;
             matGlavni2.mainTexture = tex;
         }
     }

@@ -52,6 +52,10 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
 	private string pom = string.Empty;
 
+	private Texture2D tekstura1;
+
+	private Texture2D tekstura2;
+
 	private void Start()
 	{
 	}
@@ -139,18 +143,25 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 		byte[] data = File.ReadAllBytes(putanjaNew);
 		texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 		texture2D.LoadImage(data);
-		int width = texture2D.width;
-		int height = texture2D.height;
-		float num = (float)width / (float)height;
 		if (primarni)
 		{
 			slika.transform.localScale = new Vector3(6f * ScreenShotKontrolerDrugeScene.odnosShareSlika, 6f, 0.1f);
 			matGlavni.mainTexture = texture2D;
+			if (tekstura1 != null)
+			{
+				Destroy(tekstura1);
+			}
+			tekstura1 = texture2D;
 		}
 		else
 		{
 			slika2.transform.localScale = new Vector3(6f * ScreenShotKontrolerDrugeScene.odnosShareSlika, 6f, 0.1f);
 			matGlavni2.mainTexture = texture2D;
+			if (tekstura2 != null)
+			{
+				Destroy(tekstura2);
+			}
+			tekstura2 = texture2D;
 		}
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 public class xmlParserMajmuni : MonoBehaviour {
@@ -86,7 +87,7 @@ public class xmlParserMajmuni : MonoBehaviour {
 		aset = (TextAsset)Resources.Load("Lokalizacija/MiniIgrice/" + trenutni);
 		
 		XmlDocument Dokument = new XmlDocument ();
-		Dokument.LoadXml (((Object)aset).ToString());
+		Dokument.LoadXml (aset.ToString());
 		
 		XmlNode koren=Dokument.FirstChild;
 		
@@ -105,8 +106,8 @@ public class xmlParserMajmuni : MonoBehaviour {
 			Tekstovi[i].text = koren.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			
 			// The first attribute of each node holds a uniform scale factor parsed as a float
-			// under the current culture.
-			broj = float.Parse(koren.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			// under the invariant culture.
+			broj = float.Parse(koren.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 			scale.x = broj;
 			scale.y = broj;
 			scale.z = broj;

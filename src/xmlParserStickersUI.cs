@@ -93,7 +93,7 @@ public class xmlParserStickersUI : MonoBehaviour
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
         Debug.Log("*************************** Jezik je *************************** " + izabranJezik);
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -192,12 +192,12 @@ public class xmlParserStickersUI : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
 
-        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString());
+        trenutnaSkalaX = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         string trenutniText = xmlnode.ChildNodes[arg].InnerText;
         Debug.Log("Tekst je " + trenutniText);
         return trenutnaSkalaX;
@@ -208,7 +208,7 @@ public class xmlParserStickersUI : MonoBehaviour
         float trenutnaSkalaX = 1.0f;
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;
@@ -227,7 +227,7 @@ public class xmlParserStickersUI : MonoBehaviour
     {
         string izabranJezik = PlayerPrefs.GetString("jezik", "Engleski");
 
-        aset = (TextAsset)Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
+        aset = Resources.Load(pathToLocalizationFile + izabranJezik) as TextAsset;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(aset.ToString());
         XmlNode xmlnode = doc.FirstChild;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 12: Color Switch, tic-tac-toe, monkeys, fidget spinner scene and the Draw Lines level pick.
+// Color Switch, tic-tac-toe, monkeys, fidget spinner scene and the Draw Lines level pick.
 public class MiniGamesTests : GameTest
 {
     Camera cam;
@@ -143,7 +143,7 @@ public class MiniGamesTests : GameTest
         Assert.False(revive1.activeSelf);
         if (!krajPrikazan) return;
         Assert.Equal(ukupno, tap.ukupnoTXT.text);
-        Assert.Equal(6, PlayerPrefs.GetInt("brojKoina"));
+        Assert.Equal(ukupno, PlayerPrefs.GetInt("brojKoina").ToString());
     }
 
     [Fact]
