@@ -1070,12 +1070,12 @@ public class DecorDnevna : MonoBehaviour
     {
         for (int i = 0; i < catArray.Length; i++)
         {
-            // The saved arrays are requested at the current element count with a default of false;
-            // elements beyond the end of a shorter saved array are treated as false.
+            // The saved arrays are requested at the current element count with a default of false,
+            // so each array fits the current element count.
             bool[] ittemsArray = PlayerPrefsX.GetBoolArray("DnevnaSeen" + i.ToString(), false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].seen = j < ittemsArray.Length && ittemsArray[j];
+                catArray[i].elements[j].seen = ittemsArray[j];
             }
         }
     }
@@ -1117,7 +1117,7 @@ public class DecorDnevna : MonoBehaviour
             bool[] itemsArray = PlayerPrefsX.GetBoolArray("boughtDnevna" + i.ToString(), false, catArray[i].elements.Length);
             for(int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].bought = j < itemsArray.Length && itemsArray[j];
+                catArray[i].elements[j].bought = itemsArray[j];
             }
         }
     }
@@ -1144,7 +1144,7 @@ public class DecorDnevna : MonoBehaviour
             bool[] itemsArray = PlayerPrefsX.GetBoolArray("unlockingDnevnaBoolArrayByCat" + i.ToString(), false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].unlockInProgress = j < itemsArray.Length && itemsArray[j];
+                catArray[i].elements[j].unlockInProgress = itemsArray[j];
                 if (catArray[i].elements[j].unlockInProgress)
                 {
                     // A missing time string defaults to the current time, so such an element

@@ -1071,13 +1071,13 @@ public class DecorKuhinja : MonoBehaviour
         for (int j = 0; j < catArray.Length; j++)
         {
             // PlayerPrefsX is asked for an array of the category's current length with false as
-            // the default; elements beyond the end of a shorter saved array are treated as false.
+            // the default, so each index read below has a value.
             bool[] kuhBoolArraySeen = PlayerPrefsX.GetBoolArray("KuhinjaSeen" + j.ToString(), false, catArray[j].elements.Length);
 
             for (int i = 0; i < catArray[j].elements.Length; i++)
             {
 
-                catArray[j].elements[i].seen = i < kuhBoolArraySeen.Length && kuhBoolArraySeen[i];
+                catArray[j].elements[i].seen = kuhBoolArraySeen[i];
 
 
             }
@@ -1119,7 +1119,7 @@ public class DecorKuhinja : MonoBehaviour
             for (int i = 0; i < catArray[j].elements.Length; i++)
             {
 
-                catArray[j].elements[i].bought = i < kuhBoolArrayActive.Length && kuhBoolArrayActive[i];
+                catArray[j].elements[i].bought = kuhBoolArrayActive[i];
 
 
             }
@@ -1151,7 +1151,7 @@ public class DecorKuhinja : MonoBehaviour
 
             for (int i = 0; i < catArray[j].elements.Length; i++)
             {
-                catArray[j].elements[i].unlockInProgress = i < kuhBoolArrayActive.Length && kuhBoolArrayActive[i];
+                catArray[j].elements[i].unlockInProgress = kuhBoolArrayActive[i];
 
                 if (catArray[j].elements[i].unlockInProgress)
                 {

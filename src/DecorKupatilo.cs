@@ -890,9 +890,10 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             // The stored arrays are read with the current element count and default to false.
             bool[] array = PlayerPrefsX.GetBoolArray("BathroomSeen" + j.ToString(), false, catArray[j].elements.Length);
-            // Elements beyond the end of a shorter saved array are treated as false.
+            // Relies on the loaded array having at least as many entries as the category has
+            // elements.
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].seen = i < array.Length && array[i];
+                catArray[j].elements[i].seen = array[i];
             }
         }
     }
@@ -923,7 +924,7 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             bool[] array = PlayerPrefsX.GetBoolArray("boughtBathroom" + j.ToString(), false, catArray[j].elements.Length);
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].bought = i < array.Length && array[i];
+                catArray[j].elements[i].bought = array[i];
             }
         }
     }
@@ -949,7 +950,7 @@ public class DecorKupatilo : MonoBehaviour {
         for (int j = 0; j < catArray.Length; j++) {
             bool[] array = PlayerPrefsX.GetBoolArray("unlockingKupatiloBoolArrayByCat" + j.ToString(), false, catArray[j].elements.Length);
             for (int i = 0; i < catArray[j].elements.Length; i++) {
-                catArray[j].elements[i].unlockInProgress = i < array.Length && array[i];
+                catArray[j].elements[i].unlockInProgress = array[i];
                 if (catArray[j].elements[i].unlockInProgress == true) {
                     // Convert.ToInt64 throws if the stored string is not a number.
                     long temp = Convert.ToInt64(PlayerPrefs.GetString("unlockingKupatiloTimeC" + j.ToString() + "E" + i.ToString(), System.DateTime.Now.ToBinary().ToString()));

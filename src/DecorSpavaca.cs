@@ -1096,7 +1096,7 @@ public class DecorSpavaca : MonoBehaviour {
             // is stored, so a new install starts with nothing seen.
             bool[] temp=PlayerPrefsX.GetBoolArray("SpavacaSeen"+i, false, catArray[i].elements.Length);
             for(int j=0; j<catArray[i].elements.Length; j++){
-                catArray[i].elements[j].seen=j<temp.Length && temp[j];
+                catArray[i].elements[j].seen=temp[j];
             }
         }
     }
@@ -1133,7 +1133,7 @@ public class DecorSpavaca : MonoBehaviour {
             bool[] temp = PlayerPrefsX.GetBoolArray("boughtSpavaca" + i, false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].bought = j < temp.Length && temp[j];
+                catArray[i].elements[j].bought = temp[j];
             }
         }
     }
@@ -1162,7 +1162,7 @@ public class DecorSpavaca : MonoBehaviour {
             bool[] temp = PlayerPrefsX.GetBoolArray("unlockingSpavacaBoolArrayByCat" + i, false, catArray[i].elements.Length);
             for (int j = 0; j < catArray[i].elements.Length; j++)
             {
-                catArray[i].elements[j].unlockInProgress = j < temp.Length && temp[j];
+                catArray[i].elements[j].unlockInProgress = temp[j];
                 
                 if (catArray[i].elements[j].unlockInProgress)
                 {

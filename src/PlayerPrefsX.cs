@@ -17,7 +17,8 @@ public static class PlayerPrefsX
     }
 
     /// <summary>
-    /// The stored array as it was saved; with nothing stored, defaultSize elements of defaultValue.
+    /// The stored array as it was saved, made up to defaultSize elements with defaultValue when it
+    /// is shorter; with nothing stored, defaultSize elements of defaultValue.
     /// </summary>
     public static bool[] GetBoolArray(string key, bool defaultValue, int defaultSize)
     {
@@ -31,10 +32,10 @@ public static class PlayerPrefsX
             return podrazumevani;
         }
         string sacuvano = PlayerPrefs.GetString(key);
-        bool[] niz = new bool[sacuvano.Length];
-        for (int i = 0; i < sacuvano.Length; i++)
+        bool[] niz = new bool[System.Math.Max(sacuvano.Length, defaultSize)];
+        for (int i = 0; i < niz.Length; i++)
         {
-            niz[i] = sacuvano[i] == '1';
+            niz[i] = i < sacuvano.Length ? sacuvano[i] == '1' : defaultValue;
         }
         return niz;
     }
