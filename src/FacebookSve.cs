@@ -136,7 +136,7 @@ public class FacebookSve : MonoBehaviour
     /// The first instance becomes the shared static instance; any later one destroys its own game
     /// object, so only one survives per session.
     /// </summary>
-    public FacebookSve()
+    void Awake()
     {
         
         if (facebooksve == null)

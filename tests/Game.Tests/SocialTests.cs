@@ -98,6 +98,13 @@ public class SocialTests : EconomyTestBase
         Assert.True(flow.facebookNijeUlogovan.activeSelf && !flow.facebookUlogovan.activeSelf);
         fb.CallFBLogin();
         Assert.Equal("InviteDugme", holder.GetChild(holder.childCount - 1).name);
+
+        // A second social object while the first lives: it removes itself and the first stays the shared one.
+        GameObject drugi = null;
+        Build(() => drugi = Make("Facebook2").AddComponent<FacebookSve>().gameObject);
+        Engine.Frame();
+        Assert.True(drugi == null);
+        Assert.Same(fb, FacebookSve.facebooksve);
     }
 
     [Fact]
