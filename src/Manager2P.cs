@@ -302,6 +302,8 @@ public class Manager2P : MonoBehaviour{
 	}
 	//Funkcija gde se prosledjuje vrednost koja predstavlja redni broj polja na ulazu kao i igrac (O ili X)
 	protected void Unesi(int polje,int igrac){
+		// No move while the result message is shown; OK starts the next game.
+		if (Poruka.activeSelf) return;
 		
 		
 		//0 je X a 1 je O

@@ -249,6 +249,9 @@ public class MiniGamesTests : GameTest
         Assert.Equal(prviX, multi.PorukaX.activeSelf);
         Assert.Equal(prviX ? 3 : 2, PlayerPrefs.GetInt(prviX ? "brojPobedaXMulti" : "brojPobedaOMulti"));
         Assert.Equal(prviX ? "3" : "2", multi.Rezultati[prviX ? 0 : 1].text);
+        Play(5);   // a free cell while the result is shown: no move, the win is not counted again
+        Assert.False(multi.PoljaXPolja[5].activeSelf || multi.PoljaYPolja[5].activeSelf);
+        Assert.Equal(prviX ? 3 : 2, PlayerPrefs.GetInt(prviX ? "brojPobedaXMulti" : "brojPobedaOMulti"));
 
         Tap(multi.transform.Find("OKDugme").gameObject, cam);
         Assert.False(multi.Poruka.activeSelf);
