@@ -406,7 +406,7 @@ public class MisijeGlavnaKontrola : MonoBehaviour {
 	        if(GameObject.Find("GooglePlay")!=null)
 				GameObject.Find("GooglePlay").GetComponent<GPlaySkripta>().PodesiProgress(1,14);
         }
-        else if(arg == imeZadatka.Mission17_Catch_50_cakes_in_Catch_the_Cake_game)
+        else if(arg == imeZadatka.Mission53_Take_a_picture_of_your_pet_in_10_different_outfits)
         {
             Debug.Log("ACH : Photo session ");	
 	        if(GameObject.Find("GooglePlay")!=null)
