@@ -45,7 +45,7 @@ public class StickersRes : MonoBehaviour {
     new Vector2(0.8285f, 0.603f), new Vector2(0.8245f, 0.638f), new Vector2(0.8285f, 0.619f), new Vector2(0.8315f, 0.6f), new Vector2(0.8335f, 0.589f), new Vector2(0.8285f, 0.621f), new Vector2(0.8285f, 0.596f),
     new Vector2(0.8315f, 0.643f), new Vector2(0.8315f, 0.57f), new Vector2(0.8315f, 0.558f), new Vector2(0.8315f, 0.621f), new Vector2(0.8365f, 0.781f), new Vector2(0.8265f, 0.666f), new Vector2(0.8275f, 0.562f), new Vector2(0.8295f, 0.533f),
     new Vector2(0.8345f, 0.573f), new Vector2(0.8275f, 0.54f), new Vector2(0.8275f, 0.619f), new Vector2(0.8245f, 0.56f), new Vector2(0.8275f, 0.648f), new Vector2(0.8315f, 0.602f), new Vector2(0.8275f, 0.666f), new Vector2(0.8305f, 0.666f),
-    new Vector2(0.8395f, 0.855f), new Vector2(0.8245f, 0.685f), new Vector2(0.8245f, 0.715f), new Vector2(0.8245f, 0.838f)};
+    new Vector2(0.8395f, 0.855f), new Vector2(0.8245f, 0.685f), new Vector2(0.8245f, 0.715f), new Vector2(0.8245f, 0.838f), new Vector2(0.8285f, 0.619f), new Vector2(0.8285f, 0.619f)};
 
     /// <summary>
     /// Starting rotation angle per sticker, in the same order as StickersNames; 0 means the sticker
@@ -56,5 +56,5 @@ public class StickersRes : MonoBehaviour {
     public static float[] startingRotation = { 0, -26.71f, 10.05f, 11.82f, 21.69f, 0, 0, -3.4f, -11.4f, 32.27f, -112.41f, -46.47f, 35.21f, -3.5f, 30.4f, 29.7f, 0, 0, 0, 1.2f, 0, 86.41f, 6.66f, 3.39f, -1.95f, -1.24f, 41.2f, 2.45f, 3, -4.69f,
                   0, 0, 9, 50.1f, 29.1f, 0, 0, 6.5f, 0, -35.84f, 0.6f, -30, -14.8f, 0, 37.1f, 0, 0, 0, -11.8f, 0, 0, -0.5f, 0, 0, -9.58f, -7.3f, 0, 157.5f, 15.07f, 10, 7.23f, 33.08f, 0, -44.6f, 45.2f, -70.4f, 0, 8.38f, 0, -90, 0, 0,
                   0, 0, -16.4f, 0, 0, -8.15f, 0, -32.5f, -60.2f, 270.4f, -33.24f, 3.8f, 0, 0, -45.6f, -45.8f, 0, 0, 0, 0, 0, -31.42f, -8.03f, 111.4f, -122.9f, -17.6f, -89.47f, -0.5f, -7.91f, -33.6f, -54.1f, -30.37f, -31.06f, -36.9f, -51,
-                  -29.06f, 60.4f, 59.2f, -29.7f, -32, -13.17f, -29.27f, -90, 6.95f, -10.9f, 0 };
+                  -29.06f, 60.4f, 59.2f, -29.7f, -32, -13.17f, -29.27f, -90, 6.95f, -10.9f, 0, 0, 0 };
 }
