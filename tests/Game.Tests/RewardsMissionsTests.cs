@@ -139,7 +139,7 @@ public class RewardsMissionsTests : GameTest
         M.kontrolaMisija.IspunjenZadatak(M.imeZadatka.Mission13_Level_up_5_times, 1, 9);
         Assert.Equal(2, PlayerPrefs.GetInt("Mission13_Level_up_5_times"));
 
-        // A photo reports both photo missions, each to its own achievement.
+        // The ten-outfit photo mission reports the second photo achievement.
         M.kontrolaMisija.spisakZadataka.Add(Mission(M.imeZadatka.Mission53_Take_a_picture_of_your_pet_in_10_different_outfits, 53, 10, M.tipNagradeZaMisije.Novcici, 10));
         M.kontrolaMisija.IspunjenZadatak(M.imeZadatka.Mission53_Take_a_picture_of_your_pet_in_10_different_outfits, 1, 0);
         Assert.Equal("GooglePlay:PodesiProgress:15:1", Telefon.Zahtevi.Last(z => z.StartsWith("GooglePlay:")));
